@@ -1,0 +1,13 @@
+public enum GP_RTM_ParticipantStatus
+{
+    /// <summary>
+    /// Explicit contiguous values from 0 to 6, with NOT_INVITED_YET as the default.
+    /// </summary>
+    STATUS_NOT_INVITED_YET = 0,
+    STATUS_INVITED = 1,
+    STATUS_JOINED = 2,
+    STATUS_DECLINED = 3,
+    STATUS_LEFT = 4,
+    STATUS_FINISHED = 5,
+    STATUS_UNRESPONSIVE = 6
+}
