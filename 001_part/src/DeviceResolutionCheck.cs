@@ -3,6 +3,7 @@ using Boo.Lang.Runtime;
 
 [System.Serializable]
 public partial class DeviceResolutionCheck : MonoBehaviour {
+	public string stage;
 	public int resolution4x = 3145728;
 	
 	public int resolution1x = 614400;

@@ -3,6 +3,8 @@ using Boo.Lang.Runtime;
 
 [System.Serializable]
 public partial class bord : MonoBehaviour {
+	public Camera cam;
+	public int type; // set in the scene: 1 = bottom-left corner, 2 = bottom-right
 	
 	public virtual void Start () {
 		cam = GameObject.FindGameObjectWithTag("MainCamera").camera;

@@ -1,0 +1,21 @@
+// Stand-in for the Twitter plug-in (SPTwitter) and its CEvent: AuthenticateUser signs in at once,
+// PostWithAuthCheck prints the post.
+using UnityEngine;
+
+public class CEvent { }
+
+public class SPTwitter
+{
+	static SPTwitter shared;
+	public static SPTwitter instance { get { return shared ?? (shared = new SPTwitter()); } }
+	public bool IsInited { get; private set; }
+	public bool IsAuthed { get; private set; }
+
+	public void Init() { IsInited = true; }
+	public void AuthenticateUser() { IsAuthed = true; Debug.Log("Twitter: user authenticated"); }
+	public void PostWithAuthCheck(string status, Texture2D texture)
+	{
+		if (!IsAuthed) { AuthenticateUser(); return; }
+		Debug.Log("Twitter: posted \"" + status + "\"" + (texture != null ? " with a " + texture.width + "x" + texture.height + " picture" : ""));
+	}
+}
