@@ -112,6 +112,7 @@ namespace UnityEngine
 		static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
 		internal static void Clear() { loaded.Clear(); }
+		static int Assets() { return Engine.LiveObjects().Count(o => !(o is GameObject || o is Component)); }
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
@@ -141,9 +142,11 @@ namespace UnityEngine
 		/// <summary>Lets go of the loaded assets that nothing holds any more.</summary>
 		public static AsyncOperation UnloadUnusedAssets()
 		{
+			int before = Assets();
 			loaded.Clear();
 			GC.Collect();
 			GC.WaitForPendingFinalizers();
+			Debug.Log("Unloading " + (before - Assets()) + " unused Assets to reduce memory usage. Loaded Objects now: " + Engine.LiveObjects().Count() + ".");
 			var done = new AsyncOperation(null);
 			done.Finish();
 			return done;

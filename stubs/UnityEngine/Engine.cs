@@ -136,6 +136,14 @@ namespace UnityEngine
 
 		internal static void RequestLevel(string name) { pendingLevel = name; }
 
+		/// <summary>What a native plug-in's UnitySendMessage does: the message, with its text, to the named object.</summary>
+		public static void UnitySendMessage(string objectName, string method, string message)
+		{
+			GameObject go = GameObject.Find(objectName);
+			if (go == null) Debug.Log("SendMessage: object " + objectName + " not found!");
+			else go.SendMessage(method, message, SendMessageOptions.DontRequireReceiver);
+		}
+
 		// ---- objects ----
 		internal static void Track(Object o)
 		{
