@@ -82,12 +82,11 @@ namespace Host
 		public static string Show()
 		{
 			var text = new StringBuilder("scene " + Application.loadedLevelName + "\n");
-			foreach (MonoBehaviour screen in SceneBuilder.Screens.Where(s => s && s.gameObject.activeInHierarchy))
+			foreach (MonoBehaviour screen in SceneBuilder.Screens.Where(s => s && s.gameObject.activeInHierarchy).GroupBy(s => s.gameObject).Select(g => g.First()))
 			{
-				text.Append("screen " + screen.name + " (" + screen.GetType().Name + ")\n");
+				text.Append("screen " + screen.name + " (" + string.Join(", ", SceneBuilder.Screens.Where(s => s && s.gameObject == screen.gameObject).Select(s => s.GetType().Name)) + ")\n");
 				foreach (Transform t in screen.GetComponentsInChildren<Transform>())
 				{
-					if (t != screen.transform && SceneBuilder.Screens.Contains(t.GetComponent<MonoBehaviour>())) continue;
 					if (Owner(t) != screen) continue;
 					string value = Shown(t.gameObject);
 					if (value != null) text.Append("  " + t.name + ": " + value + "\n");
@@ -109,7 +108,7 @@ namespace Host
 		static MonoBehaviour Owner(Transform t)
 		{
 			for (; t != null; t = t.parent)
-				foreach (MonoBehaviour m in t.GetComponents<MonoBehaviour>()) if (SceneBuilder.Screens.Contains(m)) return m;
+				foreach (MonoBehaviour m in t.GetComponents<MonoBehaviour>()) if (SceneBuilder.Screens.Contains(m)) return SceneBuilder.Screens.First(s => s.gameObject == m.gameObject);
 			return null;
 		}
 
