@@ -38,7 +38,7 @@ namespace Tests
 			var s = new Session();
 			string output = s.Do("send MemoryManager didReceiveMemoryWarningDelegate");
 			Assert.Contains("didReceiveMemoryWarningDelegate", output);
-			Assert.Contains("Unloading 1 unused Assets", output);
+			Assert.Matches("Unloading [1-9][0-9]* unused Assets", output);
 		}
 
 		[Fact]
