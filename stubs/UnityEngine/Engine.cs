@@ -206,16 +206,17 @@ namespace UnityEngine
 
 		internal static void Deactivated(GameObject root)
 		{
-			if (building || root.isAsset) return;
-			foreach (GameObject go in Tree(root).ToList())
+			if (!building && !root.isAsset) Disable(root);
+		}
+		// OnDisable where the object was active: the subtrees switched off on their own stay out.
+		static void Disable(GameObject go)
+		{
+			foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
 			{
-				if (!go.activeSelf) continue;
-				foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
-				{
-					if (mb.awoken && mb.enabled && !mb.destroyed) Call(mb, "OnDisable");
-					StopCoroutines(mb, c => true);
-				}
+				if (mb.awoken && mb.enabled && !mb.destroyed) Call(mb, "OnDisable");
+				StopCoroutines(mb, c => true);
 			}
+			foreach (Transform t in go.transform.children.ToList()) if (t.gameObject.activeSelf) Disable(t.gameObject);
 		}
 
 		internal static void ScheduleDestroy(Object obj, float t) { destroys.Add((obj, Time.time + t)); }
