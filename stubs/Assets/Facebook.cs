@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace Facebook
 {
-	public enum HttpMethod { GET, POST, DELETE }
+	public enum HttpMethod { GET }
 }
 
 namespace IFacebook
@@ -49,7 +49,7 @@ public static class FB
 		}
 		account = new Dictionary<string, object>
 		{
-			["id"] = ((uint)(name + email).GetHashCode()).ToString(),
+			["id"] = Id(name + email),
 			["name"] = name,
 			["email"] = email ?? "",
 			["gender"] = Environment.GetEnvironmentVariable("FB_GENDER") ?? "",
@@ -57,7 +57,16 @@ public static class FB
 		callback(new FBResult(MiniJSON.Json.Serialize(new Dictionary<string, object> { ["user_id"] = account["id"], ["access_token"] = "stand-in" }), null));
 	}
 
+	/// <summary>Signs out (tests start from a signed-out app this way).</summary>
 	public static void Logout() { account = null; }
+
+	// The same account gets the same id on every run.
+	static string Id(string key)
+	{
+		uint h = 2166136261;
+		foreach (char c in key) h = (h ^ c) * 16777619;
+		return h.ToString();
+	}
 
 	public static void API(string query, Facebook.HttpMethod method, Action<FBResult> callback)
 	{

@@ -25,7 +25,6 @@ namespace GoogleMobileAds.Api
 		public BannerView(string adUnitId, AdSize size, AdPosition position) { }
 		public void LoadAd(AdRequest request) { }
 		public void Show() { IsShown = true; Debug.Log("Ad: banner shown"); }
-		public void Hide() { IsShown = false; Debug.Log("Ad: banner hidden"); }
 		public void Destroy() { IsShown = false; Debug.Log("Ad: banner destroyed"); }
 	}
 

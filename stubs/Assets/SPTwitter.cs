@@ -8,14 +8,14 @@ public class SPTwitter
 {
 	static SPTwitter shared;
 	public static SPTwitter instance { get { return shared ?? (shared = new SPTwitter()); } }
-	public bool IsInited { get; private set; }
 	public bool IsAuthed { get; private set; }
 
-	public void Init() { IsInited = true; }
+	public void Init() { }
 	public void AuthenticateUser() { IsAuthed = true; Debug.Log("Twitter: user authenticated"); }
+	/// <summary>Authenticates first where the user is not yet, then posts.</summary>
 	public void PostWithAuthCheck(string status, Texture2D texture)
 	{
-		if (!IsAuthed) { AuthenticateUser(); return; }
+		if (!IsAuthed) AuthenticateUser();
 		Debug.Log("Twitter: posted \"" + status + "\"" + (texture != null ? " with a " + texture.width + "x" + texture.height + " picture" : ""));
 	}
 }

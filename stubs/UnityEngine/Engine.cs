@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 
 namespace UnityEngine
 {
@@ -53,6 +54,7 @@ namespace UnityEngine
 			Resources.Clear();
 			if (seed.HasValue) Random.InitState(seed.Value);
 			PlayerPrefs.Load();
+			ConnectPlugins();
 		}
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
@@ -135,6 +137,18 @@ namespace UnityEngine
 		}
 
 		internal static void RequestLevel(string name) { pendingLevel = name; }
+
+		// Unity hands its native plug-ins UnitySendMessage: the plug-in library beside the program
+		// (lib__Internal.so, where the build made it) gets it through its UnitySetSendMessage.
+		[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+		delegate void NativeSendMessage([MarshalAs(UnmanagedType.LPUTF8Str)] string objectName, [MarshalAs(UnmanagedType.LPUTF8Str)] string method, [MarshalAs(UnmanagedType.LPUTF8Str)] string message);
+		delegate void SetSendMessage(NativeSendMessage send);
+		static readonly NativeSendMessage nativeSend = UnitySendMessage;
+		static void ConnectPlugins()
+		{
+			if (NativeLibrary.TryLoad("__Internal", typeof(Engine).Assembly, DllImportSearchPath.AssemblyDirectory, out IntPtr lib) && NativeLibrary.TryGetExport(lib, "UnitySetSendMessage", out IntPtr set))
+				Marshal.GetDelegateForFunctionPointer<SetSendMessage>(set)(nativeSend);
+		}
 
 		/// <summary>What a native plug-in's UnitySendMessage does: the message, with its text, to the named object.</summary>
 		public static void UnitySendMessage(string objectName, string method, string message)

@@ -149,10 +149,20 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 	}
 
-	/// <summary>A real HTTP GET; a coroutine that yields it waits until the answer is in.</summary>
+	/// <summary>A real HTTP GET, through the proxy that http_proxy names; a coroutine that yields it waits until the answer is in.</summary>
 	public sealed class WWW : IDisposable
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		static HttpClient client;
+		static string clientProxy;
+		// HttpClient reads http_proxy once per process; this reads it for each request, so tests can change it.
+		static HttpClient Client()
+		{
+			string proxy = Environment.GetEnvironmentVariable("http_proxy");
+			if (client != null && proxy == clientProxy) return client;
+			clientProxy = proxy;
+			var handler = new HttpClientHandler { UseProxy = !string.IsNullOrEmpty(proxy), Proxy = string.IsNullOrEmpty(proxy) ? null : new WebProxy(proxy) };
+			return client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(10) };
+		}
 		readonly Task task;
 		byte[] body;
 		public string url { get; }
@@ -166,7 +176,7 @@ namespace UnityEngine
 		{
 			try
 			{
-				HttpResponseMessage r = await client.GetAsync(url).ConfigureAwait(false);
+				HttpResponseMessage r = await Client().GetAsync(url).ConfigureAwait(false);
 				body = await r.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
 				if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
 			}
