@@ -713,7 +713,7 @@ public class ControlsScript : MonoBehaviour
 				
 				if(UFE.config.characterRotationOptions.autoMirror)
                 {
-					if(myInfo.animationType == AnimationType.Frames)
+					if(myInfo.animationType == AnimationType.Legacy)
                     {
 						character.transform.localScale = new Vector3(-character.transform.localScale.x,character.transform.localScale.y,character.transform.localScale.z);
 					}
@@ -737,7 +737,7 @@ public class ControlsScript : MonoBehaviour
 				character.transform.rotation = Quaternion.Euler(tempRotation);
 				
 				if(UFE.config.characterRotationOptions.autoMirror){
-					if(myInfo.animationType == AnimationType.Frames){
+					if(myInfo.animationType == AnimationType.Legacy){
 						character.transform.localScale = new Vector3(-character.transform.localScale.x,character.transform.localScale.y,character.transform.localScale.z);
 					}else{
 						myHitBoxesScript.invertHitBoxes(false);
@@ -1317,9 +1317,9 @@ public class ControlsScript : MonoBehaviour
 				if(inputRef.inputType == InputType.HorizontalAxis){
 					if(inputController.GetAxisRaw(inputRef) > 0){
 						if(mirror == 1){
-							inputRef.engineRelatedButton = ButtonPress.Right;
+							inputRef.engineRelatedButton = ButtonPress.Back;
 						}else{
-							inputRef.engineRelatedButton = ButtonPress.Left;
+							inputRef.engineRelatedButton = ButtonPress.Foward;
 						}
 						
 						if(inputRef.heldDown == 0){
@@ -1337,9 +1337,9 @@ public class ControlsScript : MonoBehaviour
 					
 					if(inputController.GetAxisRaw(inputRef) < 0){
 						if(mirror == 1){
-							inputRef.engineRelatedButton = ButtonPress.Left;
+							inputRef.engineRelatedButton = ButtonPress.Foward;
 						}else{
-							inputRef.engineRelatedButton = ButtonPress.Right;
+							inputRef.engineRelatedButton = ButtonPress.Back;
 						}
 						
 						if(inputRef.heldDown == 0){
@@ -1365,7 +1365,7 @@ public class ControlsScript : MonoBehaviour
 					// This only happens on the first frame of the press, while idle and not
 					// blocking or stunned.
 					if((inputRef.engineRelatedButton == ButtonPress.Back && UFE.config.blockOptions.parryType == ParryType.TapBack)||
-						(inputRef.engineRelatedButton == ButtonPress.Left && UFE.config.blockOptions.parryType == ParryType.TapForward)
+						(inputRef.engineRelatedButton == ButtonPress.Foward && UFE.config.blockOptions.parryType == ParryType.TapForward)
 					){
 						if(potentialParry == 0){
 							if(inputRef.heldDown == 0){
@@ -1763,12 +1763,12 @@ public class ControlsScript : MonoBehaviour
 				}
 			}
 			
-			// In synchronous flow, the animation is scrubbed to the current frame instead of
+			// In the MorePrecision flow, the animation is scrubbed to the current frame instead of
 			// playing on its own, so the visuals match frame data exactly.
-			if(myInfo.animationFlow == AnimationFlowType.Synchronous && !myMoveSetScript.animationPaused){
+			if(myInfo.animationFlow == AnimationFlow.MorePrecision && !myMoveSetScript.animationPaused){
 				myMoveSetScript.SetAnimationSpeed(currentMove.name, 0);
 				
-				if(myInfo.animationType == AnimationType.Frames){
+				if(myInfo.animationType == AnimationType.Legacy){
 					character.animation[currentMove.name].normalizedTime = myMoveSetScript.GetAnimationNormalizedTime(currentMove.currentFrame, currentMove);
 				}else{
 					myMoveSetScript.SetAnimationPosition(currentMove.name, myMoveSetScript.GetAnimationNormalizedTime(currentMove.currentFrame, currentMove));
@@ -2039,7 +2039,7 @@ public class ControlsScript : MonoBehaviour
 				}
 			}
 			
-			if(currentMove.blockableArea.bodyPart != HitBoxType.none){
+			if(currentMove.blockableArea.bodyPart != BodyPart.none){
 				if(currentMove.currentFrame >= currentMove.blockableArea.activeFramesBegin && currentMove.currentFrame < currentMove.blockableArea.activeFramesEnds){
 					myHitBoxesScript.blockableArea = currentMove.blockableArea;
                     myHitBoxesScript.blockableArea.position = myHitBoxesScript.getPosition(myHitBoxesScript.blockableArea.bodyPart);
@@ -2130,7 +2130,7 @@ public class ControlsScript : MonoBehaviour
                                 AddGauge(currentMove.gaugeGainOnHit);
                                 opControlsScript.AddGauge(currentMove.opGaugeGainOnHit);
 
-                                if (hit.pullSelfIn.enemyBodyPart != HitBoxType.none && hit.pullSelfIn.characterBodyPart != HitBoxType.none)
+                                if (hit.pullSelfIn.enemyBodyPart != BodyPart.none && hit.pullSelfIn.characterBodyPart != BodyPart.none)
                                 {
                                     Vector3 returnValue = opHitBoxesScript.getPosition(hit.pullSelfIn.enemyBodyPart);
                                     if (returnValue != Vector3.zero)
@@ -2158,7 +2158,7 @@ public class ControlsScript : MonoBehaviour
                                     AddGauge(currentMove.gaugeGainOnHit);
                                     opControlsScript.AddGauge(currentMove.opGaugeGainOnHit);
 
-                                    if (hit.pullSelfIn.enemyBodyPart != HitBoxType.none && hit.pullSelfIn.characterBodyPart != HitBoxType.none)
+                                    if (hit.pullSelfIn.enemyBodyPart != BodyPart.none && hit.pullSelfIn.characterBodyPart != BodyPart.none)
                                     {
                                         Vector3 returnValue = opHitBoxesScript.getPosition(hit.pullSelfIn.enemyBodyPart);
                                         if (returnValue != Vector3.zero)
@@ -2176,7 +2176,7 @@ public class ControlsScript : MonoBehaviour
                                     AddGauge(currentMove.gaugeGainOnHit);
                                     opControlsScript.AddGauge(currentMove.opGaugeGainOnHit);
 
-                                    if (hit.pullSelfIn.enemyBodyPart != HitBoxType.none && hit.pullSelfIn.characterBodyPart != HitBoxType.none)
+                                    if (hit.pullSelfIn.enemyBodyPart != BodyPart.none && hit.pullSelfIn.characterBodyPart != BodyPart.none)
                                     {
                                         Vector3 returnValue = opHitBoxesScript.getPosition(hit.pullSelfIn.enemyBodyPart);
                                         if (returnValue != Vector3.zero)
@@ -2675,7 +2675,7 @@ public class ControlsScript : MonoBehaviour
 		}else{
 			int frameAdvantage = 0;
 			
-			if(hit.hitStunType == HitStunType.Advantage){
+			if(hit.hitStunType == HitStunType.FrameAdvantage){
 				frameAdvantage = hit.frameAdvantageOnBlock + remainingFrames;
 				// parryStunFrames/100 is integer division, so values under 100 give a multiplier
 				// of 0 and the stun is clamped to 1 frame. A percentage is only kept whole if it
@@ -2755,7 +2755,7 @@ public class ControlsScript : MonoBehaviour
 		
 		BasicMoveInfo playMove = myMoveSetScript.basicMoves.blockingHighHit;
 		
-		if(hit.hitStunType == HitStunType.Advantage){
+		if(hit.hitStunType == HitStunType.FrameAdvantage){
 			frameAdvantage = hit.frameAdvantageOnBlock + remainingFrames;
 			if(frameAdvantage<1){
 				frameAdvantage = 1;
@@ -3026,7 +3026,7 @@ public class ControlsScript : MonoBehaviour
 			airHit = true;
 		}
 		
-		if(hit.pullEnemyIn.enemyBodyPart != HitBoxType.none && hit.pullEnemyIn.characterBodyPart != HitBoxType.none){
+		if(hit.pullEnemyIn.enemyBodyPart != BodyPart.none && hit.pullEnemyIn.characterBodyPart != BodyPart.none){
 			Vector3 returnValue = myHitBoxesScript.getPosition(hit.pullEnemyIn.enemyBodyPart);
 			if(returnValue != Vector3.zero){
 				pullInLocation = this.transform.position + (myHitBoxesScript.getPosition(hit.pullEnemyIn.characterBodyPart) - returnValue);
@@ -3157,7 +3157,7 @@ public class ControlsScript : MonoBehaviour
             {
                 AIState = AIStates.kIdle;
                 StopCoroutine("getNextAIMove");
-                StartCoroutine("getNextAIMove", 1.0d);
+                StartCoroutine("getNextAIMove", 1.0f);
             }
         }
 		
@@ -3176,7 +3176,7 @@ public class ControlsScript : MonoBehaviour
 		// This overwrites hit.damageOnHit on the shared Hit object. If the same Hit lands again,
 		// the percent is applied to a value that is already in points. Example: 10% of 1000 life
 		// gives 100, and the next hit takes 100% of life.
-		if(hit.damageType == DamageType.Percent){
+		if(hit.damageType == DamageType.Percentage){
 			hit.damageOnHit = myInfo.lifePoints * (hit.damageOnHit / 100f);
 		}
 
@@ -3217,7 +3217,7 @@ public class ControlsScript : MonoBehaviour
 
         int frameAdvantage = 0;
 		
-		if(hit.hitStunType == HitStunType.Advantage){
+		if(hit.hitStunType == HitStunType.FrameAdvantage){
 			frameAdvantage = hit.frameAdvantageOnHit + remainingFrames;
 			if(frameAdvantage<1){
 				frameAdvantage = 1;
@@ -3266,7 +3266,7 @@ public class ControlsScript : MonoBehaviour
 		// 10*2*0.1 = 8.
 		newPushForce = hit.pushForce.y;
 		if(newPushForce>0 || isDead){
-			if(UFE.config.comboOptions.airJuggleDeteriorationType == AirJuggleDeterioration.Combo){
+			if(UFE.config.comboOptions.airJuggleDeteriorationType == AirJuggleDeteriorationType.ComboHits){
 				airJuggleHits = comboHits - 1;
 			}
 			

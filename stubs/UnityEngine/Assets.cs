@@ -23,6 +23,14 @@ namespace UnityEngine
 	{
 		public Texture mainTexture { get; set; }
 		public Color color { get; set; } = Color.white;
+		public Shader shader { get; set; } = Shader.Find("Diffuse");
+		/// <summary>The built-in shaders' properties: "_Color" and "_MainTex".</summary>
+		public bool HasProperty(string propertyName) { return propertyName == "_Color" || propertyName == "_MainTex"; }
+	}
+
+	public class Shader : Object
+	{
+		public static Shader Find(string name) { return new Shader { name = name }; }
 	}
 
 	public class Texture : Object

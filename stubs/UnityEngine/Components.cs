@@ -116,6 +116,9 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip c, float volumeScale) { }
 	}
 
+	/// <summary>The Animator's state of a layer (no Animator runs here).</summary>
+	public struct AnimatorStateInfo { }
+
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
 	public class AnimationState
