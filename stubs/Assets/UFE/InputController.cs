@@ -45,6 +45,9 @@ public class AbstractInputController
 		Set(inputReferences.Find(i => i.inputType == axis), value, Mathf.Max(1, Mathf.RoundToInt(seconds * 60)));
 	}
 
+	/// <summary>Lets go of everything (a new bout).</summary>
+	internal void Release() { foreach (InputReferences r in inputReferences) { r.fromFrame = r.toFrame = -1; r.heldDown = 0; } }
+
 	static void Set(InputReferences r, float value, int frames)
 	{
 		r.value = value;

@@ -35,11 +35,13 @@ public class UFE : MonoBehaviour
 	/// <summary>The life bars read the characters, so this only records the value.</summary>
 	public static void SetLifePoints(float lifePoints, Character_Info player) { player.currentLifePoints = lifePoints; }
 
-	/// <summary>A new bout: round 1, full life, inputs locked, the timer full and stopped.</summary>
+	/// <summary>A new bout: round 1, full life, inputs locked and let go, the timer full and stopped.</summary>
 	public static void FireGameBegins()
 	{
 		config.currentRound = 1;
 		config.lockInputs = true;
+		p1Controller.Release();
+		p2Controller.Release();
 		foreach (Character_Info c in new[] { config.player1Character, config.player2Character })
 			if (c != null) { c.currentLifePoints = c.lifePoints; c.currentGaugePoints = 0; }
 		ResetTimer();
@@ -90,7 +92,8 @@ public class GlobalInfo : ScriptableObject
 public class RoundOptions
 {
 	public float timer = 99;
-	public int totalRounds = 3;
+	/// <summary>The game plays one engine round a scene: its own rounds are loads of the fight scene.</summary>
+	public int totalRounds = 1;
 	public float p1XPosition = -5;
 	public float p2XPosition = 5;
 	public bool hasTimer = true;
