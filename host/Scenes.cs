@@ -10,6 +10,7 @@ namespace Host
 		public static void Register()
 		{
 			Engine.RegisterScene("Ego_Crush_Mainscreen", MainScene);
+			Engine.RegisterScene("LoadLevelScreen", LoadingScene);
 		}
 	}
 }

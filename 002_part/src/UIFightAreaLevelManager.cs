@@ -57,15 +57,14 @@ public class UIFightAreaLevelManager : MonoBehaviour
 
 	
 	/// <summary>
-	/// Same PlayerPrefs-first load as the other screens, but the first-run fallback is a different
-	/// resource file.
+	/// Same PlayerPrefs-first load as the other screens.
 	/// </summary>
 	public void GetDictionaryDetails()
 	{
 		if (PlayerPrefs.HasKey ("ECDatabase")) {
 			EgoCrushname = PlayerPrefs.GetString ("ECDatabase");
 		} else {
-			TextAsset bindata= Resources.Load("GameDetails/EgoCrushPlist") as TextAsset;
+			TextAsset bindata= Resources.Load("GameDetails/EgoCrushDatabase") as TextAsset;
 			EgoCrushname = bindata.text;
 			PlayerPrefs.SetString("ECDatabase",EgoCrushname);
 		}

@@ -308,21 +308,21 @@ public class UILoginManager : MonoBehaviour
 	
 	
 	/// <summary>
-	/// valid is true when the name is rejected. GetHashCode of a char matches its code here, so 32
-	/// is a space and 48 to 57 are the digits 0 to 9; names starting with either are refused.
+	/// valid is true when the name is rejected. The first char is compared by its code, so 32 is a
+	/// space and 48 to 57 are the digits 0 to 9; names starting with either are refused.
 	/// </summary>
 	private void OnClickGuestLogin()
 	{	bool valid = false;
 		if(username.Text!=string.Empty)
 		{
 			string strtoValidate  = username.Text;
-			if(strtoValidate[0].GetHashCode() == 32)
+			if(strtoValidate[0] == 32)
 			{
 				valid = true;
 			}
-			if(strtoValidate[0].GetHashCode() <= 57)
+			if(strtoValidate[0] <= 57)
 			{
-				if(strtoValidate[0].GetHashCode()>=48)
+				if(strtoValidate[0]>=48)
 				{
 					valid=true;
 				}                                                                                                                            
@@ -365,9 +365,8 @@ public class UILoginManager : MonoBehaviour
 	{
 		backgroundanimation.SetActive (true);
 		homescreen.SetActive (true);
-		// The oncomplete handler is named GuesthomeActive with no target, so it is looked up by
-		// that name on this object.
-		iTween.MoveTo(this.gameObject ,iTween.Hash("y",-760,"time",0.25,"easetype", "linear","oncomplete","GuesthomeActive"));
+		// The oncomplete handler has no target, so it is looked up by that name on this object.
+		iTween.MoveTo(this.gameObject ,iTween.Hash("y",-760,"time",0.25,"easetype", "linear","oncomplete","loginhomeactive"));
 		iTween.MoveTo(posterimage ,iTween.Hash("y",-760f,"time",0.25,"easetype", "linear"));
 		iTween.MoveTo(this.homescreen,iTween.Hash("y",0,"time",0.25,"easetype", "linear"));
 	}
