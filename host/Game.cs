@@ -34,7 +34,11 @@ namespace Host
 			{
 				switch (words[0])
 				{
-					case "tap": Item<tk2dUIItem>(words[1]).SimulateClick(); break;
+					case "tap":
+						tk2dUIItem item = Item<tk2dUIItem>(words[1]);
+						if (item.collider != null && !item.collider.enabled) throw new ArgumentException(words[1] + " takes no touch: its collider is off");
+						item.SimulateClick();
+						break;
 					case "type":
 						string rest = line.Trim().Substring(line.Trim().IndexOf(words[1], 5) + words[1].Length).Trim();
 						if (Find<tk2dUIScrollbar>(words[1]) is tk2dUIScrollbar bar) bar.Value = Number(rest);
@@ -48,7 +52,7 @@ namespace Host
 					case "show": output.Write(Show()); break;
 					case "prefs":
 						foreach (string key in words.Skip(1))
-							output.WriteLine(key + " = " + (PlayerPrefs.HasKey(key) ? PlayerPrefs.GetString(key, PlayerPrefs.GetInt(key, 0) + "") : "(not set)"));
+							output.WriteLine(key + " = " + (PlayerPrefs.HasKey(key) ? PlayerPrefs.GetString(key, PlayerPrefs.GetFloat(key, PlayerPrefs.GetInt(key, 0)).ToString(CultureInfo.InvariantCulture)) : "(not set)"));
 						break;
 					case "load": Engine.LoadScene(words[1]); Engine.Frame(); break;
 					case "send": Engine.UnitySendMessage(words[1], words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : ""); break;

@@ -127,8 +127,8 @@ namespace Host
 			{
 				var bar = new GameObject("AchivementBar", typeof(SpriteRenderer));
 				Obj("AchivementText", bar, true, "AchivementFont", typeof(EasyFontTextMesh));
+				Sprite(bar.transform, "Achivementbartab");
 				Sprite(bar.transform, "Achivementbarhvr1", true, "not achieved");
-				Sprite(bar.transform, "Achivementbartab", false, "achieved");
 				return bar;
 			});
 			GameObject bars = list.GetComponent<tk2dUIScrollableArea>().contentContainer;
