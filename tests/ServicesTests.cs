@@ -43,12 +43,12 @@ namespace Tests
 		public void GuestIsSavedOnceEscapedAndTriedAgainWhileTheServiceIsDown()
 		{
 			var s = LoginScreen();
-			string down = s.Do("type username Ann&Co", "send LoginScreen OnClickGuestLogin", "wait 0.5");
+			string down = s.Do("type UserNameInput Ann&Co", "tap GuestLoginButton", "wait 0.5");
 			Assert.Contains("WWW SaveUserInformation FAILED!", down);
 			Assert.False(SingletonClass.GetInstance().isSavedUserDetails);
 			using (var web = new WebService())
 			{
-				s.Do("send LoginScreen OnClickGuestLogin", "wait 0.5", "send LoginScreen OnClickGuestLogin", "wait 0.5");
+				s.Do("tap GuestLoginButton", "wait 0.5", "tap GuestLoginButton", "wait 0.5");
 				var user = Assert.Single(web.Server.Users);
 				Assert.Equal("Ann&Co", user["name"]);
 				Assert.Equal("", user["email"]);
@@ -67,7 +67,7 @@ namespace Tests
 			{
 				using (var web = new WebService())
 				{
-					s.Do("send LoginScreen CallToFaceBook", "wait 3");
+					s.Do("tap FacebookLoginButton", "wait 3");
 					Assert.Equal("zoe@example.com", Assert.Single(web.Server.Users)["email"]);
 				}
 				Assert.Equal("Zoë Ray", PlayerPrefs.GetString("UserName"));
@@ -82,11 +82,11 @@ namespace Tests
 		public void FacebookLoginWithoutAccountOrConnectionHidesTheSpinner()
 		{
 			var s = LoginScreen();
-			using (new WebService()) s.Do("send LoginScreen CallToFaceBook", "wait 3");
+			using (new WebService()) s.Do("tap FacebookLoginButton", "wait 3");
 			Assert.False(Login.activator.activeSelf);
 			Assert.False(FB.IsLoggedIn);
 			Environment.SetEnvironmentVariable("FB_NAME", "Zoë Ray");
-			try { s.Do("send LoginScreen CallToFaceBook", "wait 3"); }
+			try { s.Do("tap FacebookLoginButton", "wait 3"); }
 			finally { Environment.SetEnvironmentVariable("FB_NAME", null); }
 			Assert.False(Login.activator.activeSelf);
 			Assert.False(FB.IsLoggedIn);
