@@ -40,7 +40,11 @@ namespace Host
 						if (Find<tk2dUIScrollbar>(words[1]) is tk2dUIScrollbar bar) bar.Value = Number(rest);
 						else Item<tk2dUITextInput>(words[1]).Text = rest;
 						break;
-					case "swipe": EasyTouch.RaiseSwipe(words[1] == "left" ? EasyTouch.SwipeType.Left : EasyTouch.SwipeType.Right); break;
+					case "swipe":
+						// The finger lands on the middle of the screen for a frame, then swipes.
+						Input.Click(Screen.width / 2f, Screen.height / 2f);
+						Engine.Frame();
+						EasyTouch.RaiseSwipe(words[1] == "left" ? EasyTouch.SwipeType.Left : EasyTouch.SwipeType.Right); break;
 					case "press": Controls.Press(words[1]); break;
 					case "hold": Controls.Hold(words[1], Number(words[2])); break;
 					case "click": Input.Click(Number(words[1]), Number(words[2])); Engine.Frame(); break;

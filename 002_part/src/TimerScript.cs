@@ -246,6 +246,7 @@ public class TimerScript : MonoBehaviour {
 
 	public void UnlocklevelFrmTimer ()
 	{
+		GetDictionaryDetails ();
 		StartNewRound ();
 		// StartNewRound only ever clears this flag, so it must be set back to true before the next
 		// scan.
