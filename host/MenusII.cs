@@ -82,10 +82,12 @@ namespace Host
 			}
 			for (int i = 1; i <= 10; i++) Item("Mask" + i, i <= 5 ? i : i + 4, 50 * ((i - 1) % 5 + 1));
 			for (int i = 1; i <= 8; i++) Item("Suit" + i, i <= 4 ? i + 5 : i + 10, new[] { 100, 200, 300, 500 }[(i - 1) % 4]);
-			// A touch on the characters lets a swipe move them (GuiOneFinger, layer 8).
+			// A touch on the characters (the middle of the main camera's view, where GuiOneFinger
+			// looks; layer 8) lets a swipe move them.
 			GameObject back = Obj("CharacterBack", wd, true, "CharacterBack", typeof(BoxCollider));
 			back.layer = 8;
-			back.GetComponent<BoxCollider>().size = new Vector3(1024, 500, 10);
+			back.transform.localPosition = new Vector3(0, 1, 0);
+			back.GetComponent<BoxCollider>().size = new Vector3(6, 4, 1);
 			Script<GuiOneFinger>(wd).layer = 1 << 8;
 			Obj("LastSwipeText", wd, true, null, typeof(TextMesh));
 			Script<Swipe>(wd, new { content = characters.contentContainer, content2 = wear.contentContainer, scrollobj = characters, maskspriteF = maskF, suitsspriteF = suitF, maskspriteM = maskM, suitsspriteM = suitM, heroine, hero });

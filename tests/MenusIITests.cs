@@ -43,7 +43,7 @@ namespace Tests
 		{
 			return db =>
 			{
-				db["levelnumber"] = upTo + 1 + "";
+				db["levelnumber"] = upTo + "";
 				db["Level2Cleard"] = level2Cleared;
 				for (int l = 1; l <= upTo; l++) foreach (string r in new[] { "round1", "round2", "round3" }) ((IDictionary)db["level" + l])[r] = "true";
 			};
@@ -205,11 +205,13 @@ namespace Tests
 		}
 
 		[Fact]
-		public void UnlockTimerKeepsWhatWasBoughtWhileItRan()
+		public void UnlockTimerOpensTheRoundAfterItsDisplayEndedAndKeepsWhatWasBoughtMeanwhile()
 		{
-			var s = Saved(30000, 0, Levels(2), () => { PlayerPrefs.SetInt("TimerStart", 1); PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddMinutes(-10).ToString()); });
-			s.Do("send HomeScreen OnATMButtonClick", "wait 1", "tap BuyLife1Button", "wait 1");
-			PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddMinutes(-21).ToString());
+			var s = Saved(30000, 0, Levels(2), () => { PlayerPrefs.SetInt("TimerStart", 1); PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddSeconds(-1170).ToString()); });
+			s.Do("send HomeScreen OnATMButtonClick", "wait 1", "tap BuyLife1Button", "wait 30");
+			Assert.False(Shown("TimerScreen"));
+			Assert.Equal("false", Round(3, 1));
+			PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddMinutes(-20).ToString());
 			s.Do("wait 1");
 			Assert.Equal(("true", "1", "5000"), (Round(3, 1), (string)Db()["LifePoint"], (string)Db()["Coins"]));
 			NoErrorsButMenusI();
