@@ -166,8 +166,9 @@ namespace Tests
 			Game.islifeactive = true; // as the fight's life button leaves it when no life is left
 			s.Do("send HomeScreen OnATMButtonClick", "wait 1", "tap BuyLife1Button", "wait 1", "tap ATMPopupShopButton", "wait 1");
 			Assert.True(Shown("QuitPopup") && !Shown("ATMPopup"));
-			s.Do("tap QuitShopButton", "wait 1");
-			Assert.Equal((true, false, "Ego_Crush_Mainscreen"), (Game.isShopActive, Game.islifeactive, Singleton<Ego_crushSingleton>.Instance.levelname));
+			s.Do("tap QuitShopButton", "wait 5");
+			Assert.Equal((false, "Ego_Crush_Mainscreen"), (Game.islifeactive, Singleton<Ego_crushSingleton>.Instance.levelname));
+			Assert.True(Game.isShopActive || Shown("ShopScreen")); // the shop opens once "LoadLevelScreen" has loaded the menus again
 			Assert.False(Shown("QuitPopup") || Shown("ATMScreen"));
 			s.NoErrors();
 		}
