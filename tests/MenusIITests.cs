@@ -49,20 +49,11 @@ namespace Tests
 			};
 		}
 
-		/// <summary>
-		/// menus1 wires the achievement popup's text and the level picker's lists; until that lands, those
-		/// two throw inside their own code. Any other script error fails the test.
-		/// </summary>
-		static void NoErrorsButMenusI()
-		{
-			Assert.All(Engine.Errors, e => Assert.Matches(@"^\s*at (AchievmentsScript|UISelectLevelManager)\.", e.StackTrace));
-		}
-
 		[Fact]
 		public void AtmBuysLivesWithCoinsAndOffersTheShopWhenShort()
 		{
 			var s = Saved(80000, 0);
-			s.Do("send HomeScreen OnATMButtonClick", "wait 1", "tap BuyLife1Button", "wait 1");
+			s.Do("tap ATMButton", "wait 1", "tap BuyLife1Button", "wait 1");
 			Assert.Equal(("1", "55000"), ((string)Db()["LifePoint"], (string)Db()["Coins"]));
 			Assert.Equal(("1", "55000"), (Text("ATMScreen/lifevalue"), Text("ATMScreen/coinsfont")));
 			Assert.Equal(0.055f, Part<tk2dUIProgressBar>("ATMScreen/Coinsbar").Value, 4);
@@ -76,14 +67,14 @@ namespace Tests
 			Assert.False(Shown("PurchasePopup"));
 			s.Do("tap ATMPopupRevertButton", "wait 1", "tap ATMBackButton", "wait 1");
 			Assert.True(Shown("HomeScreen") && !Shown("ATMScreen") && !Shown("ATMPopup"));
-			NoErrorsButMenusI();
+			s.NoErrors();
 		}
 
 		[Fact]
 		public void LivesForGemsSetTheLivesOrSayThereAreTooFewGems()
 		{
 			var s = Saved(0, 2000);
-			s.Do("send HomeScreen OnATMButtonClick", "wait 1", "tap LifeButton", "wait 1");
+			s.Do("tap ATMButton", "wait 1", "tap LifeButton", "wait 1");
 			Assert.True(Shown("HealthScreen") && !Shown("ATMScreen"));
 			Assert.Equal("$2000", Text("HealthScreen/Gemsfont"));
 			s.Do("tap Lives3Button", "wait 1");
@@ -101,7 +92,7 @@ namespace Tests
 		public void ShopTurnsGemsIntoCashOrSaysThereAreTooFew()
 		{
 			var s = Saved(0, 300);
-			s.Do("send HomeScreen OnShopButtonClick", "wait 1", "tap D_2Button", "wait 1");
+			s.Do("tap ShopButton", "wait 1", "tap D_2Button", "wait 1");
 			Assert.Equal(("5000", "100"), ((string)Db()["Coins"], (string)Db()["Gems"]));
 			Assert.Equal(("$5000", "$100"), (Text("ShopScreen/coinsfont"), Text("ShopScreen/Gemsfont")));
 			Assert.Equal(0.005f, Part<tk2dUIProgressBar>("ShopScreen/Coinsbar").Value, 4);
@@ -118,7 +109,7 @@ namespace Tests
 		public void WardrobeSwipesToTheHeroBuysHisMaskAndSuitAndSelectsThem()
 		{
 			var s = Saved(0, 500);
-			s.Do("send HomeScreen OnWardrobeButtonClick", "wait 1", "swipe right", "wait 1", "tap MaskButton2", "wait 1");
+			s.Do("tap WardrobeButton", "wait 1", "swipe right", "wait 1", "tap MaskButton2", "wait 1");
 			Assert.Equal(("100", "PURCHASE"), (Text("Mask2Price"), Text("PurchaseText")));
 			s.Do("swipe left", "wait 1", "swipe left", "wait 1", "swipe left", "wait 1", "swipe left", "wait 1");
 			Assert.Equal(-1400, Part<Transform>("CharacterScroll/Characters").localPosition.x);
@@ -134,14 +125,14 @@ namespace Tests
 			s.Do("tap MaskButton7", "tap SuitButton6", "tap PurchaseButton", "wait 1");
 			Assert.Equal((7, 6, 5), (Game.maskid, Game.suitid, Game.typeofcharacter));
 			Assert.True(Shown("LevelSelectScreen") && !Shown("WardrobeScreen"));
-			NoErrorsButMenusI();
+			s.NoErrors();
 		}
 
 		[Fact]
 		public void PopupsOfTheMoneyScreensLeadToTheShopAndBack()
 		{
 			var s = Saved(0, 20);
-			s.Do("send HomeScreen OnWardrobeButtonClick", "wait 1", "tap MaskButton1", "tap PurchaseButton", "wait 1");
+			s.Do("tap WardrobeButton", "wait 1", "tap MaskButton1", "tap PurchaseButton", "wait 1");
 			Assert.Equal("20", (string)Db()["Gems"]);
 			Assert.True(Shown("PopupScreen"));
 			s.Do("tap PopupRevertButton", "wait 1");
@@ -150,9 +141,9 @@ namespace Tests
 			Assert.True(Shown("ShopScreen") && !Shown("WardrobeScreen") && !Shown("PopupScreen"));
 			s.Do("tap ShopBackButton", "wait 1");
 			Assert.True(Shown("WardrobeScreen") && !Shown("ShopScreen"));
-			s.Do("tap WardrobeBackButton", "wait 1", "send HomeScreen OnATMButtonClick", "wait 1", "tap LifeButton", "wait 1", "tap Lives1Button", "wait 1", "tap PopupShopButton", "wait 1");
+			s.Do("tap WardrobeBackButton", "wait 1", "tap ATMButton", "wait 1", "tap LifeButton", "wait 1", "tap Lives1Button", "wait 1", "tap PopupShopButton", "wait 1");
 			Assert.True(Shown("ShopScreen") && !Shown("HealthScreen"));
-			s.Do("tap ShopBackButton", "wait 1", "send HomeScreen OnATMButtonClick", "wait 1", "tap BuyLife3Button", "wait 1", "tap ATMPopupShopButton", "wait 1");
+			s.Do("tap ShopBackButton", "wait 1", "tap ATMButton", "wait 1", "tap BuyLife3Button", "wait 1", "tap ATMPopupShopButton", "wait 1");
 			Assert.True(Shown("ShopScreen") && !Shown("ATMScreen"));
 			s.Do("tap ShopBackButton", "wait 1");
 			Assert.True(Shown("HomeScreen"));
@@ -164,7 +155,7 @@ namespace Tests
 		{
 			var s = Saved(0, 0);
 			Game.islifeactive = true; // as the fight's life button leaves it when no life is left
-			s.Do("send HomeScreen OnATMButtonClick", "wait 1", "tap BuyLife1Button", "wait 1", "tap ATMPopupShopButton", "wait 1");
+			s.Do("tap ATMButton", "wait 1", "tap BuyLife1Button", "wait 1", "tap ATMPopupShopButton", "wait 1");
 			Assert.True(Shown("QuitPopup") && !Shown("ATMPopup"));
 			s.Do("tap QuitShopButton", "wait 5");
 			Assert.Equal((false, "Ego_Crush_Mainscreen"), (Game.islifeactive, Singleton<Ego_crushSingleton>.Instance.levelname));
@@ -184,13 +175,13 @@ namespace Tests
 			s = s.Restart();
 			s.Do("wait 1");
 			Assert.StartsWith("7 min :", Text("TimerScreen/TimerDisplay"));
-			s.Do("send HomeScreen OnWardrobeButtonClick", "wait 1", "tap PurchaseButton", "wait 1", "pause");
+			s.Do("tap WardrobeButton", "wait 1", "tap PurchaseButton", "wait 1", "pause");
 			PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddMinutes(-20).ToString()); // 8 more minutes in the background
 			string output = s.Do("resume", "wait 1");
 			Assert.Equal(("true", "3"), (Round(3, 1), (string)Db()["levelnumber"]));
 			Assert.Contains("The Level Number is:3", output);
 			Assert.False(Shown("TimerScreen") || PlayerPrefs.HasKey("OldTimeDate") || PlayerPrefs.HasKey("TimerStart"));
-			NoErrorsButMenusI();
+			s.NoErrors();
 		}
 
 		[Theory]
@@ -209,13 +200,13 @@ namespace Tests
 		public void UnlockTimerOpensTheRoundAfterItsDisplayEndedAndKeepsWhatWasBoughtMeanwhile()
 		{
 			var s = Saved(30000, 0, Levels(2), () => { PlayerPrefs.SetInt("TimerStart", 1); PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddSeconds(-1170).ToString()); });
-			s.Do("send HomeScreen OnATMButtonClick", "wait 1", "tap BuyLife1Button", "wait 30");
+			s.Do("tap ATMButton", "wait 1", "tap BuyLife1Button", "wait 30");
 			Assert.False(Shown("TimerScreen"));
 			Assert.Equal("false", Round(3, 1));
 			PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddMinutes(-20).ToString());
 			s.Do("wait 1");
 			Assert.Equal(("true", "1", "5000"), (Round(3, 1), (string)Db()["LifePoint"], (string)Db()["Coins"]));
-			NoErrorsButMenusI();
+			s.NoErrors();
 		}
 	}
 }
