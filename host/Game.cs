@@ -122,6 +122,12 @@ namespace Host
 
 		static string Shown(GameObject go)
 		{
+			// The effects: a GUI panel's size, the clip an animation plays, a sprite blinked off or turned.
+			if (go.GetComponent<GUITexture>() is GUITexture panel) return "panel " + panel.pixelInset.width + "x" + panel.pixelInset.height;
+			if (go.GetComponent<Animation>() is Animation a && a.isPlaying) return "playing " + a.Cast<AnimationState>().First(c => a.IsPlaying(c.name)).name;
+			SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
+			if (sprite != null && !sprite.enabled) return "hidden";
+			if (sprite != null && go.transform.localEulerAngles.z != 0) return "turned " + go.transform.localEulerAngles.z.ToString("0", CultureInfo.InvariantCulture);
 			if (go.GetComponent<EasyFontTextMesh>() is EasyFontTextMesh e) return "\"" + e.Text + "\"";
 			if (go.GetComponent<tk2dTextMesh>() is tk2dTextMesh k) return "\"" + k.text + "\"";
 			if (go.GetComponent<TextMesh>() is TextMesh m) return "\"" + m.text + "\"";

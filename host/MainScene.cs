@@ -35,6 +35,7 @@ namespace Host
 			MenusII(ui);
 			LinkMenusI();
 			LinkMenusII();
+			ExtrasMain();
 			FillScreens();
 		}
 	}

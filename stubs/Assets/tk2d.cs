@@ -18,12 +18,24 @@ public class tk2dTextMesh : MonoBehaviour
 	public string text = "";
 }
 
-/// <summary>A bar whose value, 0 to 1, the clipped sprite shows.</summary>
+/// <summary>A bar whose value, 0 to 1, the clipped sprite shows; reaching 1 sends its completion message to its target.</summary>
 public class tk2dUIProgressBar : MonoBehaviour
 {
 	public tk2dClippedSprite clippedSpriteBar;
+	public GameObject sendMessageTarget;
+	public string SendMessageOnProgressCompleteMethodName = "";
 	float value;
-	public float Value { get { return value; } set { this.value = Mathf.Clamp01(value); } }
+	public float Value
+	{
+		get { return value; }
+		set
+		{
+			bool complete = this.value < 1 && value >= 1;
+			this.value = Mathf.Clamp01(value);
+			if (complete && sendMessageTarget != null && SendMessageOnProgressCompleteMethodName != "")
+				sendMessageTarget.SendMessage(SendMessageOnProgressCompleteMethodName, this, SendMessageOptions.RequireReceiver);
+		}
+	}
 }
 
 /// <summary>A scroll view: its content container and the length of the content.</summary>

@@ -133,23 +133,26 @@ namespace UnityEngine
 	}
 
 	/// <summary>The legacy animation component: clips by name and which one plays (state only).</summary>
-	public class Animation : Behaviour
+	public class Animation : Behaviour, System.Collections.IEnumerable
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		string playing;
+		float playedAt;
 		public AnimationClip clip;
 		public WrapMode wrapMode;
 		public AnimationState this[string name] { get { states.TryGetValue(name, out AnimationState s); return s; } }
-		public bool isPlaying { get { return playing != null; } }
+		/// <summary>A clip that does not loop has played out once its length has passed in game time.</summary>
+		public bool isPlaying { get { AnimationState s = this[playing ?? ""]; return s != null && (s.wrapMode == WrapMode.Loop || (Time.time - playedAt) * s.speed < s.length); } }
 		public bool IsPlaying(string name) { return playing == name; }
 		public void AddClip(AnimationClip c, string name) { states[name] = new AnimationState { name = name, clip = c }; }
 		public AnimationClip GetClip(string name) { return this[name]?.clip; }
 		public int GetClipCount() { return states.Count; }
+		public System.Collections.IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
 		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string name)
 		{
 			if (!states.TryGetValue(name, out AnimationState s)) return false;
-			playing = name; s.enabled = true; s.time = 0;
+			playing = name; s.enabled = true; s.time = 0; playedAt = Time.time;
 			return true;
 		}
 		public void CrossFade(string name) { Play(name); }

@@ -41,7 +41,7 @@ namespace UnityEngine
 		public static void Reset(string dataPath, int width = 1024, int height = 768, RuntimePlatform platform = RuntimePlatform.IPhonePlayer, int? seed = null)
 		{
 			foreach (GameObject go in sceneObjects.ToList()) go.destroyed = true;
-			sceneObjects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
+			sceneObjects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); tracked.Clear();
 			scenes.Clear(); prefabs.Clear(); Errors.Clear(); GuiTexts.Clear();
 			pendingLevel = null; pendingAsync = null; building = false; buildingAsset = false;
 			Directory.CreateDirectory(dataPath);

@@ -232,7 +232,7 @@ namespace UnityEngine
 		internal static void EndFrame() { click = null; }
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
-			Engine.GuiTexts.Add("[" + text + "]");
+			Engine.GuiTexts.Add("[" + text + "] at " + position);
 			if (click.HasValue && position.Contains(click.Value)) { click = null; return true; }
 			return false;
 		}

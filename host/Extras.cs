@@ -1,0 +1,55 @@
+// The scripts that no screen names, each attached where its code places it once the screens are
+// built: credits, the debug overlays, the score list, the texture merge and the effects.
+using UnityEngine;
+using static Host.SceneBuilder;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static void ExtrasMain()
+		{
+			// Credits with the info: a 1280x720 panel scaled to the screen and the back button (the engine's intro is the first screen).
+			CreditsScript credits = Panel<CreditsScript>("Credits", P["InfoScreen"], true, new { backButtonStyle = new GUIStyle { normal = new GUIStyleState { background = new Texture2D(160, 60) } } });
+			credits.gameObject.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 1280, 720);
+
+			// The object count overlay, and the score text with its list.
+			Obj("DetectLeaks", (Transform)null, true, null, typeof(DetectLeaks));
+			GameObject score = Obj("ScoreText", (Transform)null, true, null, typeof(tk2dTextMesh), typeof(listscript));
+			Set(score.GetComponent<listscript>(), new { bscore = score });
+
+			// The spinners turn; the pieces of the moving background spin each at its own rate.
+			foreach (var (screen, spinner) in new[] { ("LoginScreen", "Spinner"), ("ShopScreen", "loadtime"), ("LevelPurchaseScreen", "PurchaseSpinner") })
+				P[screen].transform.Find(spinner).gameObject.AddComponent<loadingindicator>();
+			for (int i = 1; i <= 3; i++) Obj("BackgroundPiece" + i, P["BackgroundAnimation"], true, null, typeof(SpriteRenderer), typeof(SlowRotate)).transform.localPosition = new Vector3(300 * i - 600, 0, 0);
+
+			// Home's loading bar covers it the first time it opens, then shows it and goes (at 1 the bar sends LoadMylevel).
+			UIloadSceneManager loading = Panel<UIloadSceneManager>("HomeLoading", P["HomeScreen"], true, new { homescreen = P["HomeScreen"] });
+			GameObject bar = Obj("HomeLoadingBar", loading.gameObject, true, null, typeof(tk2dUIProgressBar), typeof(tk2dClippedSprite));
+			Set(bar.GetComponent<tk2dUIProgressBar>(), new { sendMessageTarget = loading.gameObject, SendMessageOnProgressCompleteMethodName = "LoadMylevel" });
+			Set(loading, new { progress = bar });
+
+			// The characters to choose from sit on chairs and play idle clips, the chair the one of the same index.
+			foreach (Transform card in P["CharacterSelectScreen"].transform.Find("CharacterScroll/CharacterCards"))
+			{
+				string[] idles = { "look", "stretch", "phone" };
+				GameObject chair = Obj("Chair", card, true, null, typeof(Animation));
+				var clips = new AnimationClip[3];
+				var chairClips = new AnimationClip[3];
+				for (int i = 0; i < 3; i++)
+				{
+					clips[i] = new AnimationClip { name = "idle_" + idles[i], length = 2 + i };
+					chair.animation.AddClip(chairClips[i] = new AnimationClip { name = "chair_" + idles[i], length = 2 + i }, "chair_" + idles[i]);
+				}
+				card.gameObject.AddComponent<Animation>();
+				Set(card.gameObject.AddComponent<UICharacterAnimation>(), new { animationClips = clips, chairAnimationClips = chairClips, chairAnim = chair });
+			}
+
+			// A touch on the wardrobe's backdrop (behind the characters, in GuiOneFinger's layer) stops a swipe from moving them.
+			GameObject backdrop = P["WardrobeBackground"];
+			backdrop.layer = 8;
+			backdrop.AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
+			backdrop.GetComponent<BoxCollider>().center = new Vector3(0, 0, 5);
+		}
+	}
+}

@@ -1,0 +1,137 @@
+// Issue: the remaining behaviours — credits, debug and helper scripts, effects — in the scenes where their code places them.
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Host;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class ExtrasTests
+	{
+		static ExtrasTests() { Environment.SetEnvironmentVariable("http_proxy", Environment.GetEnvironmentVariable("http_proxy") ?? "http://127.0.0.1:9"); }
+
+		/// <summary>A returning player (today's bonus taken): home opens at the start.</summary>
+		static Session LoggedIn(string screen = "1024x768", string wait = "wait 1")
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "egocrush-test-" + Guid.NewGuid().ToString("N"));
+			Engine.Reset(dir);
+			PlayerPrefs.SetString("Isloggedin", "true");
+			PlayerPrefs.SetString("UserName", "Ann");
+			PlayerPrefs.SetString("LastPlayedDate", DateTime.Now.ToString());
+			PlayerPrefs.Save();
+			var s = new Session(dir, screen);
+			s.Do(wait);
+			return s;
+		}
+
+		static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+		static float Turn(string path) { return Find<Transform>(path).localEulerAngles.z; }
+		static float Angle(float degrees) { return (degrees % 360 + 360) % 360; }
+
+		[Fact]
+		public void CreditsScaleToTheScreenAndTheirBackButtonReturnsToTheFirstScreen()
+		{
+			var s = LoggedIn("1920x1080");
+			string shown = s.Do("tap InfoButton", "wait 1", "show");
+			Assert.Contains("screen Credits (CreditsScript)\n  Credits: panel 1920x1080", shown);
+			Assert.Contains("gui [] at (x:840, y:930, width:240, height:90)", shown);
+			s.Do("click 100 100", "wait 1");
+			Assert.True(GameObject.Find("Credits") != null);
+			GameObject info = GameObject.Find("InfoScreen");
+			s.Do("click 960 120", "wait 1");
+			Assert.True(info == null && GameObject.Find("Credits") == null && GameObject.Find("HomeScreen") != null);
+			Assert.Equal("Ego_Crush_Mainscreen", Application.loadedLevelName);
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void LeakOverlayListsTheLoadedTypesMostNumerousFirst()
+		{
+			var s = new Session();
+			var counts = Regex.Matches(s.Do("wait 1", "show"), @"^gui (\S+): (\d+)$", RegexOptions.Multiline).ToDictionary(m => m.Groups[1].Value, m => int.Parse(m.Groups[2].Value));
+			Assert.Equal(counts.Values.OrderByDescending(n => n), counts.Values);
+			Assert.Equal(UnityEngine.Object.FindObjectsOfType<GameObject>().Length, counts["UnityEngine.GameObject"]);
+			Assert.Equal((1, 1), (counts["DetectLeaks"], counts["UILoginManager"]));
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void ScoreTextShowsTheSavedScoreThenSavesTenAndListsTheItems()
+		{
+			var s = new Session();
+			Assert.Equal("Life", Find<tk2dTextMesh>("ScoreText").text);
+			Assert.Matches("Sword\n4\nSword\nHammer\nGold\nLife\nHammer\nwe found the sword\n0 Sword\n1 Hammer\n2 Gold\n3 Life\n", s.Output);
+			s = s.Restart();
+			Engine.LoadScene(Scenes.First);
+			Assert.Equal("Score 10", Find<tk2dTextMesh>("ScoreText").text);
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void ATouchOnTheCharactersLetsTheWardrobeSwipeAndATouchElsewhereStopsIt()
+		{
+			var s = LoggedIn();
+			s.Do("tap WardrobeButton", "wait 1", "click 512 384");
+			Assert.True(SingletonClass.GetInstance().isscrollactive);
+			s.Do("click 40 40");
+			Assert.False(SingletonClass.GetInstance().isscrollactive);
+			s.Do("click 512 384");
+			Assert.True(SingletonClass.GetInstance().isscrollactive);
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void EachCharacterPlaysRandomIdleClipsOneAfterAnotherWithItsChair()
+		{
+			var s = LoggedIn();
+			s.Do("tap PlayButton");
+			var played = new System.Collections.Generic.HashSet<string>();
+			for (int i = 0; i < 40; i++)
+			{
+				s.Do("wait 0.5");
+				Animation card = Find<Animation>("HeroineAfrican"), chair = card.transform.Find("Chair").animation;
+				string clip = card.Cast<AnimationState>().Single(c => card.IsPlaying(c.name)).name;
+				Assert.True(card.isPlaying && chair.IsPlaying("chair_" + new[] { "look", "stretch", "phone" }[clip[^1] - '0']));
+				played.Add(clip);
+			}
+			Assert.Equal(3, played.Count);
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void BackgroundPiecesSpinEachAtItsOwnRate()
+		{
+			var s = LoggedIn();
+			var pieces = new[] { 1, 2, 3 }.Select(i => Find<SlowRotate>("BackgroundPiece" + i)).ToArray();
+			float[] before = pieces.Select(p => p.transform.localEulerAngles.z).ToArray();
+			s.Do("wait 1");
+			for (int i = 0; i < 3; i++) Assert.Equal(Angle(before[i] + pieces[i].rotateSpeed), pieces[i].transform.localEulerAngles.z, 1);
+			Assert.True(pieces.All(p => Math.Abs(p.rotateSpeed) <= 60) && pieces.Select(p => p.rotateSpeed).Distinct().Count() == 3);
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void PurchaseSpinnerTurnsWhileTheStoreAnswers()
+		{
+			var s = LoggedIn();
+			s.Do("tap PlayButton", "wait 1", "tap SelectButton", "wait 1", "tap UnlockedLevel2", "wait 1", "tap MDPackButton", "wait 0.1");
+			float before = Turn("PurchaseSpinner");
+			Assert.Contains("PurchaseSpinner: turned " + Mathf.Round(Angle(before - 175)), s.Do("wait 0.5", "show"));
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void HomeLoadingBarFillsThenShowsHomeAndGoes()
+		{
+			var s = LoggedIn(wait: "show");
+			Assert.Contains("HomeLoadingBar: 0.00", s.Output);
+			Assert.Contains("HomeLoadingBar: 0.50", s.Do("wait 0.08", "show"));
+			s.Do("wait 0.1");
+			Assert.True(GameObject.Find("HomeLoading") == null && GameObject.Find("HomeScreen") != null);
+			s.NoErrors();
+		}
+	}
+}
