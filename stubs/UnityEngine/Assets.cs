@@ -64,6 +64,8 @@ namespace UnityEngine
 			if (colors.Length != pixels.Length) throw new ArgumentException("Texture2D.SetPixels: size of data to be filled was larger than the size of the texture");
 			pixels = (Color[])colors.Clone();
 		}
+		/// <summary>Instantiate's copy: the same size and pixels.</summary>
+		internal Texture2D Copy() { return new Texture2D(width, height, format, false) { pixels = (Color[])pixels.Clone() }; }
 		public void Apply() { }
 		public void Apply(bool updateMipmaps) { }
 

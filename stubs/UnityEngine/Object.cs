@@ -243,7 +243,7 @@ namespace UnityEngine
 			GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
 			if (srcGo == null)
 			{
-				Object copy = (Object)CloneValue(original, map, true);
+				Object copy = original is Texture2D texture ? texture.Copy() : (Object)CloneValue(original, map, true);
 				copy.name = original.name + "(Clone)";
 				return copy;
 			}
