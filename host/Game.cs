@@ -119,7 +119,11 @@ namespace Host
 			if (go.GetComponent<TextMesh>() is TextMesh m) return "\"" + m.text + "\"";
 			if (go.GetComponent<GUIText>() is GUIText g && g.enabled) return "\"" + g.text + "\"";
 			if (go.GetComponent<tk2dUIProgressBar>() is tk2dUIProgressBar p) return p.Value.ToString("0.00", CultureInfo.InvariantCulture);
+			if (go.GetComponent<Renderer>() is Renderer r && r.material.mainTexture is Texture2D t)
+				return "texture " + t.width + "x" + t.height + ", top " + Hex(t.GetPixel(0, t.height - 1)) + ", middle " + Hex(t.GetPixel(0, t.height / 2)) + ", bottom " + Hex(t.GetPixel(0, 0));
 			return null;
 		}
+
+		static string Hex(Color c) { return "#" + string.Concat(new[] { c.r, c.g, c.b }.Select(v => ((int)Math.Round(v * 255)).ToString("X2"))); }
 	}
 }

@@ -10,6 +10,10 @@ namespace Host
 		public static void Register()
 		{
 			Engine.RegisterScene("Ego_Crush_Mainscreen", MainScene);
+			Engine.RegisterScene("TrainingRoom", FightScene);
+			FightPrefabs();
+			Engine.SceneLoaded -= SceneLoaded;
+			Engine.SceneLoaded += SceneLoaded;
 		}
 	}
 }

@@ -121,6 +121,7 @@ public class HitBox
 	[HideInInspector] public bool hide;
 }
 
+/// <summary>Thrown at castingFrame from the body part; flies at speed (units a second) for duration seconds; a circle of radius that lands hit.</summary>
 [Serializable]
 public class Projectile
 {
@@ -128,6 +129,10 @@ public class Projectile
 	public BodyPart bodyPart;
 	public GameObject projectilePrefab;
 	public float directionAngle;
+	public float speed = 20;
+	public float duration = 2;
+	public float radius = 0.5f;
+	public Hit hit = new Hit();
 	[HideInInspector] public bool casted;
 }
 
