@@ -117,6 +117,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void RoundEndingWithAFighterInTheAirIsScoredOnce()
+		{
+			var s = Fight();
+			for (int i = 0; i < 80 && Computer.currentLifePoints > 0; i++) s.Do("hold forward 0.3", "wait 0.3", "press Button1", "wait 0.5");
+			s.Do("wait 1.8", "press Up", "wait 0.5");
+			Assert.True(GameObject.Find("Player2").transform.position.y > 0.5f);
+			s.Do("wait 8");
+			Assert.True(Active("GameOverScreen"));
+			Assert.Equal(2, Game.roundNumber);
+			Assert.False(bool.Parse(Saved("level1/round3")));
+			s.NoErrors();
+		}
+
+		[Fact]
 		public void TimeOverGoesToTheLargerShareOfLife()
 		{
 			var s = Fight();

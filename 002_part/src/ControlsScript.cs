@@ -3618,6 +3618,19 @@ public class ControlsScript : MonoBehaviour
         isRoundEnd = true;
         opControlsScript.isRoundEnd = true;
 
+		UFE.config.lockMovements = true;
+		UFE.config.lockInputs = true;
+
+        StopCoroutine("getNextAIMove");
+        // Round-end handling waits until both fighters are on the ground, and tries again every
+        // second, before the round is scored (a retry must not score it twice).
+        if (!opPhysicsScript.IsGrounded() || !myPhysicsScript.IsGrounded()) {
+            StopCoroutine("getNextAIMove");
+            isRoundEnd = true;
+            Invoke("EndRound", 1);
+			return;
+		}
+
         if (this.gameObject.name == "Player2") {
             Debug.Log("The Ad Value is " + gameManager.IsAdfree);
             Debug.Log("Oponnent Wins the Game");
@@ -3851,19 +3864,6 @@ public class ControlsScript : MonoBehaviour
             {
                 gameManager.isHeroWon = false;
 			}
-		}
-		
-		UFE.config.lockMovements = true;
-		UFE.config.lockInputs = true;
-
-        StopCoroutine("getNextAIMove");
-        // Round-end handling waits until both fighters are on the ground, and tries again every
-        // second.
-        if (!opPhysicsScript.IsGrounded() || !myPhysicsScript.IsGrounded()) {
-            StopCoroutine("getNextAIMove");
-            isRoundEnd = true;
-            Invoke("EndRound", 1);
-			return;
 		}
 		
 		UFE.FireRoundEnds(opInfo, myInfo);
