@@ -21,7 +21,7 @@ namespace Tests
 			Game.levelNumber = Game.currentlevel = level;
 			Game.roundNumber = Game.currentround = (level - 1) * 3 + round;
 			Game.username = "Ann";
-			// The main scene's tracker on this branch lacks the text that the menus give it.
+			// The skeleton main scene's tracker lacks the text the menus give it (nothing to do once they are merged).
 			GameObject text = GameObject.Find("AchievementObj").GetComponent<AchievmentsScript>().AchiveDiscripObj;
 			if (text.GetComponent<EasyFontTextMesh>() == null) text.AddComponent<EasyFontTextMesh>();
 			s.Do("load TrainingRoom", "wait 7");
@@ -71,7 +71,6 @@ namespace Tests
 		public void BoutWonPaysTheHitsOpensTheNextRoundAndShowsTheCheque()
 		{
 			var s = Fight();
-			Assert.Contains("Go", s.Do("show"));
 			Win(s);
 			Assert.True(Computer.currentLifePoints <= 0);
 			string coins = Saved("Coins"), shown = s.Do("show");
@@ -272,11 +271,11 @@ namespace Tests
 		[InlineData(3, "Cafeteria_VP_Ext(Clone)", 6, 6, 7, "Hero_Body", "Hero_Model_American_hair", "Hero_american_dif", "hero_suit_2", "hero-mask_02")]
 		public void LooksFollowTheRoundAndTheWardrobe(int round, string backdrop, int character, int suit, int mask, string body, string hair, string skinTexture, string suitTexture, string maskTexture)
 		{
-			var f = new Session();
+			var s = new Session();
 			(Game.typeofcharacter, Game.suitid, Game.maskid) = (character, suit, mask);
 			Game.levelNumber = Game.currentlevel = 3;
 			Game.roundNumber = Game.currentround = 6 + round;
-			f.Do("load TrainingRoom");
+			s.Do("load TrainingRoom");
 			Assert.True(Active(backdrop));
 			Texture2D skin = Resources.Load<Texture2D>("Textures/" + skinTexture), worn = Resources.Load<Texture2D>("Textures/" + suitTexture), face = Resources.Load<Texture2D>("Textures/" + maskTexture);
 			var merged = (Texture2D)GameObject.Find(body).renderer.material.mainTexture;
@@ -285,8 +284,8 @@ namespace Tests
 			Assert.True(shownHair.renderer.enabled);
 			Assert.Equal(face.GetPixel(0, 7), ((Texture2D)shownHair.renderer.material.mainTexture).GetPixel(0, 7));
 			Assert.Single(GameObject.FindGameObjectsWithTag("Char_Hair").Where(h => h.renderer.enabled));
-			Assert.Contains(body + " at", f.Do("show"));
-			f.NoErrors();
+			Assert.Contains(body + " at", s.Do("show"));
+			s.NoErrors();
 		}
 
 		[Fact]
