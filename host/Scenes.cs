@@ -11,6 +11,8 @@ namespace Host
 		{
 			Engine.RegisterScene("Ego_Crush_Mainscreen", MainScene);
 			Engine.RegisterScene("LoadLevelScreen", LoadingScene);
+			Engine.RegisterScene("TrainingRoom", FightScene);
+			FightPrefabs();
 		}
 	}
 }

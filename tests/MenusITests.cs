@@ -280,10 +280,13 @@ namespace Tests
 			Assert.Contains("buttons: Round1Button, Round2Button, RoundBackButton", s.Do("show"));
 			s.Do("tap RoundBackButton", "wait 1", "tap Level1ButtonUnlocked", "wait 1");
 			Assert.Contains("buttons: Round1Button, Round2Button, Round3Button, RoundBackButton", s.Do("show"));
-			s.Do("tap Round3Button", "wait 0.3");
+			var loaded = new System.Collections.Generic.List<string>();
+			Action<string> record = loaded.Add;
+			Engine.SceneLoaded += record;
+			s.Do("tap Round3Button", "wait 1");
+			Engine.SceneLoaded -= record;
 			Assert.Equal(3, SingletonClass.GetInstance().roundNumber);
-			Assert.Equal("LoadLevelScreen", Application.loadedLevelName);
-			Assert.Equal("TrainingRoom", Ego_crushSingleton.Instance.levelname);
+			Assert.Equal(new[] { "LoadLevelScreen", "TrainingRoom" }, loaded);
 		}
 
 		[Fact]
