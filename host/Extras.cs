@@ -1,5 +1,6 @@
 // The scripts that no screen names, each attached where its code places it once the screens are
 // built: credits, the debug overlays, the score list, the texture merge and the effects.
+using System.Linq;
 using UnityEngine;
 using static Host.SceneBuilder;
 
@@ -45,11 +46,32 @@ namespace Host
 				Set(card.gameObject.AddComponent<UICharacterAnimation>(), new { animationClips = clips, chairAnimationClips = chairClips, chairAnim = chair });
 			}
 
+			// The first heroine of the wardrobe wears her mask laid over her body's texture.
+			GameObject body = Obj("Heroine_Model_body", P["WardrobeScreen"].transform.Find("CharacterScroll/Characters/Character1"), true, null, typeof(SkinnedMeshRenderer));
+			body.renderer.material.mainTexture = Resources.Load<Texture2D>("Textures/heroine_african_diff");
+			body.AddComponent<MergeTexures>().texToDraw = Resources.Load<Texture2D>("Textures/super_heroine_mask_1");
+
 			// A touch on the wardrobe's backdrop (behind the characters, in GuiOneFinger's layer) stops a swipe from moving them.
 			GameObject backdrop = P["WardrobeBackground"];
 			backdrop.layer = 8;
 			backdrop.AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
 			backdrop.GetComponent<BoxCollider>().center = new Vector3(0, 0, 5);
+		}
+
+		static void ExtrasFight()
+		{
+			// The fight's other spinners turn too.
+			foreach (var (screen, spinner) in new[] { ("ShareScreen", "ShareSpinner"), ("LevelPurchaseScreen", "PurchaseSpinner") })
+				P[screen].transform.Find(spinner).gameObject.AddComponent<loadingindicator>();
+
+			// A kick raises dust at the foot for half a second and whooshes as the foot goes out (the moves' effect data).
+			GameObject dust = Engine.RegisterPrefab("Fight/KickDust", () => { var go = new GameObject("KickDust", typeof(ParticleSystem), typeof(tk2dTextMesh)); go.GetComponent<tk2dTextMesh>().text = "dust"; return go; });
+			foreach (Character_Info fighter in new[] { UFE.config.player1Character, UFE.config.player2Character })
+			{
+				MoveInfo kick = fighter.moves.First(m => m.name == "kick");
+				kick.particleEffects = new[] { new MoveParticleEffect { castingFrame = 10, particleEffect = new ParticleInfo { prefab = dust, bodyPart = BodyPart.rightFoot, duration = 0.5f } } };
+				kick.soundEffects = new[] { new SoundEffect { castingFrame = 10, sound = new AudioClip { name = "kick_whoosh" } } };
+			}
 		}
 	}
 }

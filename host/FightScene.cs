@@ -183,6 +183,7 @@ namespace Host
 			Obj("Player1", fighters, true, null, typeof(ControlsScript), typeof(PhysicsScript));
 			GameObject human = Obj("Player2", fighters, true, null, typeof(ControlsScript), typeof(PhysicsScript));
 			Set(P["PauseScreen"].GetComponent<UIPausedSceneManager>(), new { controlscript = human });
+			ExtrasFight();
 			FillScreens();
 		}
 

@@ -27,6 +27,19 @@ namespace Tests
 			return s;
 		}
 
+		/// <summary>The fight of the level's first round, loaded from the menus as the round picker sets it, up to "Go".</summary>
+		static Session Fight(int level)
+		{
+			var s = new Session();
+			SingletonClass game = SingletonClass.GetInstance();
+			game.levelNumber = game.currentlevel = level;
+			game.roundNumber = game.currentround = (level - 1) * 3 + 1;
+			s.Do("load TrainingRoom", "wait 7");
+			return s;
+		}
+		static string Kick(Session s) { return s.Do("hold forward 0.3", "wait 0.3", "press Button2", "wait 0.2"); }
+		static Character_Info Computer { get { return UFE.config.player1Character; } }
+
 		static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 		static float Turn(string path) { return Find<Transform>(path).localEulerAngles.z; }
 		static float Angle(float degrees) { return (degrees % 360 + 360) % 360; }
@@ -131,6 +144,71 @@ namespace Tests
 			Assert.Contains("HomeLoadingBar: 0.50", s.Do("wait 0.08", "show"));
 			s.Do("wait 0.1");
 			Assert.True(GameObject.Find("HomeLoading") == null && GameObject.Find("HomeScreen") != null);
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void WardrobeHeroineWearsHerMaskMergedOverHerBody()
+		{
+			var s = LoggedIn();
+			s.Do("tap WardrobeButton", "wait 1");
+			Texture2D merged = (Texture2D)Find<Renderer>("Heroine_Model_body").material.mainTexture, body = Resources.Load<Texture2D>("Textures/heroine_african_diff"), mask = Resources.Load<Texture2D>("Textures/super_heroine_mask_1");
+			Assert.NotSame(body, merged);
+			for (int y = 0; y < 8; y++) Assert.Equal(mask.GetPixel(3, y).a > 0 ? mask.GetPixel(3, y) : body.GetPixel(3, y), merged.GetPixel(3, y));
+			Assert.NotEqual(body.GetPixel(3, 7), merged.GetPixel(3, 7));
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void LitPropOutlineBlinksEveryHalfSecond()
+		{
+			var s = Fight(2);
+			while (GameObject.Find("pen_Outline") == null) s.Do("wait 0.1");
+			var outline = Find<SpriteRenderer>("pen_Outline");
+			var toggles = new System.Collections.Generic.List<int>();
+			for (int frame = 0, last = -1; frame < 190; frame++, s.Do("wait 0.02"))
+				if (outline.enabled != (last == 1)) { toggles.Add(frame); last = outline.enabled ? 1 : 0; }
+			Assert.True(toggles.Count >= 6 && toggles.Skip(2).Zip(toggles.Skip(1), (b, a) => b - a).All(gap => gap == 30 || gap == 31), string.Join(",", toggles));
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void HitMessagesRiseTenUnitsASecond()
+		{
+			var s = Fight(1);
+			while (GameObject.Find("CashText(Clone)") == null) Kick(s);
+			Transform message = GameObject.Find("MessageText(Clone)").transform, cash = GameObject.Find("CashText(Clone)").transform;
+			float y1 = message.position.y, y2 = cash.position.y;
+			s.Do("wait 0.3");
+			Assert.Equal(y1 + 3, message.position.y, 2);
+			Assert.Equal(y2 + 3, cash.position.y, 2);
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void WinFireworksGoOneSecondAfterEachAppears()
+		{
+			var s = Fight(1);
+			for (int i = 0; i < 60 && Computer.currentLifePoints > 0; i++) Kick(s);
+			for (int i = 0; i < 100 && UnityEngine.Object.FindObjectsOfType<DestroyScript>().Length == 0; i++) s.Do("wait 0.1");
+			var fireworks = UnityEngine.Object.FindObjectsOfType<DestroyScript>().ToList();
+			Assert.NotEmpty(fireworks);
+			s.Do("wait 0.85");
+			Assert.Contains(fireworks, f => f != null);
+			s.Do("wait 0.2");
+			Assert.All(fireworks, f => Assert.True(f == null));
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void KickRaisesDustAtTheFootAndWhooshes()
+		{
+			var s = Fight(1);
+			Assert.Contains("sound kick_whoosh", Kick(s));
+			GameObject dust = GameObject.Find("KickDust(Clone)");
+			Assert.Equal(GameObject.Find("Player2").GetComponentsInChildren<Transform>().First(t => t.name == "rightFoot").position, dust.transform.position);
+			s.Do("wait 0.5");
+			Assert.True(dust == null);
 			s.NoErrors();
 		}
 	}

@@ -25,10 +25,11 @@ public class UFE : MonoBehaviour
 	public static void PauseTimer() { timer = GetTimer(); timerRunning = false; }
 	public static void ResetTimer() { timerRunning = false; timer = config.roundOptions.timer; }
 
+	/// <summary>Plays the clip on the main camera; the stand-in prints it.</summary>
 	public static void PlaySound(AudioClip clip)
 	{
 		Camera cam = Camera.main;
-		if (clip != null && cam != null && cam.audio != null) cam.audio.PlayOneShot(clip, volume);
+		if (clip != null && cam != null && cam.audio != null) { cam.audio.PlayOneShot(clip, volume); Debug.Log("sound " + clip.name); }
 	}
 	/// <summary>The volume of the sound effects (music is the game's own AudioSource).</summary>
 	public static void SetVolume(float value) { volume = value; }
