@@ -19,10 +19,9 @@ namespace Host
 			GameObject score = Obj("ScoreText", (Transform)null, true, null, typeof(tk2dTextMesh), typeof(listscript));
 			Set(score.GetComponent<listscript>(), new { bscore = score });
 
-			// The spinners turn; the pieces of the moving background spin each at its own rate.
+			// The spinners turn.
 			foreach (var (screen, spinner) in new[] { ("LoginScreen", "Spinner"), ("ShopScreen", "loadtime"), ("LevelPurchaseScreen", "PurchaseSpinner") })
 				P[screen].transform.Find(spinner).gameObject.AddComponent<loadingindicator>();
-			for (int i = 1; i <= 3; i++) Obj("BackgroundPiece" + i, P["BackgroundAnimation"], true, null, typeof(SpriteRenderer), typeof(SlowRotate)).transform.localPosition = new Vector3(300 * i - 600, 0, 0);
 
 			// Home's loading bar covers it the first time it opens, then shows it and goes (at 1 the bar sends LoadMylevel).
 			UIloadSceneManager loading = Panel<UIloadSceneManager>("HomeLoading", P["HomeScreen"], true, new { homescreen = P["HomeScreen"] });
@@ -30,11 +29,11 @@ namespace Host
 			Set(bar.GetComponent<tk2dUIProgressBar>(), new { sendMessageTarget = loading.gameObject, SendMessageOnProgressCompleteMethodName = "LoadMylevel" });
 			Set(loading, new { progress = bar });
 
-			// The characters to choose from sit on chairs and play idle clips, the chair the one of the same index.
-			foreach (Transform card in P["CharacterSelectScreen"].transform.Find("CharacterScroll/CharacterCards"))
+			// The wardrobe's characters sit on chairs and play idle clips, the chair the one of the same index.
+			foreach (Transform character in P["WardrobeScreen"].transform.Find("CharacterScroll/Characters"))
 			{
 				string[] idles = { "look", "stretch", "phone" };
-				GameObject chair = Obj("Chair", card, true, null, typeof(Animation));
+				GameObject chair = Obj("Chair", character, true, null, typeof(Animation));
 				var clips = new AnimationClip[3];
 				var chairClips = new AnimationClip[3];
 				for (int i = 0; i < 3; i++)
@@ -42,8 +41,8 @@ namespace Host
 					clips[i] = new AnimationClip { name = "idle_" + idles[i], length = 2 + i };
 					chair.animation.AddClip(chairClips[i] = new AnimationClip { name = "chair_" + idles[i], length = 2 + i }, "chair_" + idles[i]);
 				}
-				card.gameObject.AddComponent<Animation>();
-				Set(card.gameObject.AddComponent<UICharacterAnimation>(), new { animationClips = clips, chairAnimationClips = chairClips, chairAnim = chair });
+				character.gameObject.AddComponent<Animation>();
+				Set(character.gameObject.AddComponent<UICharacterAnimation>(), new { animationClips = clips, chairAnimationClips = chairClips, chairAnim = chair });
 			}
 
 			// The first heroine of the wardrobe wears her mask laid over her body's texture.
@@ -51,8 +50,10 @@ namespace Host
 			body.renderer.material.mainTexture = Resources.Load<Texture2D>("Textures/heroine_african_diff");
 			body.AddComponent<MergeTexures>().texToDraw = Resources.Load<Texture2D>("Textures/super_heroine_mask_1");
 
-			// A touch on the wardrobe's backdrop (behind the characters, in GuiOneFinger's layer) stops a swipe from moving them.
+			// A touch on the wardrobe's backdrop (behind the characters, in GuiOneFinger's layer) stops a swipe
+			// from moving them; the pieces of the backdrop spin each at its own rate.
 			GameObject backdrop = P["WardrobeBackground"];
+			for (int i = 1; i <= 3; i++) Obj("BackdropPiece" + i, backdrop, true, null, typeof(SpriteRenderer), typeof(SlowRotate)).transform.localPosition = new Vector3(300 * i - 600, 0, 0);
 			backdrop.layer = 8;
 			backdrop.AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
 			backdrop.GetComponent<BoxCollider>().center = new Vector3(0, 0, 5);

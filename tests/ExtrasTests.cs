@@ -100,12 +100,12 @@ namespace Tests
 		public void EachCharacterPlaysRandomIdleClipsOneAfterAnotherWithItsChair()
 		{
 			var s = LoggedIn();
-			s.Do("tap PlayButton");
+			s.Do("tap WardrobeButton");
 			var played = new System.Collections.Generic.HashSet<string>();
 			for (int i = 0; i < 40; i++)
 			{
 				s.Do("wait 0.5");
-				Animation card = Find<Animation>("HeroineAfrican"), chair = card.transform.Find("Chair").animation;
+				Animation card = Find<Animation>("Character1"), chair = card.transform.Find("Chair").animation;
 				string clip = card.Cast<AnimationState>().Single(c => card.IsPlaying(c.name)).name;
 				Assert.True(card.isPlaying && chair.IsPlaying("chair_" + new[] { "look", "stretch", "phone" }[clip[^1] - '0']));
 				played.Add(clip);
@@ -115,10 +115,11 @@ namespace Tests
 		}
 
 		[Fact]
-		public void BackgroundPiecesSpinEachAtItsOwnRate()
+		public void BackdropPiecesSpinEachAtItsOwnRate()
 		{
 			var s = LoggedIn();
-			var pieces = new[] { 1, 2, 3 }.Select(i => Find<SlowRotate>("BackgroundPiece" + i)).ToArray();
+			s.Do("tap WardrobeButton", "wait 1");
+			var pieces = new[] { 1, 2, 3 }.Select(i => Find<SlowRotate>("BackdropPiece" + i)).ToArray();
 			float[] before = pieces.Select(p => p.transform.localEulerAngles.z).ToArray();
 			s.Do("wait 1");
 			for (int i = 0; i < 3; i++) Assert.Equal(Angle(before[i] + pieces[i].rotateSpeed), pieces[i].transform.localEulerAngles.z, 1);
