@@ -237,7 +237,7 @@ namespace Host
 			GameObject message = Sprite(purchase, "LevelPurchaseMessage", false);
 			UITimer timer = Screen<UITimer>("TimerScreen", null);
 			Set(timer, new { TimerDisplay = Text(timer, "TimerDisplay"), DisplayTimerMsg = Text(timer, "DisplayTimerMsg") });
-			Set(purchase, new { popup = message, PopupText = Text(message.transform, "LevelPurchaseMessageText"), loadtime = Sprite(purchase, "PurchaseSpinner", false), transback = back, gameoverScreen = over.gameObject, timer = timer.gameObject });
+			Set(purchase, new { popup = message, PopupText = Text(message.transform, "LevelPurchaseMessageText"), loadtime = Sprite(purchase, "PurchaseSpinner", false, "please wait"), transback = back, gameoverScreen = over.gameObject, timer = timer.gameObject });
 			foreach (string pack in new[] { "RemoveAds", "LevelUnlockPack", "MDPack", "CEOPack", "FullGame" }) Button(purchase, pack + "Button", "OnClickBUY_" + pack);
 			Button(purchase, "RestoreButton", "RestorePurchasedProduct");
 			Button(purchase, "PurchaseCancelButton", "OnClickCancle");

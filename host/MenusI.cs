@@ -33,7 +33,7 @@ namespace Host
 			var input = Obj("UserNameInput", login.gameObject, true, null, typeof(tk2dUITextInput)).GetComponent<tk2dUITextInput>();
 			input.sendMessageTarget = login.gameObject;
 			input.SendMessageOnTextChangeMethodName = "OntextUpdate";
-			Set(login, new { username = input, Easyfontusername = Text(login, "TypedUserName"), messagealert = alert, activator = Sprite(login, "Spinner", false), posterimage = Sprite(ui.transform, "PosterImage", false) });
+			Set(login, new { username = input, Easyfontusername = Text(login, "TypedUserName"), messagealert = alert, activator = Sprite(login, "Spinner", false, "please wait"), posterimage = Sprite(ui.transform, "PosterImage", false) });
 			Button(login, "GuestLoginButton", "OnClickGuestLogin");
 			Button(login, "FacebookLoginButton", "CallToFaceBook");
 
@@ -141,7 +141,7 @@ namespace Host
 			// The level packs (their billing is the store's); Cancel goes back where it came from.
 			LevelPurchageScript purchase = Screen<LevelPurchageScript>("LevelPurchaseScreen", ui);
 			GameObject popup = Sprite(purchase, "LevelPurchaseMessage", false);
-			Set(purchase, new { popup, PopupText = Text(popup.transform, "LevelPurchaseMessageText"), loadtime = Sprite(purchase, "PurchaseSpinner", false) });
+			Set(purchase, new { popup, PopupText = Text(popup.transform, "LevelPurchaseMessageText"), loadtime = Sprite(purchase, "PurchaseSpinner", false, "please wait") });
 			Button(purchase, "RemoveAdsButton", "OnClickBUY_RemoveAds");
 			Button(purchase, "LevelUnlockPackButton", "OnClickBUY_LevelUnlockPack");
 			Button(purchase, "MDPackButton", "OnClickBUY_MDPack");

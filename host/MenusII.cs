@@ -57,7 +57,7 @@ namespace Host
 				Button(items.contentContainer, item, "OnClickInAppPurchase", shop.gameObject);
 			Button(shop, "ShopBackButton", "OnBackButtonClick");
 			var (shopPopup, shopText) = Popup<wardrobpop>("ShopPopup", "", "ShopPopupOkButton", "OnClickOk");
-			Set(shop, new { scrollbarobj = items, popup = shopPopup, PopupText = shopText, loadtime = Obj("loadtime", shop.gameObject, false), shopbackground = Obj("ShopBackground", ui, false, null, typeof(SpriteRenderer)) });
+			Set(shop, new { scrollbarobj = items, popup = shopPopup, PopupText = shopText, loadtime = Sprite(shop, "ShopSpinner", false, "please wait"), shopbackground = Obj("ShopBackground", ui, false, null, typeof(SpriteRenderer)) });
 
 			// The wardrobe: the eight characters scroll sideways (four heroines, then four heroes); the
 			// item buttons of the heroine or of the hero show beneath them, each with its price.

@@ -1,8 +1,10 @@
 // Issue: outside services — the web service, Facebook login, purchases, ads and sharing.
 using System;
+using System.Collections;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using OnePF;
 using Server;
 using UnityEngine;
 using Xunit;
@@ -38,6 +40,47 @@ namespace Tests
 		}
 
 		static UILoginManager Login { get { return UnityEngine.Object.FindObjectsOfType<UILoginManager>().First(); } }
+		static SingletonClass Game { get { return SingletonClass.GetInstance(); } }
+		static bool Active(string name) { return GameObject.Find(name) != null; }
+
+		/// <summary>A saved value of the progress (PlayerPrefs "ECDatabase"); a value given is saved first.</summary>
+		static string Db(string key, string value = null)
+		{
+			var root = (IDictionary)MiniJSON.Json.Deserialize(PlayerPrefs.GetString("ECDatabase"));
+			var data = (IDictionary)root["EgoCrushData"];
+			if (value != null) { data[key] = value; PlayerPrefs.SetString("ECDatabase", MiniJSON.Json.Serialize(root)); }
+			return (string)data[key];
+		}
+
+		/// <summary>A new guest at home (the service down: the save fails as the code expects).</summary>
+		static Session Home()
+		{
+			var s = new Session();
+			s.Do("wait 3", "type UserNameInput Ann", "tap GuestLoginButton", "wait 3", "tap ContinueButton", "wait 1");
+			return s;
+		}
+
+		/// <summary>A fight at the level and round the round picker would set, with saved values, played to "Go".</summary>
+		static Session Fight(int level, int round, params string[] data)
+		{
+			var s = new Session();
+			foreach (string d in data) Db(d.Split('=')[0], d.Split('=')[1]);
+			Game.levelNumber = Game.currentlevel = level;
+			Game.roundNumber = Game.currentround = (level - 1) * 3 + round;
+			s.Do("load TrainingRoom", "wait 7");
+			return s;
+		}
+
+		/// <summary>Kicks the computer down (a life when low), then waits for the cheque.</summary>
+		static void Win(Session s)
+		{
+			for (int i = 0; i < 80 && UFE.config.player1Character.currentLifePoints > 0; i++)
+			{
+				s.Do("hold forward 0.3", "wait 0.3", "press Button2", "wait 0.6");
+				if (UFE.config.player2Character.currentLifePoints < 300) s.Do("tap LifeButton");
+			}
+			s.Do("wait 7");
+		}
 
 		[Fact]
 		public void GuestIsSavedOnceEscapedAndTriedAgainWhileTheServiceIsDown()
@@ -91,6 +134,108 @@ namespace Tests
 			Assert.False(Login.activator.activeSelf);
 			Assert.False(FB.IsLoggedIn);
 			Assert.Null(GameObject.Find("HomeScreen"));
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void PaidGemsAskTheStoreOnlyWhenTheCheckReachesTheNetwork()
+		{
+			var s = Home();
+			s.Do("tap ShopButton", "wait 1");
+			Assert.Contains("Message: \"Please Check Your\n Internet Connection!\"", s.Do("tap Jems_1Button", "wait 1", "show"));
+			Assert.False(Active("ShopSpinner"));
+			using (new WebService())
+			{
+				s.Do("tap ShopPopupOkButton", "wait 1", "tap Jems_2Button");
+				Assert.True(Active("ShopSpinner"));
+				Assert.Contains("YOUR TRANSACTION HAS BEEN FAILED", s.Do("wait 1"));
+				Assert.False(Active("ShopSpinner"));
+				Assert.Equal("0", Db("Gems"));
+				StoreSetPaid(1);
+				try { Assert.Contains("You have purchsed 500 in your account", s.Do("tap Jems_3Button", "wait 1")); }
+				finally { StoreSetPaid(0); }
+			}
+			Assert.Equal("500", Db("Gems"));
+			Assert.Contains("Gemsfont: \"$500\"", s.Do("show"));
+			Assert.False(Active("ShopSpinner"));
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void LevelPacksAreUnpaidUntilATestPaysThenOpenTheLevelsAndRemoveTheAds()
+		{
+			var s = Home();
+			s.Do("tap PlayButton", "wait 1", "tap SelectButton", "wait 1", "tap UnlockedLevel3", "wait 1");
+			Assert.Contains("purchaseFailedEvent: Purchase not paid", s.Do("tap MDPackButton", "wait 1"));
+			Assert.Equal("false", Db("mdpack"));
+			Assert.Contains("LevelPurchaseMessageText: \"Please Check Your\n Internet Connection!\"", s.Do("tap RestoreButton", "wait 1", "show"));
+			using (new WebService()) s.Do("tap RestoreButton", "wait 1");
+			Assert.False(Active("PurchaseSpinner"));
+			Assert.Equal("false", Db("mdpack"));
+			Assert.True(Game.bannerView.IsShown);
+			OpenIAB.Paid = true;
+			try { s.Do("tap MDPackButton", "wait 1"); }
+			finally { OpenIAB.Paid = false; }
+			Assert.Equal("true", Db("mdpack"));
+			Assert.Equal("true", Db("removeads"));
+			Assert.False(Game.bannerView.IsShown);
+			Assert.False(GameObject.Find("tk2dCamera").GetComponent<GoogleMobileAdsDemoScript>().enabled);
+			string shown = s.Do("tap PurchaseCancelButton", "wait 1", "show");
+			Assert.True(Active("LevelSelectScreen") && !Active("LevelPurchaseScreen"));
+			Assert.DoesNotContain("level 8 locked", shown);
+			Assert.Contains("level 9 locked", shown);
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void LevelPacksInTheFightCancelToTheChequeWithTheTimerAndAPaidPackHidesTheFullScreenAd()
+		{
+			var s = Fight(5, 3, "levelnumber=5", "LifePoint=5");
+			Assert.NotNull(Game.fullScreenAdd);
+			Win(s);
+			s.Do("tap NextRoundButton", "wait 0.5", "tap PurchaseCancelButton", "wait 0.5");
+			Assert.True(Active("GameOverScreen") && !Active("LevelPurchaseScreen"));
+			Assert.True(Active("TimerScreen") && Game.TimerStart);
+			s.Do("tap NextRoundButton", "wait 0.5");
+			OpenIAB.Paid = true;
+			try { Assert.Contains("Ad: full-screen ad destroyed", s.Do("tap FullGameButton", "wait 0.5")); }
+			finally { OpenIAB.Paid = false; }
+			Assert.Null(Game.fullScreenAdd);
+			Assert.Equal("true", Db("fullgame"));
+			s.Do("tap PurchaseCancelButton", "wait 0.5", "tap NextRoundButton", "wait 1");
+			Assert.Equal(6, Game.levelNumber);
+			Assert.True(Active("Player1") && !Active("GameOverScreen"));
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void TheBannerAndTheFullScreenAdAfterALostRoundShowUnlessAdsAreRemoved()
+		{
+			var s = new Session();
+			Assert.Contains("Ad: banner shown", s.Output);
+			Assert.True(Game.bannerView.IsShown);
+			Assert.Contains("Ad: full-screen ad shown", s.Do("load TrainingRoom", "wait 80"));
+			Assert.True(Active("GameOverScreen") && !Game.isHeroWon);
+			Db("removeads", "true");
+			s = s.Restart();
+			Assert.Null(Game.bannerView);
+			Assert.DoesNotContain("Ad:", s.Output + s.Do("load TrainingRoom", "wait 80"));
+			Assert.True(Active("GameOverScreen") && !Game.isHeroWon);
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void ShareFromTheChequeSignsInToTwitterThenPostsTheLossWithTheScreenshot()
+		{
+			SPTwitter.SignOut();
+			var s = Fight(1, 1);
+			s.Do("wait 73", "tap ShareButton", "wait 1");
+			string first = s.Do("tap TwitterButton", "wait 1");
+			Assert.Contains("Twitter: user authenticated", first);
+			Assert.DoesNotContain("posted", first);
+			Assert.Contains("Twitter: posted \"YOU ARE FIRED, U Lost With Manager In Round 1\" with a 1024x768 picture", s.Do("tap TwitterButton", "wait 1"));
+			s.Do("tap ShareCloseButton", "wait 1");
+			Assert.True(Active("GameOverScreen") && !Active("ShareScreen"));
 			s.NoErrors();
 		}
 	}

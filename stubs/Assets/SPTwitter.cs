@@ -9,6 +9,8 @@ public class SPTwitter
 	static SPTwitter shared;
 	public static SPTwitter instance { get { return shared ?? (shared = new SPTwitter()); } }
 	public bool IsAuthed { get; private set; }
+	/// <summary>Signs out (tests start from a signed-out app this way).</summary>
+	public static void SignOut() { shared = null; }
 
 	public void Init() { }
 	public void AuthenticateUser() { IsAuthed = true; Debug.Log("Twitter: user authenticated"); }
