@@ -20,7 +20,7 @@ namespace Host
 			Set(score.GetComponent<listscript>(), new { bscore = score });
 
 			// The spinners turn.
-			foreach (var (screen, spinner) in new[] { ("LoginScreen", "Spinner"), ("ShopScreen", "loadtime"), ("LevelPurchaseScreen", "PurchaseSpinner") })
+			foreach (var (screen, spinner) in new[] { ("LoginScreen", "Spinner"), ("ShopScreen", "ShopSpinner"), ("LevelPurchaseScreen", "PurchaseSpinner") })
 				P[screen].transform.Find(spinner).gameObject.AddComponent<loadingindicator>();
 
 			// Home's loading bar covers it the first time it opens, then shows it and goes (at 1 the bar sends LoadMylevel).
@@ -29,24 +29,21 @@ namespace Host
 			Set(bar.GetComponent<tk2dUIProgressBar>(), new { sendMessageTarget = loading.gameObject, SendMessageOnProgressCompleteMethodName = "LoadMylevel" });
 			Set(loading, new { progress = bar });
 
-			// The wardrobe's characters sit on chairs and play idle clips, the chair the one of the same index.
-			foreach (Transform character in P["WardrobeScreen"].transform.Find("CharacterScroll/Characters"))
+			// The first heroine of the wardrobe sits on a chair and plays idle clips, the chair the one of the same
+			// index; she wears her mask laid over her body's texture.
+			GameObject heroine = P["WardrobeScreen"].transform.Find("CharacterScroll/Characters/Character1").gameObject;
+			GameObject chair = Obj("Chair", heroine, true, null, typeof(Animation));
+			string[] idles = { "look", "stretch", "phone" };
+			var clips = new AnimationClip[3];
+			var chairClips = new AnimationClip[3];
+			for (int i = 0; i < 3; i++)
 			{
-				string[] idles = { "look", "stretch", "phone" };
-				GameObject chair = Obj("Chair", character, true, null, typeof(Animation));
-				var clips = new AnimationClip[3];
-				var chairClips = new AnimationClip[3];
-				for (int i = 0; i < 3; i++)
-				{
-					clips[i] = new AnimationClip { name = "idle_" + idles[i], length = 2 + i };
-					chair.animation.AddClip(chairClips[i] = new AnimationClip { name = "chair_" + idles[i], length = 2 + i }, "chair_" + idles[i]);
-				}
-				character.gameObject.AddComponent<Animation>();
-				Set(character.gameObject.AddComponent<UICharacterAnimation>(), new { animationClips = clips, chairAnimationClips = chairClips, chairAnim = chair });
+				clips[i] = new AnimationClip { name = "idle_" + idles[i], length = 2 + i };
+				chair.animation.AddClip(chairClips[i] = new AnimationClip { name = "chair_" + idles[i], length = 2 + i }, "chair_" + idles[i]);
 			}
-
-			// The first heroine of the wardrobe wears her mask laid over her body's texture.
-			GameObject body = Obj("Heroine_Model_body", P["WardrobeScreen"].transform.Find("CharacterScroll/Characters/Character1"), true, null, typeof(SkinnedMeshRenderer));
+			heroine.AddComponent<Animation>();
+			Set(heroine.AddComponent<UICharacterAnimation>(), new { animationClips = clips, chairAnimationClips = chairClips, chairAnim = chair });
+			GameObject body = Obj("Heroine_Model_body", heroine, true, null, typeof(SkinnedMeshRenderer));
 			body.renderer.material.mainTexture = Resources.Load<Texture2D>("Textures/heroine_african_diff");
 			body.AddComponent<MergeTexures>().texToDraw = Resources.Load<Texture2D>("Textures/super_heroine_mask_1");
 

@@ -120,14 +120,19 @@ namespace Host
 			return null;
 		}
 
+		/// <summary>What an object shows; a turned sprite says how far after that.</summary>
 		static string Shown(GameObject go)
 		{
-			// The effects: a GUI panel's size, the clip an animation plays, a sprite blinked off or turned.
+			string value = Value(go), turned = go.GetComponent<SpriteRenderer>() != null && go.transform.localEulerAngles.z != 0 ? "turned " + go.transform.localEulerAngles.z.ToString("0", CultureInfo.InvariantCulture) : null;
+			return turned == null ? value : value == null ? turned : value + ", " + turned;
+		}
+
+		static string Value(GameObject go)
+		{
+			// The effects: a GUI panel's size, the clip an animation plays, a sprite blinked off.
 			if (go.GetComponent<GUITexture>() is GUITexture panel) return "panel " + panel.pixelInset.width + "x" + panel.pixelInset.height;
 			if (go.GetComponent<Animation>() is Animation a && a.isPlaying) return "playing " + a.Cast<AnimationState>().First(c => a.IsPlaying(c.name)).name;
-			SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
-			if (sprite != null && !sprite.enabled) return "hidden";
-			if (sprite != null && go.transform.localEulerAngles.z != 0) return "turned " + go.transform.localEulerAngles.z.ToString("0", CultureInfo.InvariantCulture);
+			if (go.GetComponent<SpriteRenderer>() is SpriteRenderer sprite && !sprite.enabled) return "hidden";
 			if (go.GetComponent<EasyFontTextMesh>() is EasyFontTextMesh e) return "\"" + e.Text + "\"";
 			if (go.GetComponent<tk2dTextMesh>() is tk2dTextMesh k) return "\"" + k.text + "\"";
 			if (go.GetComponent<TextMesh>() is TextMesh m) return "\"" + m.text + "\"";

@@ -133,7 +133,7 @@ namespace Tests
 			var s = LoggedIn();
 			s.Do("tap PlayButton", "wait 1", "tap SelectButton", "wait 1", "tap UnlockedLevel2", "wait 1", "tap MDPackButton", "wait 0.1");
 			float before = Turn("PurchaseSpinner");
-			Assert.Contains("PurchaseSpinner: turned " + Mathf.Round(Angle(before - 175)), s.Do("wait 0.5", "show"));
+			Assert.Contains("PurchaseSpinner: \"please wait\", turned " + Mathf.Round(Angle(before - 175)), s.Do("wait 0.5", "show"));
 			s.NoErrors();
 		}
 
