@@ -97,7 +97,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void EachCharacterPlaysRandomIdleClipsOneAfterAnotherWithItsChair()
+		public void HeroinePlaysRandomIdleClipsOneAfterAnotherWithHerChair()
 		{
 			var s = LoggedIn();
 			s.Do("tap WardrobeButton");
@@ -105,9 +105,9 @@ namespace Tests
 			for (int i = 0; i < 40; i++)
 			{
 				s.Do("wait 0.5");
-				Animation card = Find<Animation>("Character1"), chair = card.transform.Find("Chair").animation;
-				string clip = card.Cast<AnimationState>().Single(c => card.IsPlaying(c.name)).name;
-				Assert.True(card.isPlaying && chair.IsPlaying("chair_" + new[] { "look", "stretch", "phone" }[clip[^1] - '0']));
+				Animation heroine = Find<Animation>("Character1"), chair = heroine.transform.Find("Chair").animation;
+				string clip = heroine.Cast<AnimationState>().Single(c => heroine.IsPlaying(c.name)).name;
+				Assert.True(heroine.isPlaying && chair.IsPlaying("chair_" + new[] { "look", "stretch", "phone" }[clip[^1] - '0']));
 				played.Add(clip);
 			}
 			Assert.Equal(3, played.Count);
