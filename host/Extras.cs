@@ -14,8 +14,8 @@ namespace Host
 			CreditsScript credits = Panel<CreditsScript>("Credits", P["InfoScreen"], true, new { backButtonStyle = new GUIStyle { normal = new GUIStyleState { background = new Texture2D(160, 60) } } });
 			credits.gameObject.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 1280, 720);
 
-			// The object count overlay, and the score text with its list.
-			Obj("DetectLeaks", (Transform)null, true, null, typeof(DetectLeaks));
+			// The object count overlay with the info (a debug page), and the score text with its list.
+			Obj("LeakOverlay", P["InfoScreen"], true, null, typeof(DetectLeaks));
 			GameObject score = Obj("ScoreText", (Transform)null, true, null, typeof(tk2dTextMesh), typeof(listscript));
 			Set(score.GetComponent<listscript>(), new { bscore = score });
 

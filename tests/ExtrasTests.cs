@@ -63,8 +63,9 @@ namespace Tests
 		[Fact]
 		public void LeakOverlayListsTheLoadedTypesMostNumerousFirst()
 		{
-			var s = new Session();
-			var counts = Regex.Matches(s.Do("wait 1", "show"), @"^gui (\S+): (\d+)$", RegexOptions.Multiline).ToDictionary(m => m.Groups[1].Value, m => int.Parse(m.Groups[2].Value));
+			var s = LoggedIn();
+			Assert.DoesNotContain("gui UnityEngine.GameObject", s.Do("show"));
+			var counts = Regex.Matches(s.Do("tap InfoButton", "wait 1", "show"), @"^gui (\S+): (\d+)$", RegexOptions.Multiline).ToDictionary(m => m.Groups[1].Value, m => int.Parse(m.Groups[2].Value));
 			Assert.Equal(counts.Values.OrderByDescending(n => n), counts.Values);
 			Assert.Equal(UnityEngine.Object.FindObjectsOfType<GameObject>().Length, counts["UnityEngine.GameObject"]);
 			Assert.Equal((1, 1), (counts["DetectLeaks"], counts["UILoginManager"]));
