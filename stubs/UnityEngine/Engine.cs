@@ -40,7 +40,7 @@ namespace UnityEngine
 		/// <summary>Starts afresh: no objects, time 0, the PlayerPrefs of the data folder.</summary>
 		public static void Reset(string dataPath, int width = 1024, int height = 768, RuntimePlatform platform = RuntimePlatform.IPhonePlayer, int? seed = null)
 		{
-			foreach (GameObject go in sceneObjects.ToList()) go.destroyed = true;
+			DestroyAll();
 			sceneObjects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); tracked.Clear();
 			scenes.Clear(); prefabs.Clear(); Errors.Clear(); GuiTexts.Clear();
 			pendingLevel = null; pendingAsync = null; building = false; buildingAsset = false;
@@ -133,7 +133,14 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			foreach (MonoBehaviour mb in Running().ToList()) Call(mb, "OnApplicationQuit");
+			DestroyAll();
 			PlayerPrefs.Save();
+		}
+
+		// At quit every object goes, with OnDisable and OnDestroy.
+		static void DestroyAll()
+		{
+			foreach (GameObject go in sceneObjects.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
 		}
 
 		internal static void RequestLevel(string name) { pendingLevel = name; }
