@@ -18,7 +18,7 @@ namespace UnityEngine
 	}
 
 	public class AudioClip : Object { public float length { get; set; } = 1; }
-	public class AnimationClip : Object { public float length { get; set; } = 1; public float frameRate { get; set; } = 30; }
+	public class AnimationClip : Object { public float length { get; set; } = 1; }
 	public class Material : Object
 	{
 		public Texture mainTexture { get; set; }

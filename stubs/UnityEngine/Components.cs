@@ -10,9 +10,7 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 		Material mat;
 		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
@@ -25,7 +23,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 	}
 	public class BoxCollider : Collider
 	{
@@ -104,10 +101,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume { get; set; } = 1;
-		public float pitch { get; set; } = 1;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
-		public bool playOnAwake { get; set; } = true;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
@@ -119,15 +113,11 @@ namespace UnityEngine
 	/// <summary>The Animator's state of a layer (no Animator runs here).</summary>
 	public struct AnimatorStateInfo { }
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-
 	public class AnimationState
 	{
 		public string name;
 		public AnimationClip clip;
-		public float speed = 1, time, weight;
-		public WrapMode wrapMode;
-		public bool enabled;
+		public float speed = 1, time;
 		public float length { get { return clip != null ? clip.length : 1; } }
 		public float normalizedTime { get { return time / length; } set { time = value * length; } }
 	}
@@ -138,63 +128,38 @@ namespace UnityEngine
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		string playing;
 		float playedAt;
-		public AnimationClip clip;
-		public WrapMode wrapMode;
 		public AnimationState this[string name] { get { states.TryGetValue(name, out AnimationState s); return s; } }
-		/// <summary>A clip that does not loop has played out once its length has passed in game time.</summary>
-		public bool isPlaying { get { AnimationState s = this[playing ?? ""]; return s != null && (s.wrapMode == WrapMode.Loop || (Time.time - playedAt) * s.speed < s.length); } }
+		/// <summary>A clip has played out once its length has passed in game time.</summary>
+		public bool isPlaying { get { AnimationState s = this[playing ?? ""]; return s != null && (Time.time - playedAt) * s.speed < s.length; } }
 		public bool IsPlaying(string name) { return playing == name; }
 		public void AddClip(AnimationClip c, string name) { states[name] = new AnimationState { name = name, clip = c }; }
-		public AnimationClip GetClip(string name) { return this[name]?.clip; }
-		public int GetClipCount() { return states.Count; }
 		public System.Collections.IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
-		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string name)
 		{
 			if (!states.TryGetValue(name, out AnimationState s)) return false;
-			playing = name; s.enabled = true; s.time = 0; playedAt = Time.time;
+			playing = name; s.time = 0; playedAt = Time.time;
 			return true;
 		}
-		public void CrossFade(string name) { Play(name); }
 		public void CrossFade(string name, float fadeLength) { Play(name); }
-		public void Stop() { playing = null; }
-		public void Sample() { }
 	}
 
 	public class GUIElement : Behaviour { }
 	public class GUIText : GUIElement
 	{
 		public string text { get; set; } = "";
-		public int fontSize { get; set; }
-		public Color color { get; set; } = Color.white;
 	}
 	public class GUITexture : GUIElement
 	{
-		public Texture texture { get; set; }
 		public Rect pixelInset { get; set; }
-		public Color color { get; set; } = Color.white;
 	}
 	public class TextMesh : Component
 	{
 		public string text { get; set; } = "";
-		public Color color { get; set; } = Color.white;
-		public int fontSize { get; set; }
 	}
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-		public bool loop { get; set; }
-		public float duration { get; set; } = 1;
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void Clear() { }
+		public void Stop() { }
 	}
 
-	public class Rigidbody : Component
-	{
-		public Vector3 velocity { get; set; }
-		public bool isKinematic { get; set; }
-		public bool useGravity { get; set; } = true;
-	}
 }

@@ -58,7 +58,6 @@ namespace UnityEngine
 		}
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
-		public static bool HasScene(string name) { return scenes.ContainsKey(name); }
 
 		/// <summary>Builds a prefab for Resources.Load: its objects are assets, never awake, never found.</summary>
 		public static GameObject RegisterPrefab(string path, Func<GameObject> build)

@@ -38,37 +38,22 @@ namespace UnityEngine
 		internal static void EndFixed() { deltaTime = frameDelta; }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, Space = 32 }
-
 	public static class Input
 	{
-		static bool down, held, up;
+		static bool down;
 		public static Vector3 mousePosition { get; private set; }
-		public static int touchCount { get { return 0; } }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-		public static bool GetMouseButton(int button) { return button == 0 && held; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static bool GetKeyDown(KeyCode key) { return false; }
-		public static bool GetKey(KeyCode key) { return false; }
-		public static float GetAxisRaw(string axis) { return 0; }
-		public static float GetAxis(string axis) { return 0; }
-		public static bool GetButton(string button) { return false; }
-		public static bool GetButtonDown(string button) { return false; }
-		public static bool GetButtonUp(string button) { return false; }
 
-		/// <summary>A click at a screen point (origin bottom-left): down this frame, up the next.</summary>
-		public static void Click(float x, float y) { mousePosition = new Vector3(x, y, 0); down = held = true; }
-		internal static void EndFrame() { if (up) up = false; else if (down) { down = held = false; up = true; } }
-		internal static void Reset() { down = held = up = false; mousePosition = Vector3.zero; }
+		/// <summary>A click at a screen point (origin bottom-left), seen in the next frame.</summary>
+		public static void Click(float x, float y) { mousePosition = new Vector3(x, y, 0); down = true; }
+		internal static void EndFrame() { down = false; }
+		internal static void Reset() { down = false; mousePosition = Vector3.zero; }
 	}
 
 	public static class Screen
 	{
 		public static int width { get; internal set; } = 1024;
 		public static int height { get; internal set; } = 768;
-		public static float dpi { get { return 132; } }
-		public static bool autorotateToPortrait { get; set; }
-		public static int sleepTimeout { get; set; }
 	}
 
 	public static class Application
@@ -77,11 +62,8 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.IPhonePlayer;
 		public static string persistentDataPath { get { return Engine.DataPath; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
-		public static int targetFrameRate { get; set; } = 60;
 		public static void LoadLevel(string name) { Engine.RequestLevel(name); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Engine.pendingAsync = new AsyncOperation(name); }
-		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 		public static void Quit() { Engine.Quit(); }
 	}
 
@@ -100,13 +82,9 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Log.WriteLine(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Log(message); }
-		public static void LogException(Exception ex) { Engine.Fail(ex); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static bool isDebugBuild { get { return true; } }
 	}
 
 	/// <summary>Kept in PlayerPrefs.json in the data folder; written on Save() and at quit.</summary>
@@ -137,7 +115,6 @@ namespace UnityEngine
 		}
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { values.Remove(key); }
-		public static void DeleteAll() { values.Clear(); }
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value ?? ""; }
@@ -239,7 +216,6 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text) { return Button(position, text, skin.button); }
 		public static void Label(Rect position, string text) { Engine.GuiTexts.Add(text); }
 		public static void Label(Rect position, string text, GUIStyle style) { Engine.GuiTexts.Add(text); }
-		public static void Box(Rect position, string text) { Engine.GuiTexts.Add(text); }
 	}
 
 	public static class GUILayout

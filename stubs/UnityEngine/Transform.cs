@@ -40,8 +40,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 		public Transform Find(string path)
 		{
@@ -53,8 +51,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string name) { return Find(name); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 
 		public Vector3 lossyScale
 		{
@@ -83,7 +79,6 @@ namespace UnityEngine
 			Vector3 s = lossyScale;
 			return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		public void Translate(Vector3 v) { Translate(v, Space.Self); }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
@@ -97,14 +92,5 @@ namespace UnityEngine
 			else rotation = q * rotation;
 		}
 		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
-		public void LookAt(Vector3 target)
-		{
-			Vector3 d = (target - position).normalized;
-			if (d == Vector3.zero) return;
-			float yaw = (float)System.Math.Atan2(d.x, d.z) * Mathf.Rad2Deg;
-			float pitch = -(float)System.Math.Asin(d.y) * Mathf.Rad2Deg;
-			rotation = Quaternion.Euler(pitch, yaw, 0);
-		}
-		public void LookAt(Transform target) { LookAt(target.position); }
 	}
 }
