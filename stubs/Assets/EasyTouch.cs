@@ -5,7 +5,6 @@ using UnityEngine;
 public class Gesture
 {
 	public EasyTouch.SwipeType swipe;
-	public float swipeLength;
 	float angle;
 	public Gesture(EasyTouch.SwipeType swipe, float angle) { this.swipe = swipe; this.angle = angle; }
 	public float GetSwipeOrDragAngle() { return angle; }
