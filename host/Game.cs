@@ -130,7 +130,7 @@ namespace Host
 		static string Value(GameObject go)
 		{
 			// The effects: a GUI panel's size, the clip an animation plays, a sprite blinked off.
-			if (go.GetComponent<GUITexture>() is GUITexture panel) return "panel " + panel.pixelInset.width + "x" + panel.pixelInset.height;
+			if (go.GetComponent<GUITexture>() is GUITexture panel) return "panel " + panel.pixelInset.width.ToString("0") + "x" + panel.pixelInset.height.ToString("0");
 			if (go.GetComponent<Animation>() is Animation a && a.isPlaying) return "playing " + a.Cast<AnimationState>().First(c => a.IsPlaying(c.name)).name;
 			if (go.GetComponent<SpriteRenderer>() is SpriteRenderer sprite && !sprite.enabled) return "hidden";
 			if (go.GetComponent<EasyFontTextMesh>() is EasyFontTextMesh e) return "\"" + e.Text + "\"";
