@@ -25,8 +25,8 @@ namespace Host
 
 			// Home's loading bar covers it the first time it opens, then shows it and goes (at 1 the bar sends LoadMylevel).
 			UIloadSceneManager loading = Panel<UIloadSceneManager>("HomeLoading", P["HomeScreen"], true, new { homescreen = P["HomeScreen"] });
-			GameObject bar = Obj("HomeLoadingBar", loading.gameObject, true, null, typeof(tk2dUIProgressBar), typeof(tk2dClippedSprite));
-			Set(bar.GetComponent<tk2dUIProgressBar>(), new { sendMessageTarget = loading.gameObject, SendMessageOnProgressCompleteMethodName = "LoadMylevel" });
+			tk2dUIProgressBar bar = Bar(loading, "HomeLoadingBar");
+			Set(bar, new { sendMessageTarget = loading.gameObject, SendMessageOnProgressCompleteMethodName = "LoadMylevel" });
 			Set(loading, new { progress = bar });
 
 			// The first heroine of the wardrobe sits on a chair and plays idle clips, the chair the one of the same

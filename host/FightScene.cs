@@ -15,24 +15,6 @@ namespace Host
 		static readonly string[] People = { "Player", "HeroineAfrican", "HeroineAmerican", "HeroineIndian", "HeroineJapanese", "HeroAfrican", "HeroAmerican", "HeroIndian", "HeroJapanese" };
 		/// <summary>UFE.config.properties: the "Properties" of LevelDetails index into these.</summary>
 		static readonly string[] PropNames = { "pen", "laptop", "mug" };
-		static EasyFontTextMesh Text(Component parent, string name, string text = "")
-		{
-			var label = Obj(name, parent.gameObject, true, null, typeof(EasyFontTextMesh)).GetComponent<EasyFontTextMesh>();
-			label.Text = text;
-			return label;
-		}
-		static GameObject Sprite(Component parent, string name, bool active = true, string label = null)
-		{
-			GameObject go = Obj(name, parent.gameObject, active, null, typeof(SpriteRenderer));
-			if (label != null) go.AddComponent<tk2dTextMesh>().text = label;
-			return go;
-		}
-		static tk2dUIProgressBar Bar(Component parent, string name)
-		{
-			var bar = Obj(name, parent.gameObject, true, null, typeof(tk2dUIProgressBar), typeof(tk2dClippedSprite)).GetComponent<tk2dUIProgressBar>();
-			bar.clippedSpriteBar = bar.GetComponent<tk2dClippedSprite>();
-			return bar;
-		}
 
 		/// <summary>The fight's prefabs, for Resources.Load: blank backdrops, the models, the props and the effects.</summary>
 		static void FightPrefabs()
@@ -265,8 +247,7 @@ namespace Host
 			Button(quit, "QuitShopButton", "OnShopClick");
 			Button(quit, "QuitCancelButton", "OnClickcancel");
 			UIHealthScoreManager health = Screen<UIHealthScoreManager>("HealthScreen", ui);
-			var offers = Obj("HealthScroll", health.gameObject, true, null, typeof(tk2dUIScrollableArea)).GetComponent<tk2dUIScrollableArea>();
-			offers.contentContainer = Obj("Offers", offers.gameObject);
+			tk2dUIScrollableArea offers = Scroll(health.gameObject, "HealthScroll", "Offers");
 			Set(health, new { transback = Obj("transback", health.gameObject, false, null, typeof(tk2dSprite)), scrollobj = offers, ATM = atm.gameObject, popupwindow = popup.gameObject });
 			Button(health, "Lives1Button", "OnD_1ButtonClick");
 			Button(health, "Lives3Button", "OnD_2ButtonClick");

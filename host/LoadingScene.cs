@@ -11,7 +11,7 @@ namespace Host
 		{
 			Obj("Main Camera", (Transform)null, true, "MainCamera", typeof(Camera), typeof(AudioSource));
 			UILoadingScene loading = Panel<UILoadingScene>("LoadingScreen", null, true);
-			Set(loading, new { progressBar = Obj("ProgressBar", loading.gameObject, true, null, typeof(tk2dUIProgressBar), typeof(tk2dClippedSprite)) });
+			Set(loading, new { progressBar = Bar(loading, "ProgressBar") });
 			FillScreens();
 		}
 	}

@@ -9,21 +9,6 @@ namespace Host
 	{
 		static void MenusI(GameObject ui)
 		{
-			EasyFontTextMesh Text(Component parent, string name) { return Obj(name, parent.gameObject, true, null, typeof(EasyFontTextMesh)).GetComponent<EasyFontTextMesh>(); }
-			tk2dUIProgressBar Bar(GameObject parent, string name) { return Obj(name, parent, true, null, typeof(tk2dUIProgressBar), typeof(tk2dClippedSprite)).GetComponent<tk2dUIProgressBar>(); }
-			GameObject Sprite(Component parent, string name, bool active = true, string label = null)
-			{
-				GameObject go = Obj(name, parent.gameObject, active, null, typeof(SpriteRenderer));
-				if (label != null) go.AddComponent<tk2dTextMesh>().text = label;
-				return go;
-			}
-			GameObject Scroll(Component parent, string name, string content)
-			{
-				var area = Obj(name, parent.gameObject, true, null, typeof(tk2dUIScrollableArea)).GetComponent<tk2dUIScrollableArea>();
-				area.contentContainer = Obj(content, area.gameObject);
-				return area.gameObject;
-			}
-
 			// First launch: the logo, then the login panel over a poster and the moving background.
 			P["LogoScreen"] = Sprite(ui.transform, "LogoScreen", false, "EGO CRUSH");
 			P["BackgroundAnimation"] = Sprite(ui.transform, "BackgroundAnimation", false);
@@ -58,9 +43,9 @@ namespace Host
 
 			// Character select: eight cards 350 apart on a scrolling strip.
 			UISelectCharacterManager characters = Screen<UISelectCharacterManager>("CharacterSelectScreen", ui);
-			GameObject strip = Scroll(characters, "CharacterScroll", "CharacterCards");
-			Obj("CharacterBack", strip, true, "CharacterBack", typeof(BoxCollider), typeof(SpriteRenderer));
-			GameObject cards = strip.GetComponent<tk2dUIScrollableArea>().contentContainer;
+			tk2dUIScrollableArea strip = Scroll(characters.gameObject, "CharacterScroll", "CharacterCards");
+			Obj("CharacterBack", strip.gameObject, true, "CharacterBack", typeof(BoxCollider), typeof(SpriteRenderer));
+			GameObject cards = strip.contentContainer;
 			string[] people = { "HeroineAfrican", "HeroineAmerican", "HeroineIndian", "HeroineJapanese", "HeroAfrican", "HeroAmerican", "HeroIndian", "HeroJapanese" };
 			for (int i = 0; i < people.Length; i++) Sprite(cards.transform, people[i]).transform.localPosition = new Vector3(350 * i, 0, 0);
 			Set(characters, new { scrollbarobj = strip, content = cards, leftarrow = Button(characters, "LeftArrow", "OnLeft_ArrowButtonClick").gameObject, rightarrow = Button(characters, "RightArrow", "OnRight_ArrowButtonClick").gameObject });
@@ -86,8 +71,8 @@ namespace Host
 
 			// Round picker: the round buttons, the padlocks over the closed ones.
 			UIFightAreaLevelManager rounds = Screen<UIFightAreaLevelManager>("RoundSelectScreen", ui);
-			GameObject roundScroll = Scroll(rounds, "RoundScroll", "RoundContent");
-			GameObject roundContent = roundScroll.GetComponent<tk2dUIScrollableArea>().contentContainer;
+			tk2dUIScrollableArea roundScroll = Scroll(rounds.gameObject, "RoundScroll", "RoundContent");
+			GameObject roundContent = roundScroll.contentContainer;
 			GameObject openRounds = Obj("UnlockedRounds", roundContent), lockedRounds = Obj("LockedRounds", roundContent);
 			string[] places = { "OnOfficeCabinClick", "OnBullepenClick", "OnCafateriaClick", "OnStreetClick" };
 			var roundButtons = new GameObject[4];
@@ -122,7 +107,7 @@ namespace Host
 
 			// Achievements: one bar per entry, copied from the bar prefab into the scrolling list.
 			UIAchievementSceneManager achievements = Screen<UIAchievementSceneManager>("AchievementScreen", ui);
-			GameObject list = Scroll(achievements, "AchievementScroll", "AchievementList");
+			tk2dUIScrollableArea list = Scroll(achievements.gameObject, "AchievementScroll", "AchievementList");
 			GameObject barPrefab = Engine.RegisterPrefab("Prefabs/AchivementBar", () =>
 			{
 				var bar = new GameObject("AchivementBar", typeof(SpriteRenderer));
@@ -131,7 +116,7 @@ namespace Host
 				Sprite(bar.transform, "Achivementbarhvr1", true, "not achieved");
 				return bar;
 			});
-			GameObject bars = list.GetComponent<tk2dUIScrollableArea>().contentContainer;
+			GameObject bars = list.contentContainer;
 			Set(achievements, new { achivementclone = barPrefab, scrollbar = list, clonechild = bars, scrollobjepos = Obj("FirstBarPosition", bars) });
 			Button(achievements, "AchievementBackButton", "OnBackButtonClick");
 

@@ -10,23 +10,11 @@ namespace Host
 	{
 		static void MenusII(GameObject ui)
 		{
-			EasyFontTextMesh Label(GameObject parent, string name, string text)
-			{
-				var label = Obj(name, parent, true, null, typeof(EasyFontTextMesh)).GetComponent<EasyFontTextMesh>();
-				label.Text = text;
-				return label;
-			}
-			tk2dUIScrollableArea Scroll(GameObject parent, string name, string content)
-			{
-				var area = Obj(name, parent, true, null, typeof(tk2dUIScrollableArea)).GetComponent<tk2dUIScrollableArea>();
-				area.contentContainer = Obj(content, area.gameObject);
-				return area;
-			}
 			// A popup with a message and an OK button (or Shop and Revert for UIPopupSceneManager).
 			(GameObject, EasyFontTextMesh) Popup<T>(string name, string text, params string[] buttons) where T : MonoBehaviour
 			{
 				GameObject popup = Screen<T>(name, ui).gameObject;
-				EasyFontTextMesh message = Label(popup, "Message", text);
+				EasyFontTextMesh message = Text(popup, "Message", text);
 				for (int i = 0; i < buttons.Length; i += 2) Button(popup, buttons[i], buttons[i + 1]);
 				return (popup, message);
 			}
@@ -77,7 +65,7 @@ namespace Host
 			void Item(string name, int click, int price)
 			{
 				tk2dUIItem b = Button(click <= 9 ? heroine : hero, name.Substring(0, 4) + "Button" + name.Substring(4), "OnWardrobe_Button" + click + "Click", wd);
-				Label(b.gameObject, name + "Price", price.ToString());
+				Text(b.gameObject, name + "Price", price.ToString());
 				Obj("DimondSprite", b.gameObject, true, null, typeof(SpriteRenderer));
 			}
 			for (int i = 1; i <= 10; i++) Item("Mask" + i, i <= 5 ? i : i + 4, 50 * ((i - 1) % 5 + 1));
@@ -91,7 +79,7 @@ namespace Host
 			Script<GuiOneFinger>(wd).layer = 1 << 8;
 			Obj("LastSwipeText", wd, true, null, typeof(TextMesh));
 			Script<Swipe>(wd, new { content = characters.contentContainer, content2 = wear.contentContainer, scrollobj = characters, maskspriteF = maskF, suitsspriteF = suitF, maskspriteM = maskM, suitsspriteM = suitM, heroine, hero });
-			EasyFontTextMesh purchase = Label(Button(wd, "PurchaseButton", "OnPurchaseButtonClick").gameObject, "PurchaseText", "USE");
+			EasyFontTextMesh purchase = Text(Button(wd, "PurchaseButton", "OnPurchaseButtonClick").gameObject, "PurchaseText", "USE");
 			Button(wd, "ResetButton", "OnResetButtonClick");
 			Button(wd, "WardrobeBackButton", "OnBackButtonClick");
 			var (popup1, popup1text) = Popup<wardrobpop>("WardrobePopup", "This item does not fit\n this character!", "WardrobePopupOkButton", "OnClickOk");
@@ -103,7 +91,7 @@ namespace Host
 			// UITimer hides at zero.
 			Screen<TimerScript>("Timer", null, true);
 			var timer = Screen<UITimer>("TimerScreen", null);
-			Set(timer, new { TimerDisplay = Label(timer.gameObject, "TimerDisplay", ""), DisplayTimerMsg = Label(timer.gameObject, "DisplayTimerMsg", "") });
+			Set(timer, new { TimerDisplay = Text(timer.gameObject, "TimerDisplay", ""), DisplayTimerMsg = Text(timer.gameObject, "DisplayTimerMsg", "") });
 		}
 
 		static void LinkMenusII()
