@@ -89,23 +89,25 @@ namespace UnityEngine
 			Time.Advance(FrameTime);
 			foreach (MonoBehaviour mb in Running().Where(b => !b.started).ToList())
 				if (mb.isActiveAndEnabled && !mb.started) { mb.started = true; Call(mb, "Start"); }
+			// Only scripts started by now get this frame's messages; each is checked again before its call.
+			List<MonoBehaviour> running = Running().Where(b => b.started).ToList();
 			while (Time.fixedTime + Time.fixedDeltaTime <= Time.time + 1e-6f && Time.timeScale > 0)
 			{
 				Time.BeginFixed();
-				foreach (MonoBehaviour mb in Running().ToList()) if (mb.isActiveAndEnabled && mb.started) Call(mb, "FixedUpdate");
+				foreach (MonoBehaviour mb in running) if (mb.isActiveAndEnabled) Call(mb, "FixedUpdate");
 				Resume(c => c.waitingFor is WaitForFixedUpdate);
 				Time.EndFixed();
 			}
-			foreach (MonoBehaviour mb in Running().ToList()) if (mb.isActiveAndEnabled && mb.started) Call(mb, "Update");
+			foreach (MonoBehaviour mb in running) if (mb.isActiveAndEnabled) Call(mb, "Update");
 			RunInvokes();
 			Resume(c => c.waitingFor == null || c.waitingFor is Coroutine inner && inner.done
 				|| c.waitingFor is WaitForSeconds && Time.time >= c.resumeTime
 				|| c.waitingFor is WWW www && www.Wait() || c.waitingFor is AsyncOperation op && op.isDone
 				|| !(c.waitingFor is YieldInstruction || c.waitingFor is WWW || c.waitingFor is AsyncOperation));
-			foreach (MonoBehaviour mb in Running().ToList()) if (mb.isActiveAndEnabled && mb.started) Call(mb, "LateUpdate");
+			foreach (MonoBehaviour mb in running) if (mb.isActiveAndEnabled) Call(mb, "LateUpdate");
 			GuiTexts.Clear();
 			GUI.BeginFrame();
-			foreach (MonoBehaviour mb in Running().ToList()) if (mb.isActiveAndEnabled && mb.started) Call(mb, "OnGUI");
+			foreach (MonoBehaviour mb in running) if (mb.isActiveAndEnabled) Call(mb, "OnGUI");
 			GUI.EndFrame();
 			Resume(c => c.waitingFor is WaitForEndOfFrame);
 			foreach (var d in destroys.Where(d => d.time <= Time.time).ToList()) { destroys.Remove(d); if (d.obj) DestroyNow(d.obj); }
