@@ -11,8 +11,6 @@ namespace Tests
 {
 	public class ExtrasTests
 	{
-		static ExtrasTests() { Environment.SetEnvironmentVariable("http_proxy", Environment.GetEnvironmentVariable("http_proxy") ?? "http://127.0.0.1:9"); }
-
 		/// <summary>A returning player (today's bonus taken): home opens at the start.</summary>
 		static Session LoggedIn(string screen = "1024x768", string wait = "wait 1")
 		{
@@ -27,16 +25,6 @@ namespace Tests
 			return s;
 		}
 
-		/// <summary>The fight of the level's first round, loaded from the menus as the round picker sets it, up to "Go".</summary>
-		static Session Fight(int level)
-		{
-			var s = new Session();
-			SingletonClass game = SingletonClass.GetInstance();
-			game.levelNumber = game.currentlevel = level;
-			game.roundNumber = game.currentround = (level - 1) * 3 + 1;
-			s.Do("load TrainingRoom", "wait 7");
-			return s;
-		}
 		static string Kick(Session s) { return s.Do("hold forward 0.3", "wait 0.3", "press Button2", "wait 0.2"); }
 		static Character_Info Computer { get { return UFE.config.player1Character; } }
 
@@ -164,7 +152,7 @@ namespace Tests
 		[Fact]
 		public void LitPropOutlineBlinksEveryHalfSecond()
 		{
-			var s = Fight(2);
+			var s = Session.Fight(2);
 			while (GameObject.Find("pen_Outline") == null) s.Do("wait 0.1");
 			var outline = Find<SpriteRenderer>("pen_Outline");
 			var toggles = new System.Collections.Generic.List<int>();
@@ -177,7 +165,7 @@ namespace Tests
 		[Fact]
 		public void HitMessagesRiseTenUnitsASecond()
 		{
-			var s = Fight(1);
+			var s = Session.Fight(1);
 			while (GameObject.Find("CashText(Clone)") == null) Kick(s);
 			Transform message = GameObject.Find("MessageText(Clone)").transform, cash = GameObject.Find("CashText(Clone)").transform;
 			float y1 = message.position.y, y2 = cash.position.y;
@@ -190,7 +178,7 @@ namespace Tests
 		[Fact]
 		public void WinFireworksGoOneSecondAfterEachAppears()
 		{
-			var s = Fight(1);
+			var s = Session.Fight(1);
 			for (int i = 0; i < 60 && Computer.currentLifePoints > 0; i++) Kick(s);
 			for (int i = 0; i < 100 && UnityEngine.Object.FindObjectsOfType<DestroyScript>().Length == 0; i++) s.Do("wait 0.1");
 			var fireworks = UnityEngine.Object.FindObjectsOfType<DestroyScript>().ToList();
@@ -205,7 +193,7 @@ namespace Tests
 		[Fact]
 		public void KickRaisesDustAtTheFootAndWhooshes()
 		{
-			var s = Fight(1);
+			var s = Session.Fight(1);
 			Assert.Contains("sound kick_whoosh", Kick(s));
 			GameObject dust = GameObject.Find("KickDust(Clone)");
 			Assert.Equal(GameObject.Find("Player2").GetComponentsInChildren<Transform>().First(t => t.name == "rightFoot").position, dust.transform.position);

@@ -13,33 +13,6 @@ namespace Tests
 		static Character_Info Computer { get { return UFE.config.player1Character; } }
 		static Character_Info Human { get { return UFE.config.player2Character; } }
 
-		/// <summary>A fresh start, saved data changed ("level1/round2=true"), the level and round as the round picker sets them, the fight up to "Go".</summary>
-		static Session Fight(int level = 1, int round = 1, params string[] data)
-		{
-			var s = new Session();
-			foreach (string d in data) Saved(d.Split('=')[0], d.Split('=')[1]);
-			Game.levelNumber = Game.currentlevel = level;
-			Game.roundNumber = Game.currentround = (level - 1) * 3 + round;
-			Game.username = "Ann";
-			// The skeleton main scene's tracker lacks the text the menus give it (nothing to do once they are merged).
-			GameObject text = GameObject.Find("AchievementObj").GetComponent<AchievmentsScript>().AchiveDiscripObj;
-			if (text.GetComponent<EasyFontTextMesh>() == null) text.AddComponent<EasyFontTextMesh>();
-			s.Do("load TrainingRoom", "wait 7");
-			return s;
-		}
-
-		/// <summary>The saved progress (PlayerPrefs "ECDatabase") at a path such as "level1/round2"; a value given is saved there first.</summary>
-		static string Saved(string path, string value = null)
-		{
-			var root = (IDictionary)MiniJSONEgoCrush.Json.Deserialize(PlayerPrefs.GetString("ECDatabase", Resources.Load<TextAsset>("GameDetails/EgoCrushDatabase").text));
-			string[] keys = ("EgoCrushData/" + path).Split('/');
-			IDictionary node = root;
-			foreach (string k in keys.Take(keys.Length - 1)) node = (IDictionary)node[k];
-			if (value != null) node[keys.Last()] = value;
-			PlayerPrefs.SetString("ECDatabase", MiniJSONEgoCrush.Json.Serialize(root));
-			return (string)node[keys.Last()];
-		}
-
 		static bool Achieved(string name)
 		{
 			var all = (IDictionary)((IDictionary)MiniJSONEgoCrush.Json.Deserialize(PlayerPrefs.GetString("ECAchivement", "{\"Achievements\":{}}")))["Achievements"];
@@ -55,7 +28,7 @@ namespace Tests
 			for (int i = 0; i < 80 && Computer.currentLifePoints > 0; i++)
 			{
 				output += s.Do("hold forward 0.3", "wait 0.3", "press Button2", "wait 0.6");
-				if (Human.currentLifePoints < 300 && Saved("LifePoint") != "0") output += s.Do("tap LifeButton");
+				if (Human.currentLifePoints < 300 && Session.Saved("LifePoint") != "0") output += s.Do("tap LifeButton");
 			}
 			return output + s.Do("wait 7");
 		}
@@ -70,14 +43,14 @@ namespace Tests
 		[Fact]
 		public void BoutWonPaysTheHitsOpensTheNextRoundAndShowsTheCheque()
 		{
-			var s = Fight();
+			var s = Session.Fight();
 			Win(s);
 			Assert.True(Computer.currentLifePoints <= 0);
-			string coins = Saved("Coins"), shown = s.Do("show");
+			string coins = Session.Saved("Coins"), shown = s.Do("show");
 			Assert.NotEqual("0", coins);
 			Assert.Contains("Coins: \"" + coins + "\"", shown);
 			Assert.Contains("OpponentLifeBar: 0.00", shown);
-			Assert.True(bool.Parse(Saved("level1/round2")));
+			Assert.True(bool.Parse(Session.Saved("level1/round2")));
 			Assert.Equal(2, Game.roundNumber);
 			Assert.Contains("screen GameOverScreen", shown);
 			Assert.Contains("Amount: \"$" + coins + "\"", shown);
@@ -90,14 +63,14 @@ namespace Tests
 		[Fact]
 		public void BoutLostOpensNothingAndShowsTheFullScreenAd()
 		{
-			var s = Fight();
+			var s = Session.Fight();
 			string output = s.Do("wait 70", "show");
 			Assert.True(Human.currentLifePoints <= 0);
 			Assert.Contains("PlayerLifeBar: 0.00", output);
 			Assert.Contains("Manager Wins!", output);
 			Assert.Contains("Ad: full-screen ad shown", output);
 			Assert.Contains("Amount: \"$0\"", output);
-			Assert.False(bool.Parse(Saved("level1/round2")));
+			Assert.False(bool.Parse(Session.Saved("level1/round2")));
 			Assert.Equal(1, Game.roundNumber);
 			s.NoErrors();
 		}
@@ -107,32 +80,32 @@ namespace Tests
 		[InlineData(5, "level6/round1", "false", "5", "false")] // level 6 and on are bought, not won
 		public void WinningALevelsLastRoundSavesTheProgressTheCodeAllows(int level, string next, string open, string levelnumber, string cleared)
 		{
-			var s = Fight(level, 3, "levelnumber=" + level, "LifePoint=5");
+			var s = Session.Fight(level, 3, "levelnumber=" + level, "LifePoint=5");
 			Win(s);
-			Assert.Equal(open, Saved(next));
-			Assert.Equal(levelnumber, Saved("levelnumber"));
-			Assert.Equal(cleared, Saved("Level2Cleard"));
+			Assert.Equal(open, Session.Saved(next));
+			Assert.Equal(levelnumber, Session.Saved("levelnumber"));
+			Assert.Equal(cleared, Session.Saved("Level2Cleard"));
 			s.NoErrors();
 		}
 
 		[Fact]
 		public void RoundEndingWithAFighterInTheAirIsScoredOnce()
 		{
-			var s = Fight();
+			var s = Session.Fight();
 			for (int i = 0; i < 80 && Computer.currentLifePoints > 0; i++) s.Do("hold forward 0.3", "wait 0.3", "press Button1", "wait 0.5");
 			s.Do("wait 1.8", "press Up", "wait 0.5");
 			Assert.True(GameObject.Find("Player2").transform.position.y > 0.5f);
 			s.Do("wait 8");
 			Assert.True(Active("GameOverScreen"));
 			Assert.Equal(2, Game.roundNumber);
-			Assert.False(bool.Parse(Saved("level1/round3")));
+			Assert.False(bool.Parse(Session.Saved("level1/round3")));
 			s.NoErrors();
 		}
 
 		[Fact]
 		public void TimeOverGoesToTheLargerShareOfLife()
 		{
-			var s = Fight();
+			var s = Session.Fight();
 			for (int i = 0; i < 6; i++) s.Do("hold forward 0.3", "wait 0.3", "press Button1", "wait 0.5");
 			string output = s.Do("hold back 100", "wait 100", "wait 8");
 			Assert.Contains("Time Over", output);
@@ -145,7 +118,7 @@ namespace Tests
 		[Fact]
 		public void HudFollowsTheBoutAndAlertsBelowThirtyPercentOfLife()
 		{
-			var s = Fight(2, 2, "LifePoint=2", "Gems=70");
+			var s = Session.Fight(2, 2, "LifePoint=2", "Gems=70");
 			string shown = s.Do("show");
 			foreach (string line in new[] { "Round: \"Round 2\"", "PlayerName: \"Ann\"", "OpponentName: \"GM\"", "OpponentCharacter2: \"GM\"", "PlayerCharacter0: \"Player\"", "Lives: \"2\"", "Gems: \"70\"", "PlayerLifeBar: 1.00", "GemsBar: 0.00" })
 				Assert.Contains(line, shown);
@@ -160,17 +133,17 @@ namespace Tests
 		[Fact]
 		public void LifeButtonRefillsCountsTheLivesAndRestartsTheTimer()
 		{
-			var s = Fight(1, 1, "LifePoint=2");
+			var s = Session.Fight(1, 1, "LifePoint=2");
 			s.Do("wait 20");
 			Assert.True(UFE.GetTimer() < 90 && Human.currentLifePoints < 1000);
 			s.Do("tap LifeButton", "wait 0.1");
 			Assert.Equal(1000, Human.currentLifePoints, 0);
 			Assert.True(UFE.GetTimer() > 98);
-			Assert.Equal(("1", "1"), (Saved("LifePoint"), Saved("UsedLifes")));
+			Assert.Equal(("1", "1"), (Session.Saved("LifePoint"), Session.Saved("UsedLifes")));
 			Assert.True(Achieved("UselifeOnce") && !Achieved("UselifeTwice"));
 			Assert.Contains("Lives: \"1\"", s.Do("show"));
 			s.Do("tap LifeButton", "wait 0.1");
-			Assert.Equal(("0", "2"), (Saved("LifePoint"), Saved("UsedLifes")));
+			Assert.Equal(("0", "2"), (Session.Saved("LifePoint"), Session.Saved("UsedLifes")));
 			Assert.True(Achieved("UselifeTwice"));
 			s.NoErrors();
 		}
@@ -178,14 +151,14 @@ namespace Tests
 		[Fact]
 		public void LifeButtonWithoutLivesPausesForTheAtmWhereABuyReturnsToTheBout()
 		{
-			var s = Fight(1, 1, "Coins=30000");
+			var s = Session.Fight(1, 1, "Coins=30000");
 			s.Do("tap LifeButton", "wait 0.5");
 			Assert.True(Game.gamePause && Active("ATMScreen"));
 			Vector3 computer = GameObject.Find("Player1").transform.position;
 			s.Do("wait 2");
 			Assert.Equal(computer, GameObject.Find("Player1").transform.position);
 			s.Do("tap BuyLife1Button", "wait 0.5");
-			Assert.Equal(("1", "5000"), (Saved("LifePoint"), Saved("Coins")));
+			Assert.Equal(("1", "5000"), (Session.Saved("LifePoint"), Session.Saved("Coins")));
 			Assert.True(Achieved("PurchaseLife"));
 			Assert.Contains("You Have Successfully", s.Do("show"));
 			s.Do("tap PurchaseOkButton", "wait 0.5");
@@ -199,7 +172,7 @@ namespace Tests
 		[Fact]
 		public void PauseResumesRestartsTheRoundAndGoesHome()
 		{
-			var s = Fight();
+			var s = Session.Fight();
 			s.Do("tap PauseButton", "wait 0.5");
 			Assert.True(Game.gamePause && Active("PauseScreen"));
 			Assert.False(GameObject.FindWithTag("CF_Joystick").GetComponent<TouchController>().enabled);
@@ -223,7 +196,7 @@ namespace Tests
 		[Fact]
 		public void GameOverSharesRestartsPlaysTheNextRoundAndGoesHome()
 		{
-			var s = Fight();
+			var s = Session.Fight();
 			Win(s);
 			s.Do("tap ShareButton", "wait 0.5");
 			Assert.True(Active("ShareScreen") && !Active("GameOverScreen"));
@@ -245,7 +218,7 @@ namespace Tests
 		[Fact]
 		public void NextRoundThatIsLockedOpensTheLevelPurchaseScreen()
 		{
-			var s = Fight(5, 3, "levelnumber=5", "LifePoint=5");
+			var s = Session.Fight(5, 3, "levelnumber=5", "LifePoint=5");
 			Win(s);
 			s.Do("tap NextRoundButton", "wait 0.5");
 			Assert.Equal("TrainingRoom", Application.loadedLevelName);
@@ -258,7 +231,7 @@ namespace Tests
 		[Fact]
 		public void WinningTheLastRoundCompletesTheGame()
 		{
-			var s = Fight(10, 3, "levelnumber=10", "LifePoint=5");
+			var s = Session.Fight(10, 3, "levelnumber=10", "LifePoint=5");
 			string o = Win(s);
 			Assert.True(Active("GameCompletedScreen") && !Active("GameOverScreen"), o + s.Do("show"));
 			Assert.True(Achieved("WinChairman"));
@@ -291,7 +264,7 @@ namespace Tests
 		[Fact]
 		public void PropLightsUpAndATapThrowsItAtTheComputer()
 		{
-			var s = Fight(2, 1);
+			var s = Session.Fight(2, 1);
 			Assert.False(Active("pen_Outline"));
 			while (UFE.GetTimer() > 79) s.Do("wait 0.5");
 			Assert.True(Active("pen_Outline") && GameObject.Find("pen").GetComponent<BoxCollider>() != null);
@@ -303,7 +276,7 @@ namespace Tests
 			Assert.Contains("--RayCast-->> pen", output);
 			Assert.False(Active("pen") || Active("pen_Outline"));
 			Assert.Equal(life - 75, Computer.currentLifePoints);
-			Assert.Equal("1000", Saved("Coins"));
+			Assert.Equal("1000", Session.Saved("Coins"));
 			Assert.True(Achieved("HitwithPen") && Achieved("HitAnyProp"));
 			s.NoErrors();
 		}
@@ -311,7 +284,7 @@ namespace Tests
 		[Fact]
 		public void ComputerThrowsTheLitPropWhenItsTimeComes()
 		{
-			var s = Fight(5, 1);
+			var s = Session.Fight(5, 1);
 			while (Active("pen")) s.Do("wait 0.1");
 			float life = Human.currentLifePoints;
 			s.Do("wait 0.5");
@@ -323,7 +296,7 @@ namespace Tests
 		[Fact]
 		public void WinAndCollectedCoinsAchievementsAreSent()
 		{
-			var s = Fight(1, 3, "CollectedCoins=150000");
+			var s = Session.Fight(1, 3, "CollectedCoins=150000");
 			Assert.True(Achieved("Collect100000Doller") && Achieved("Collect10000Doller") && Achieved("Collect1000Doller"));
 			Win(s);
 			Assert.True(Achieved("WinManager") && !Achieved("WinGM"));

@@ -11,26 +11,8 @@ namespace Tests
 	public class MenusITests
 	{
 		// The login's save to the web service must fail here without leaving the machine.
-		static MenusITests() { Environment.SetEnvironmentVariable("http_proxy", Environment.GetEnvironmentVariable("http_proxy") ?? "http://127.0.0.1:9"); }
-
 		static GameObject Screen<T>() where T : Component { return UnityEngine.Object.FindObjectsOfType<T>().First().gameObject; }
 		static bool Active<T>() where T : Component { return Screen<T>().activeInHierarchy; }
-		static string Db(string key) { return (string)((IDictionary)((IDictionary)MiniJSON.Json.Deserialize(PlayerPrefs.GetString("ECDatabase")))["EgoCrushData"])[key]; }
-		static void SetDb(string key, string value, string level = null)
-		{
-			var root = (IDictionary)MiniJSON.Json.Deserialize(PlayerPrefs.GetString("ECDatabase"));
-			var data = (IDictionary)root["EgoCrushData"];
-			((IDictionary)(level == null ? data : data[level]))[key] = value;
-			PlayerPrefs.SetString("ECDatabase", MiniJSON.Json.Serialize(root));
-		}
-
-		static Session LoggedIn(string name = "Alice")
-		{
-			var s = new Session();
-			s.Do("wait 3", "type UserNameInput " + name, "tap GuestLoginButton", "wait 3", "tap ContinueButton", "wait 1");
-			return s;
-		}
-
 		[Fact]
 		public void FirstLaunchShowsTheLogoThenSlidesTheLoginIn()
 		{
@@ -82,7 +64,7 @@ namespace Tests
 		[Fact]
 		public void ReturningPlayerGoesStraightHomeWithTheSavedName()
 		{
-			var s = LoggedIn("Carol").Restart();
+			var s = Session.SignedIn("Carol").Restart();
 			string shown = s.Do("wait 1", "show");
 			Assert.Contains("screen HomeScreen", shown);
 			Assert.Contains("HomeUserName: \"Carol\"", shown);
@@ -100,7 +82,7 @@ namespace Tests
 			Assert.Contains("Amount: \"$ 200\"", shown);
 			Assert.Contains("AmountInWords: \"Two Hundred  only\"", shown);
 			Assert.Contains("ChequeDate: \"" + DateTime.Now.Day + "/" + DateTime.Now.Month + "/" + DateTime.Now.Year + "\"", shown);
-			Assert.Equal("200", Db("Coins"));
+			Assert.Equal("200", Session.Saved("Coins"));
 			shown = s.Do("tap ContinueButton", "wait 1", "show");
 			Assert.Contains("CoinsText: \"200\"", shown);
 			Assert.Contains("AchievementText: \"Help others\"", shown);
@@ -116,7 +98,7 @@ namespace Tests
 
 			s = s.Restart();
 			Assert.DoesNotContain("DailyCheckScreen", s.Do("wait 1", "tap SettingButton", "wait 1", "tap SettingOkButton", "wait 1", "show"));
-			Assert.Equal("500", Db("Coins"));
+			Assert.Equal("500", Session.Saved("Coins"));
 			s.NoErrors();
 		}
 
@@ -129,13 +111,13 @@ namespace Tests
 		[InlineData(3, 23, "Coins", "0", 3)]
 		public void DailyBonusFollowsTheTenDayCycle(int countBefore, int hoursAgo, string kind, string total, int countAfter)
 		{
-			var s = LoggedIn();
-			SetDb("Coins", "0");
+			var s = Session.SignedIn("Alice");
+			Session.Saved("Coins", "0");
 			PlayerPrefs.SetInt("DailyBonusCount", countBefore);
 			PlayerPrefs.SetString("LastPlayedDate", DateTime.Now.AddHours(-hoursAgo).ToString());
 			s = s.Restart();
 			s.Do("wait 1");
-			Assert.Equal(total, Db(kind));
+			Assert.Equal(total, Session.Saved(kind));
 			Assert.Equal(countAfter, PlayerPrefs.GetInt("DailyBonusCount"));
 			s.NoErrors();
 		}
@@ -143,7 +125,7 @@ namespace Tests
 		[Fact]
 		public void HomeButtonsOpenTheirScreensAndBackReturnsHomeTwice()
 		{
-			var s = LoggedIn();
+			var s = Session.SignedIn("Alice");
 			var mine = new[] { ("InfoButton", typeof(UIInfoManager), "InfoBackButton"), ("AchievementButton", typeof(UIAchievementSceneManager), "AchievementBackButton"), ("SettingButton", typeof(UISettingManager), "SettingOkButton"), ("PlayButton", typeof(UISelectCharacterManager), "CharacterBackButton") };
 			var theirs = new[] { ("ATMButton", typeof(UIATMManager)), ("ShopButton", typeof(UIShopSceneManager)), ("WardrobeButton", typeof(UIWardrobeSceneManager)) };
 			GameObject home = Screen<UIHomeSceneManager>();
@@ -172,7 +154,7 @@ namespace Tests
 		[Fact]
 		public void CharacterArrowsMoveOneCardAtATimeAndSelectStoresTheCharacter()
 		{
-			var s = LoggedIn();
+			var s = Session.SignedIn("Alice");
 			Assert.Contains("no active tk2dUIItem named LeftArrow", s.Do("tap PlayButton", "wait 1", "tap LeftArrow"));
 			s.Do("tap RightArrow", "tap RightArrow", "wait 1", "tap RightArrow", "wait 1");
 			Assert.Contains("buttons: LeftArrow, RightArrow, SelectButton", s.Do("show"));
@@ -191,7 +173,7 @@ namespace Tests
 		[Fact]
 		public void LevelSelectOpensRoundsOrThePurchaseScreenAndBackGoesWhereTheFlagsSay()
 		{
-			var s = LoggedIn();
+			var s = Session.SignedIn("Alice");
 			s.Do("tap PlayButton", "wait 1", "tap SelectButton", "wait 1");
 			s.Do("tap UnlockedLevel2", "wait 1");
 			Assert.True(Active<LevelPurchageScript>() && !Active<UISelectLevelManager>());
@@ -225,9 +207,9 @@ namespace Tests
 		[InlineData(1, "fullgame", 0)]
 		public void ClearedLevelsAndSavedPacksDecideWhichLevelsAreOpen(int reached, string pack, int firstPadlock)
 		{
-			var s = LoggedIn();
-			SetDb("levelnumber", "" + reached);
-			if (pack != null) SetDb(pack, "true");
+			var s = Session.SignedIn("Alice");
+			Session.Saved("levelnumber", "" + reached);
+			if (pack != null) Session.Saved(pack, "true");
 			string shown = s.Do("tap PlayButton", "wait 1", "tap SelectButton", "wait 1", "show");
 			Assert.Contains("Level" + reached + "ButtonUnlocked, UnlockedLevel" + (reached + 1) + ",", shown);
 			Assert.Equal(firstPadlock, Enumerable.Range(1, 10).FirstOrDefault(n => shown.Contains("\"level " + n + " locked\"")));
@@ -244,7 +226,7 @@ namespace Tests
 		[Fact]
 		public void ChoosingAnOpenRoundLoadsTheLoadingScreenWhichLoadsTheFight()
 		{
-			var s = LoggedIn();
+			var s = Session.SignedIn("Alice");
 			string asked = null;
 			Engine.RegisterScene("TrainingRoom", () => asked = Ego_crushSingleton.Instance.levelname);
 			string shown = s.Do("tap PlayButton", "wait 1", "tap SelectButton", "wait 1", "tap Level1ButtonUnlocked", "wait 1", "show");
@@ -272,10 +254,10 @@ namespace Tests
 		[Fact]
 		public void RoundsOpenFromTheSavedRounds()
 		{
-			var s = LoggedIn();
-			SetDb("levelnumber", "2");
-			SetDb("round1", "true", "level2");
-			SetDb("round2", "true", "level2");
+			var s = Session.SignedIn("Alice");
+			Session.Saved("levelnumber", "2");
+			Session.Saved("level2/round1", "true");
+			Session.Saved("level2/round2", "true");
 			s.Do("tap PlayButton", "wait 1", "tap SelectButton", "wait 1", "tap Level2ButtonUnlocked", "wait 1");
 			Assert.Contains("buttons: Round1Button, Round2Button, RoundBackButton", s.Do("show"));
 			s.Do("tap RoundBackButton", "wait 1", "tap Level1ButtonUnlocked", "wait 1");
@@ -292,7 +274,7 @@ namespace Tests
 		[Fact]
 		public void SettingsBarsSetAndSaveTheVolumesAndOkReturnsHome()
 		{
-			var s = LoggedIn();
+			var s = Session.SignedIn("Alice");
 			string shown = s.Do("tap SettingButton", "wait 1", "show");
 			Assert.Contains("MusicBar: 0.50", shown);
 			Assert.Contains("SoundBar: 0.50", shown);
@@ -312,7 +294,7 @@ namespace Tests
 		[Fact]
 		public void AnAchievementIsSavedAndShownOnceAndListedAsAchieved()
 		{
-			var s = LoggedIn();
+			var s = Session.SignedIn("Alice");
 			string shown = s.Do("send AchievementObj AchievementUpdate WinManager", "wait 1", "show");
 			Assert.Contains("AchievementText: \"Beat the Manager\"", shown);
 			Assert.Contains("\"WinManager\":{\"Discription\":\"Beat the Manager\",\"isachieved\":\"true\"}", PlayerPrefs.GetString("ECAchivement"));
@@ -330,7 +312,7 @@ namespace Tests
 		[Fact]
 		public void InfoOpensAndCloses()
 		{
-			var s = LoggedIn();
+			var s = Session.SignedIn("Alice");
 			Assert.Contains("screen InfoScreen (UIInfoManager)\n  buttons: InfoBackButton", s.Do("tap InfoButton", "wait 1", "show"));
 			Assert.Contains("screen HomeScreen", s.Do("tap InfoBackButton", "wait 1", "show"));
 			Assert.False(Active<UIInfoManager>());

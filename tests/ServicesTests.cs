@@ -43,34 +43,6 @@ namespace Tests
 		static SingletonClass Game { get { return SingletonClass.GetInstance(); } }
 		static bool Active(string name) { return GameObject.Find(name) != null; }
 
-		/// <summary>A saved value of the progress (PlayerPrefs "ECDatabase"); a value given is saved first.</summary>
-		static string Db(string key, string value = null)
-		{
-			var root = (IDictionary)MiniJSON.Json.Deserialize(PlayerPrefs.GetString("ECDatabase"));
-			var data = (IDictionary)root["EgoCrushData"];
-			if (value != null) { data[key] = value; PlayerPrefs.SetString("ECDatabase", MiniJSON.Json.Serialize(root)); }
-			return (string)data[key];
-		}
-
-		/// <summary>A new guest at home (the service down: the save fails as the code expects).</summary>
-		static Session Home()
-		{
-			var s = new Session();
-			s.Do("wait 3", "type UserNameInput Ann", "tap GuestLoginButton", "wait 3", "tap ContinueButton", "wait 1");
-			return s;
-		}
-
-		/// <summary>A fight at the level and round the round picker would set, with saved values, played to "Go".</summary>
-		static Session Fight(int level, int round, params string[] data)
-		{
-			var s = new Session();
-			foreach (string d in data) Db(d.Split('=')[0], d.Split('=')[1]);
-			Game.levelNumber = Game.currentlevel = level;
-			Game.roundNumber = Game.currentround = (level - 1) * 3 + round;
-			s.Do("load TrainingRoom", "wait 7");
-			return s;
-		}
-
 		/// <summary>Kicks the computer down (a life when low), then waits for the cheque.</summary>
 		static void Win(Session s)
 		{
@@ -140,7 +112,7 @@ namespace Tests
 		[Fact]
 		public void PaidGemsAskTheStoreOnlyWhenTheCheckReachesTheNetwork()
 		{
-			var s = Home();
+			var s = Session.SignedIn("Ann");
 			s.Do("tap ShopButton", "wait 1");
 			Assert.Contains("Message: \"Please Check Your\n Internet Connection!\"", s.Do("tap Jems_1Button", "wait 1", "show"));
 			Assert.False(Active("ShopSpinner"));
@@ -150,12 +122,12 @@ namespace Tests
 				Assert.True(Active("ShopSpinner"));
 				Assert.Contains("YOUR TRANSACTION HAS BEEN FAILED", s.Do("wait 1"));
 				Assert.False(Active("ShopSpinner"));
-				Assert.Equal("0", Db("Gems"));
+				Assert.Equal("0", Session.Saved("Gems"));
 				StoreSetPaid(1);
 				try { Assert.Contains("You have purchsed 500 in your account", s.Do("tap Jems_3Button", "wait 1")); }
 				finally { StoreSetPaid(0); }
 			}
-			Assert.Equal("500", Db("Gems"));
+			Assert.Equal("500", Session.Saved("Gems"));
 			Assert.Contains("Gemsfont: \"$500\"", s.Do("show"));
 			Assert.False(Active("ShopSpinner"));
 			s.NoErrors();
@@ -164,20 +136,20 @@ namespace Tests
 		[Fact]
 		public void LevelPacksAreUnpaidUntilATestPaysThenOpenTheLevelsAndRemoveTheAds()
 		{
-			var s = Home();
+			var s = Session.SignedIn("Ann");
 			s.Do("tap PlayButton", "wait 1", "tap SelectButton", "wait 1", "tap UnlockedLevel3", "wait 1");
 			Assert.Contains("purchaseFailedEvent: Purchase not paid", s.Do("tap MDPackButton", "wait 1"));
-			Assert.Equal("false", Db("mdpack"));
+			Assert.Equal("false", Session.Saved("mdpack"));
 			Assert.Contains("LevelPurchaseMessageText: \"Please Check Your\n Internet Connection!\"", s.Do("tap RestoreButton", "wait 1", "show"));
 			using (new WebService()) s.Do("tap RestoreButton", "wait 1");
 			Assert.False(Active("PurchaseSpinner"));
-			Assert.Equal("false", Db("mdpack"));
+			Assert.Equal("false", Session.Saved("mdpack"));
 			Assert.True(Game.bannerView.IsShown);
 			OpenIAB.Paid = true;
 			try { s.Do("tap MDPackButton", "wait 1"); }
 			finally { OpenIAB.Paid = false; }
-			Assert.Equal("true", Db("mdpack"));
-			Assert.Equal("true", Db("removeads"));
+			Assert.Equal("true", Session.Saved("mdpack"));
+			Assert.Equal("true", Session.Saved("removeads"));
 			Assert.False(Game.bannerView.IsShown);
 			Assert.False(GameObject.Find("tk2dCamera").GetComponent<GoogleMobileAdsDemoScript>().enabled);
 			string shown = s.Do("tap PurchaseCancelButton", "wait 1", "show");
@@ -190,7 +162,7 @@ namespace Tests
 		[Fact]
 		public void LevelPacksInTheFightCancelToTheChequeWithTheTimerAndAPaidPackHidesTheFullScreenAd()
 		{
-			var s = Fight(5, 3, "levelnumber=5", "LifePoint=5");
+			var s = Session.Fight(5, 3, "levelnumber=5", "LifePoint=5");
 			Assert.NotNull(Game.fullScreenAdd);
 			Win(s);
 			s.Do("tap NextRoundButton", "wait 0.5", "tap PurchaseCancelButton", "wait 0.5");
@@ -201,7 +173,7 @@ namespace Tests
 			try { Assert.Contains("Ad: full-screen ad destroyed", s.Do("tap FullGameButton", "wait 0.5")); }
 			finally { OpenIAB.Paid = false; }
 			Assert.Null(Game.fullScreenAdd);
-			Assert.Equal("true", Db("fullgame"));
+			Assert.Equal("true", Session.Saved("fullgame"));
 			s.Do("tap PurchaseCancelButton", "wait 0.5", "tap NextRoundButton", "wait 1");
 			Assert.Equal(6, Game.levelNumber);
 			Assert.True(Active("Player1") && !Active("GameOverScreen"));
@@ -216,7 +188,7 @@ namespace Tests
 			Assert.True(Game.bannerView.IsShown);
 			Assert.Contains("Ad: full-screen ad shown", s.Do("load TrainingRoom", "wait 80"));
 			Assert.True(Active("GameOverScreen") && !Game.isHeroWon);
-			Db("removeads", "true");
+			Session.Saved("removeads", "true");
 			s = s.Restart();
 			Assert.Null(Game.bannerView);
 			Assert.DoesNotContain("Ad:", s.Output + s.Do("load TrainingRoom", "wait 80"));
@@ -228,7 +200,7 @@ namespace Tests
 		public void ShareFromTheChequeSignsInToTwitterThenPostsTheLossWithTheScreenshot()
 		{
 			SPTwitter.SignOut();
-			var s = Fight(1, 1);
+			var s = Session.Fight(1, 1);
 			s.Do("wait 73", "tap ShareButton", "wait 1");
 			string first = s.Do("tap TwitterButton", "wait 1");
 			Assert.Contains("Twitter: user authenticated", first);
