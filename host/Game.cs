@@ -40,13 +40,16 @@ namespace Host
 						item.SimulateClick();
 						break;
 					case "type":
-						string rest = line.Trim().Substring(line.Trim().IndexOf(words[1], 5) + words[1].Length).Trim();
+						// The text is what follows the one space after NAME, as typed.
+						string typed = line.TrimStart().TrimEnd('\r', '\n');
+						int end = typed.IndexOf(words[1], 5) + words[1].Length;
+						string rest = end < typed.Length ? typed.Substring(end + 1) : "";
 						if (Find<tk2dUIScrollbar>(words[1]) is tk2dUIScrollbar bar) bar.Value = Number(rest);
 						else Item<tk2dUITextInput>(words[1]).Text = rest;
 						break;
 					case "swipe":
-						// The finger lands on the middle of the screen for a frame, then swipes.
-						Input.Click(Screen.width / 2f, Screen.height / 2f);
+						// The finger lands on the point given (by default the middle of the screen) for a frame, then swipes.
+						Input.Click(words.Length > 3 ? Number(words[2]) : Screen.width / 2f, words.Length > 3 ? Number(words[3]) : Screen.height / 2f);
 						Engine.Frame();
 						EasyTouch.RaiseSwipe(words[1] == "left" ? EasyTouch.SwipeType.Left : EasyTouch.SwipeType.Right); break;
 					case "press": Controls.Press(words[1]); break;
@@ -59,7 +62,11 @@ namespace Host
 							output.WriteLine(key + " = " + (PlayerPrefs.HasKey(key) ? PlayerPrefs.GetString(key, PlayerPrefs.GetFloat(key, PlayerPrefs.GetInt(key, 0)).ToString(CultureInfo.InvariantCulture)) : "(not set)"));
 						break;
 					case "load": Engine.LoadScene(words[1]); Engine.Frame(); break;
-					case "send": Engine.UnitySendMessage(words[1], words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : ""); break;
+					case "send":
+						// Only the message that the OS plug-in sends by itself: a purchase's answer comes from the store stand-ins alone.
+						if (words.Length == 3 && words[1] == "MemoryManager" && words[2] == "didReceiveMemoryWarningDelegate") Engine.UnitySendMessage(words[1], words[2], "");
+						else output.WriteLine("send refused: the program sends only MemoryManager didReceiveMemoryWarningDelegate");
+						break;
 					case "pause": Engine.Pause(true); break;
 					case "resume": Engine.Pause(false); break;
 					case "quit": Engine.Quit(); output.Flush(); return false;

@@ -78,7 +78,7 @@ namespace Tests
 			var s = LoggedIn();
 			s.Do("tap WardrobeButton", "wait 1", "click 512 384");
 			Assert.True(SingletonClass.GetInstance().isscrollactive);
-			s.Do("click 40 40");
+			Assert.DoesNotContain("swiped", s.Do("click 40 40", "swipe right 40 40"));
 			Assert.False(SingletonClass.GetInstance().isscrollactive);
 			s.Do("click 512 384");
 			Assert.True(SingletonClass.GetInstance().isscrollactive);

@@ -54,9 +54,7 @@ namespace Tests
 		public void GuestNamesStartingWithASpaceOrADigitAreRefused(string name, string message)
 		{
 			var s = new Session();
-			s.Do("wait 3");
-			Screen<UILoginManager>().GetComponentInChildren<tk2dUITextInput>().Text = name;
-			string shown = s.Do("tap GuestLoginButton", "show");
+			string shown = s.Do("wait 3", "type UserNameInput " + name, "tap GuestLoginButton", "show");
 			if (message != null) Assert.Contains("MessageAlert(Clone): \"" + message + "\"", shown);
 			Assert.Equal(message == null ? name : " ", PlayerPrefs.GetString("UserName"));
 		}
@@ -295,15 +293,17 @@ namespace Tests
 		public void AnAchievementIsSavedAndShownOnceAndListedAsAchieved()
 		{
 			var s = Session.SignedIn("Alice");
-			string shown = s.Do("send AchievementObj AchievementUpdate WinManager", "wait 1", "show");
-			Assert.Contains("AchievementText: \"Beat the Manager\"", shown);
-			Assert.Contains("\"WinManager\":{\"Discription\":\"Beat the Manager\",\"isachieved\":\"true\"}", PlayerPrefs.GetString("ECAchivement"));
-			Assert.DoesNotContain("AchievementText", s.Do("wait 5", "send AchievementObj AchievementUpdate WinManager", "wait 1", "show"));
-			s.Do("tap AchievementButton", "wait 1");
+			Session.Saved("Coins", "60000");
+			string shown = s.Do("wait 5", "tap ATMButton", "wait 1", "tap BuyLife1Button", "wait 1", "show");
+			Assert.Contains("AchievementText: \"Buy a life\"", shown);
+			Assert.Contains("\"PurchaseLife\":{\"Discription\":\"Buy a life\",\"isachieved\":\"true\"}", PlayerPrefs.GetString("ECAchivement"));
+			s = s.Restart(); // a new start reports the next purchase again
+			Assert.DoesNotContain("AchievementText", s.Do("wait 1", "tap ATMButton", "wait 1", "tap BuyLife1Button", "wait 1", "show"));
+			s.Do("tap PurchaseOkButton", "wait 1", "tap ATMBackButton", "wait 1", "tap AchievementButton", "wait 1");
 			var bars = Screen<UIAchievementSceneManager>().GetComponentsInChildren<EasyFontTextMesh>().Where(t => t.name == "AchivementText").ToList();
 			Assert.Equal(27, bars.Count);
 			var marked = bars.Where(t => !t.transform.parent.Find("Achivementbarhvr1").gameObject.activeSelf).Select(t => t.Text);
-			Assert.Equal(new[] { "Beat the Manager", "Help others" }, marked.OrderBy(x => x));
+			Assert.Equal(new[] { "Buy a life", "Help others" }, marked.OrderBy(x => x));
 			s.Do("tap AchievementBackButton", "wait 1", "tap AchievementButton", "wait 1");
 			Assert.Equal(27, Screen<UIAchievementSceneManager>().GetComponentsInChildren<EasyFontTextMesh>().Count(t => t.name == "AchivementText"));
 			s.NoErrors();

@@ -73,6 +73,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void WithNoProxySetTheLoginReachesTheServiceStandInOnItsDefaultAddress()
+		{
+			var s = LoginScreen();
+			using (GameServer server = GameServer.Start(8080, System.IO.TextWriter.Null))
+			{
+				Environment.SetEnvironmentVariable("http_proxy", null);
+				try { Assert.Contains("WWW SaveUserInformation Ok!", s.Do("type UserNameInput Ann", "tap GuestLoginButton", "wait 0.5")); }
+				finally { WebService.NoNetwork(); }
+				Assert.Equal("Ann", Assert.Single(server.Users)["name"]);
+			}
+		}
+
+		[Fact]
 		public void FacebookLoginSignsInTheConfiguredAccount()
 		{
 			var s = LoginScreen();
@@ -122,6 +135,8 @@ namespace Tests
 				Assert.True(Active("ShopSpinner"));
 				Assert.Contains("YOUR TRANSACTION HAS BEEN FAILED", s.Do("wait 1"));
 				Assert.False(Active("ShopSpinner"));
+				Assert.Equal("0", Session.Saved("Gems"));
+				Assert.Contains("send refused", s.Do("send ShopScreen InPurchaseDone 2", "wait 1"));
 				Assert.Equal("0", Session.Saved("Gems"));
 				StoreSetPaid(1);
 				try { Assert.Contains("You have purchsed 500 in your account", s.Do("tap Jems_3Button", "wait 1")); }

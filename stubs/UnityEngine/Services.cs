@@ -126,18 +126,21 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 	}
 
-	/// <summary>A real HTTP GET, through the proxy that http_proxy names; a coroutine that yields it waits until the answer is in.</summary>
+	/// <summary>A real HTTP GET, through the proxy that http_proxy names (by default the web service stand-in's address on this machine); a coroutine that yields it waits until the answer is in.</summary>
 	public sealed class WWW : IDisposable
 	{
+		/// <summary>Where `dotnet run --project stubs/server` listens: with no http_proxy set, no request leaves this machine.</summary>
+		const string DefaultProxy = "http://127.0.0.1:8080";
 		static HttpClient client;
 		static string clientProxy;
 		// HttpClient reads http_proxy once per process; this reads it for each request, so tests can change it.
 		static HttpClient Client()
 		{
 			string proxy = Environment.GetEnvironmentVariable("http_proxy");
+			if (string.IsNullOrEmpty(proxy)) proxy = DefaultProxy;
 			if (client != null && proxy == clientProxy) return client;
 			clientProxy = proxy;
-			var handler = new HttpClientHandler { UseProxy = !string.IsNullOrEmpty(proxy), Proxy = string.IsNullOrEmpty(proxy) ? null : new WebProxy(proxy) };
+			var handler = new HttpClientHandler { Proxy = new WebProxy(proxy) };
 			return client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(10) };
 		}
 		readonly Task task;
