@@ -216,14 +216,10 @@ namespace Host
 			Button(share, "LinkedInButton", "OnLinkeInButtonClick");
 			Button(share, "ShareCloseButton", "OnCloseButtonClick");
 			Button(sharePopup, "ShareOkButton", "OnOkButtonClick");
-			LevelPurchageScript purchase = Screen<LevelPurchageScript>("LevelPurchaseScreen", ui);
-			GameObject message = Sprite(purchase, "LevelPurchaseMessage", false);
+			LevelPurchageScript purchase = LevelPurchaseScreen(ui);
 			UITimer timer = Screen<UITimer>("TimerScreen", null);
 			Set(timer, new { TimerDisplay = Text(timer, "TimerDisplay"), DisplayTimerMsg = Text(timer, "DisplayTimerMsg") });
-			Set(purchase, new { popup = message, PopupText = Text(message.transform, "LevelPurchaseMessageText"), loadtime = Sprite(purchase, "PurchaseSpinner", false, "please wait"), transback = back, gameoverScreen = over.gameObject, timer = timer.gameObject });
-			foreach (string pack in new[] { "RemoveAds", "LevelUnlockPack", "MDPack", "CEOPack", "FullGame" }) Button(purchase, pack + "Button", "OnClickBUY_" + pack);
-			Button(purchase, "RestoreButton", "RestorePurchasedProduct");
-			Button(purchase, "PurchaseCancelButton", "OnClickCancle");
+			Set(purchase, new { transback = back, gameoverScreen = over.gameObject, timer = timer.gameObject });
 			Set(over, new { ShareScreen = share.gameObject, LevelPurchageScreen = purchase.gameObject });
 
 			// The ATM in the fight (the life button opens it when no life is left), lives for gems, and their popups.

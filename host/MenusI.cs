@@ -123,17 +123,7 @@ namespace Host
 			UIInfoManager info = Screen<UIInfoManager>("InfoScreen", ui);
 			Button(info, "InfoBackButton", "OnBackbuttonClick");
 
-			// The level packs (their billing is the store's); Cancel goes back where it came from.
-			LevelPurchageScript purchase = Screen<LevelPurchageScript>("LevelPurchaseScreen", ui);
-			GameObject popup = Sprite(purchase, "LevelPurchaseMessage", false);
-			Set(purchase, new { popup, PopupText = Text(popup.transform, "LevelPurchaseMessageText"), loadtime = Sprite(purchase, "PurchaseSpinner", false, "please wait") });
-			Button(purchase, "RemoveAdsButton", "OnClickBUY_RemoveAds");
-			Button(purchase, "LevelUnlockPackButton", "OnClickBUY_LevelUnlockPack");
-			Button(purchase, "MDPackButton", "OnClickBUY_MDPack");
-			Button(purchase, "CEOPackButton", "OnClickBUY_CEOPack");
-			Button(purchase, "FullGameButton", "OnClickBUY_FullGame");
-			Button(purchase, "RestoreButton", "RestorePurchasedProduct");
-			Button(purchase, "PurchaseCancelButton", "OnClickCancle");
+			LevelPurchaseScreen(ui);
 
 			// The achievement tracker outlives scene loads: a later load keeps the first one.
 			P["AchievementObj"] = GameObject.Find("AchievementObj");
@@ -142,6 +132,18 @@ namespace Host
 			GameObject shown = Sprite(tracker, "AchievementPopup", false);
 			Set(tracker, new { AchievementPopup = shown, AchiveDiscripObj = Text(shown.transform, "AchievementText").gameObject });
 			P["AchievementObj"] = tracker.gameObject;
+		}
+
+		/// <summary>The level packs (their billing is the store's), in the menus and in the fight; Cancel goes back where it came from.</summary>
+		static LevelPurchageScript LevelPurchaseScreen(GameObject ui)
+		{
+			LevelPurchageScript purchase = Screen<LevelPurchageScript>("LevelPurchaseScreen", ui);
+			GameObject popup = Sprite(purchase, "LevelPurchaseMessage", false);
+			Set(purchase, new { popup, PopupText = Text(popup.transform, "LevelPurchaseMessageText"), loadtime = Sprite(purchase, "PurchaseSpinner", false, "please wait") });
+			foreach (string pack in new[] { "RemoveAds", "LevelUnlockPack", "MDPack", "CEOPack", "FullGame" }) Button(purchase, pack + "Button", "OnClickBUY_" + pack);
+			Button(purchase, "RestoreButton", "RestorePurchasedProduct");
+			Button(purchase, "PurchaseCancelButton", "OnClickCancle");
+			return purchase;
 		}
 
 		static void LinkMenusI()
