@@ -1,5 +1,6 @@
 // Issue: the remaining behaviours — credits, debug and helper scripts, effects — in the scenes where their code places them.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -18,7 +19,7 @@ namespace Tests
 			Engine.Reset(dir);
 			PlayerPrefs.SetString("Isloggedin", "true");
 			PlayerPrefs.SetString("UserName", "Ann");
-			PlayerPrefs.SetString("LastPlayedDate", DateTime.Now.ToString());
+			PlayerPrefs.SetString("LastPlayedDate", DateTime.Now.ToString(CultureInfo.InvariantCulture));
 			PlayerPrefs.Save();
 			var s = new Session(dir, screen);
 			s.Do(wait);

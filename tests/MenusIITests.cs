@@ -1,6 +1,7 @@
 // Issue: Menus II — coins, gems, lives, shop, wardrobe and the unlock timer, through the main scene.
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -22,7 +23,7 @@ namespace Tests
 			PlayerPrefs.SetString("ECDatabase", MiniJSON.Json.Serialize(root));
 			PlayerPrefs.SetString("Isloggedin", "true");
 			PlayerPrefs.SetString("UserName", "Ann");
-			PlayerPrefs.SetString("LastPlayedDate", DateTime.Now.ToString());
+			PlayerPrefs.SetString("LastPlayedDate", DateTime.Now.ToString(CultureInfo.InvariantCulture));
 			prefs?.Invoke();
 			PlayerPrefs.Save();
 			return new Session(dir);
@@ -137,6 +138,7 @@ namespace Tests
 			Assert.True(Shown("PopupScreen"));
 			s.Do("tap PopupRevertButton", "wait 1");
 			Assert.True(Shown("WardrobeScreen") && !Shown("PopupScreen"));
+			Assert.False(Game.iswardrobeactive);
 			s.Do("tap PurchaseButton", "wait 1", "tap PopupShopButton", "wait 1");
 			Assert.True(Shown("ShopScreen") && !Shown("WardrobeScreen") && !Shown("PopupScreen"));
 			s.Do("tap ShopBackButton", "wait 1");
@@ -171,12 +173,12 @@ namespace Tests
 			s.Do("wait 10.5");
 			Assert.Equal("19 min :49 sec ", Text("TimerScreen/TimerDisplay"));
 			Assert.Equal("Next round unlocks in", Text("TimerScreen/DisplayTimerMsg"));
-			PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddMinutes(-12).ToString()); // 12 minutes away from the game
+			PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddMinutes(-12).ToString(CultureInfo.InvariantCulture)); // 12 minutes away from the game
 			s = s.Restart();
 			s.Do("wait 1");
 			Assert.StartsWith("7 min :", Text("TimerScreen/TimerDisplay"));
 			s.Do("tap WardrobeButton", "wait 1", "tap PurchaseButton", "wait 1", "pause");
-			PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddMinutes(-20).ToString()); // 8 more minutes in the background
+			PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddMinutes(-20).ToString(CultureInfo.InvariantCulture)); // 8 more minutes in the background
 			string output = s.Do("resume", "wait 1");
 			Assert.Equal(("true", "3"), (Round(3, 1), (string)Db()["levelnumber"]));
 			Assert.Contains("The Level Number is:3", output);
@@ -189,7 +191,7 @@ namespace Tests
 		[InlineData(5, "true", 6)] // the free version's timer opens no level past 5
 		public void UnlockTimerOpensNothingBeforeLevelTwoIsClearedOrPastLevelFive(int cleared, string level2Cleared, int next)
 		{
-			var s = Saved(0, 0, Levels(cleared, level2Cleared), () => { PlayerPrefs.SetInt("TimerStart", 1); PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddMinutes(-25).ToString()); });
+			var s = Saved(0, 0, Levels(cleared, level2Cleared), () => { PlayerPrefs.SetInt("TimerStart", 1); PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddMinutes(-25).ToString(CultureInfo.InvariantCulture)); });
 			s.Do("wait 1");
 			Assert.Equal("false", Round(next, 1));
 			Assert.False(Shown("TimerScreen") || PlayerPrefs.HasKey("OldTimeDate"));
@@ -199,11 +201,11 @@ namespace Tests
 		[Fact]
 		public void UnlockTimerOpensTheRoundAfterItsDisplayEndedAndKeepsWhatWasBoughtMeanwhile()
 		{
-			var s = Saved(30000, 0, Levels(2), () => { PlayerPrefs.SetInt("TimerStart", 1); PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddSeconds(-1170).ToString()); });
+			var s = Saved(30000, 0, Levels(2), () => { PlayerPrefs.SetInt("TimerStart", 1); PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddSeconds(-1170).ToString(CultureInfo.InvariantCulture)); });
 			s.Do("tap ATMButton", "wait 1", "tap BuyLife1Button", "wait 30");
 			Assert.False(Shown("TimerScreen"));
 			Assert.Equal("false", Round(3, 1));
-			PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddMinutes(-20).ToString());
+			PlayerPrefs.SetString("OldTimeDate", DateTime.Now.AddMinutes(-20).ToString(CultureInfo.InvariantCulture));
 			s.Do("wait 1");
 			Assert.Equal(("true", "1", "5000"), (Round(3, 1), (string)Db()["LifePoint"], (string)Db()["Coins"]));
 			s.NoErrors();

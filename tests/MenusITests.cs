@@ -1,6 +1,7 @@
 // Issue: Menus I — first launch, login, home and its screens, selecting a fight.
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -78,6 +79,7 @@ namespace Tests
 			var s = new Session();
 			string shown = s.Do("wait 3", "type UserNameInput Alice", "tap GuestLoginButton", "wait 3", "show");
 			Assert.Contains("Amount: \"$ 200\"", shown);
+			Assert.Contains("CoinsText: \"200\"", shown);
 			Assert.Contains("AmountInWords: \"Two Hundred  only\"", shown);
 			Assert.Contains("ChequeDate: \"" + DateTime.Now.Day + "/" + DateTime.Now.Month + "/" + DateTime.Now.Year + "\"", shown);
 			Assert.Equal("200", Session.Saved("Coins"));
@@ -86,7 +88,7 @@ namespace Tests
 			Assert.Contains("AchievementText: \"Help others\"", shown);
 			Assert.Contains("\"PinkCheque\":{\"Discription\":\"Help others\",\"isachieved\":\"true\"}", PlayerPrefs.GetString("ECAchivement"));
 
-			PlayerPrefs.SetString("LastPlayedDate", DateTime.Now.AddHours(-25).ToString());
+			PlayerPrefs.SetString("LastPlayedDate", DateTime.Now.AddHours(-25).ToString(CultureInfo.InvariantCulture));
 			s = s.Restart();
 			shown = s.Do("wait 1", "show");
 			Assert.Contains("Amount: \"$ 300\"", shown);
@@ -112,12 +114,29 @@ namespace Tests
 			var s = Session.SignedIn("Alice");
 			Session.Saved("Coins", "0");
 			PlayerPrefs.SetInt("DailyBonusCount", countBefore);
-			PlayerPrefs.SetString("LastPlayedDate", DateTime.Now.AddHours(-hoursAgo).ToString());
+			PlayerPrefs.SetString("LastPlayedDate", DateTime.Now.AddHours(-hoursAgo).ToString(CultureInfo.InvariantCulture));
 			s = s.Restart();
 			s.Do("wait 1");
 			Assert.Equal(total, Session.Saved(kind));
 			Assert.Equal(countAfter, PlayerPrefs.GetInt("DailyBonusCount"));
 			s.NoErrors();
+		}
+
+		[Fact]
+		public void DailyBonusDateSavedUnderOneLanguageIsReadUnderAnother()
+		{
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			try
+			{
+				CultureInfo.CurrentCulture = new CultureInfo("en-US");
+				var s = Session.SignedIn("Alice");
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+				s = s.Restart();
+				s.Do("wait 1");
+				Assert.Equal("200", Session.Saved("Coins"));
+				s.NoErrors();
+			}
+			finally { CultureInfo.CurrentCulture = culture; }
 		}
 
 		[Fact]
@@ -165,6 +184,8 @@ namespace Tests
 			Assert.Contains("no active tk2dUIItem named RightArrow", s.Do("tap RightArrow"));
 			s.Do("tap SelectButton", "wait 1");
 			Assert.Equal(8, SingletonClass.GetInstance().typeofcharacter);
+			Assert.Contains("we Selected :HeroineAmerican", s.Do("tap LevelBackButton", "wait 1", "tap RightArrow", "wait 0.1", "tap SelectButton", "wait 1"));
+			Assert.Equal(2, SingletonClass.GetInstance().typeofcharacter);
 			s.NoErrors();
 		}
 
@@ -282,7 +303,9 @@ namespace Tests
 			Assert.Contains("Sound = 1", shown);
 			Assert.Equal(0.8f, GameObject.Find("Main Camera").GetComponent<AudioSource>().volume);
 			Assert.Equal(1f, AudioListener.volume);
-			s.Do("tap SettingOkButton", "wait 1");
+			s.Do("tap SettingOkButton", "wait 0.1");
+			Assert.InRange(Screen<UISettingManager>().transform.Find("transback").GetComponent<SpriteRenderer>().color.a, 0.8f, 1f);
+			s.Do("wait 1");
 			Assert.True(Active<UIHomeSceneManager>() && !Active<UISettingManager>());
 			s = s.Restart();
 			Assert.Contains("MusicBar: 0.80", s.Do("wait 1", "tap SettingButton", "wait 1", "show"));

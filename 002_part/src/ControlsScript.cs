@@ -2059,12 +2059,11 @@ public class ControlsScript : MonoBehaviour
 			// matching confirm (strike, block or parry) has happened, unless the link has no
 			// conditions. Outside the window they are closed again each tick.
 			foreach(FrameLink frameLink in currentMove.frameLinks){
-				// The condition groups as (NormalMove && strike) || block || parry, so the block
-				// and parry confirms open the link whatever its type.
+				// A normal-move link opens on any of its confirms: strike, block or parry.
 				if(currentMove.currentFrame >= frameLink.activeFramesBegins && currentMove.currentFrame <= frameLink.activeFramesEnds){
-					if(frameLink.linkType == LinkType.NormalMove && currentMove.hitConfirmOnStrike && frameLink.onStrike ||
+					if(frameLink.linkType == LinkType.NormalMove && (currentMove.hitConfirmOnStrike && frameLink.onStrike ||
 						currentMove.hitConfirmOnBlock && frameLink.onBlock ||
-						currentMove.hitConfirmOnParry && frameLink.onParry
+						currentMove.hitConfirmOnParry && frameLink.onParry)
 					){
 						frameLink.cancelable = true;
 						currentMove.cancelable = true;
@@ -2677,23 +2676,21 @@ public class ControlsScript : MonoBehaviour
 			
 			if(hit.hitStunType == HitStunType.FrameAdvantage){
 				frameAdvantage = hit.frameAdvantageOnBlock + remainingFrames;
-				// parryStunFrames/100 is integer division, so values under 100 give a multiplier
-				// of 0 and the stun is clamped to 1 frame. A percentage is only kept whole if it
-				// is a multiple of 100.
-				frameAdvantage *= UFE.config.blockOptions.parryStunFrames/100;
+				// parryStunFrames is a percentage of the block stun: 50 halves it.
+				frameAdvantage = frameAdvantage * UFE.config.blockOptions.parryStunFrames/100;
 				if(frameAdvantage<1){
 					frameAdvantage = 1;
 				}
 				stunTime = (float)frameAdvantage/(float)UFE.config.fps;
 			}else if(hit.hitStunType == HitStunType.Frames){
 				frameAdvantage = (int)hit.hitStunOnBlock;
-				frameAdvantage *= UFE.config.blockOptions.parryStunFrames/100;
+				frameAdvantage = frameAdvantage * UFE.config.blockOptions.parryStunFrames/100;
 				if(frameAdvantage<1){
 					frameAdvantage = 1;
 				}
 				stunTime = (float)frameAdvantage/(float)UFE.config.fps;
 			}else{
-				stunTime = hit.hitStunOnBlock * (UFE.config.blockOptions.parryStunFrames/100);
+				stunTime = hit.hitStunOnBlock * (UFE.config.blockOptions.parryStunFrames/100f);
 			}
 		}
 		
@@ -2869,9 +2866,8 @@ public class ControlsScript : MonoBehaviour
 
             TimeSpan calTime = DateTime.Now - gameManager.lastHitTime;
             gameManager.lastHitTime = DateTime.Now;
-            // TimeSpan.Milliseconds is only the 0-999 part, not the total. A gap of 1.5 s adds
-            // 500, not 1500.
-            gameManager.hitTimeDifference += calTime.Milliseconds;
+            // The whole gap is added: 1.5 s adds 1500.
+            gameManager.hitTimeDifference += (int)calTime.TotalMilliseconds;
 
         }
 
@@ -3087,7 +3083,7 @@ public class ControlsScript : MonoBehaviour
 			// damageIncrease 20 gives a damage multiplier of 1.2. Any queued move is also dropped
 			// whenever this fighter is hit during its own move.
 			if((UFE.config.counterHitOptions.startUpFrames && currentMove.currentFrame <= currentMove.startUpFrames) ||
-				(UFE.config.counterHitOptions.activeFrames && currentMove.currentFrame <= currentMove.recoveryFrames) ||
+				(UFE.config.counterHitOptions.activeFrames && currentMove.currentFrame <= currentMove.startUpFrames + currentMove.activeFrames) ||
 				(UFE.config.counterHitOptions.recoveryFrames && currentMove.currentFrame >= currentMove.startUpFrames + currentMove.activeFrames)
 			){
 				UFE.FireAlert(SetStringValues(UFE.config.selectedLanguage.counterHit, opInfo), opInfo);
@@ -3173,11 +3169,11 @@ public class ControlsScript : MonoBehaviour
 		
 		UFE.FireHit(myHitBoxesScript.getStrokeHitBox(), opControlsScript.currentMove, opInfo);
 		
-		// This overwrites hit.damageOnHit on the shared Hit object. If the same Hit lands again,
-		// the percent is applied to a value that is already in points. Example: 10% of 1000 life
-		// gives 100, and the next hit takes 100% of life.
+		// A percentage is turned into points here, for this hit only, so a Hit that lands again
+		// takes the same percent. Example: 10% of 1000 life gives 100 each time.
+		float damageOnHit = hit.damageOnHit;
 		if(hit.damageType == DamageType.Percentage){
-			hit.damageOnHit = myInfo.lifePoints * (hit.damageOnHit / 100f);
+			damageOnHit = myInfo.lifePoints * (hit.damageOnHit / 100f);
 		}
 
         // Coins go to the human whenever the computer fighter is hit. damageOnHit has already been
@@ -3185,7 +3181,7 @@ public class ControlsScript : MonoBehaviour
         // before combo scaling.
         if (transform.name == "Player1")
         {
-            int damageval = (int)hit.damageOnHit;
+            int damageval = (int)damageOnHit;
             OnHitcoins(damageval, killFxTime, location);
 
         }
@@ -3194,13 +3190,13 @@ public class ControlsScript : MonoBehaviour
 		// Damage falls off by 10%, 20% or 40% of the base for each hit already in the combo, and
 		// minDamage is the floor. Example: base 50, Medium, comboHits 3 gives 50 - 50*3*0.2 = 20.
 		if(!hit.damageScaling || UFE.config.comboOptions.damageDeterioration == Sizes.None){
-			appliedDamage = hit.damageOnHit;
+			appliedDamage = damageOnHit;
 		}else if(UFE.config.comboOptions.damageDeterioration == Sizes.Small){
-			appliedDamage = hit.damageOnHit - (hit.damageOnHit * comboHits * 0.1f);
+			appliedDamage = damageOnHit - (damageOnHit * comboHits * 0.1f);
 		}else if(UFE.config.comboOptions.damageDeterioration == Sizes.Medium){
-			appliedDamage = hit.damageOnHit - (hit.damageOnHit * comboHits * 0.2f);
+			appliedDamage = damageOnHit - (damageOnHit * comboHits * 0.2f);
 		}else if(UFE.config.comboOptions.damageDeterioration == Sizes.High){
-			appliedDamage = hit.damageOnHit - (hit.damageOnHit * comboHits * 0.4f);
+			appliedDamage = damageOnHit - (damageOnHit * comboHits * 0.4f);
 		}
 		
 		if(appliedDamage < UFE.config.comboOptions.minDamage){
@@ -3223,10 +3219,9 @@ public class ControlsScript : MonoBehaviour
 				frameAdvantage = 1;
 			}
 			
-			// The minHitStun value set here is always replaced by the frame-based stunTime on the
-			// next line, so it has no effect.
+			// Fewer frames than minHitStun are raised to it before they become seconds.
 			if(frameAdvantage<UFE.config.comboOptions.minHitStun){
-				stunTime = UFE.config.comboOptions.minHitStun;
+				frameAdvantage = (int)UFE.config.comboOptions.minHitStun;
 			}
 			
 			// Frames become seconds at UFE.config.fps. Example: 12 frames at 60 fps gives 0.2 s.
@@ -3238,7 +3233,7 @@ public class ControlsScript : MonoBehaviour
 			}
 			
 			if(frameAdvantage<UFE.config.comboOptions.minHitStun){
-				stunTime = UFE.config.comboOptions.minHitStun;
+				frameAdvantage = (int)UFE.config.comboOptions.minHitStun;
 			}
 			
 			stunTime = (float)frameAdvantage/(float)UFE.config.fps;
@@ -4479,10 +4474,10 @@ public class ControlsScript : MonoBehaviour
             for (int x = 0; x < Overlay.width; x++)
             {
 
-                // The overlay colour is premultiplied, so its alpha becomes a², and the background
-                // weight (1 - a²) with it.
+                // The overlay colour is premultiplied by its alpha a, and the background takes the
+                // rest, (1 - a).
                 Color a = Overlay.GetPixel(x, y) * Overlay.GetPixel(x, y).a;
-                Color bg = ret.GetPixel(x, y) * (1 - a.a);
+                Color bg = ret.GetPixel(x, y) * (1 - Overlay.GetPixel(x, y).a);
                 ret.SetPixel(x, y, bg + a);
             }
         }

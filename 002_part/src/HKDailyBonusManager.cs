@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -51,8 +52,8 @@ public class HKDailyBonusManager : MonoBehaviour
 	private void OnEnable()
 	{
 		GetDictionaryDetails();
-		dailybonus();
 		CheckForDailyBonus();
+		dailybonus();
 	}
 
 	private void Update()
@@ -130,15 +131,15 @@ public class HKDailyBonusManager : MonoBehaviour
 		DateTime now = DateTime.Now;
 		if (!PlayerPrefs.HasKey("LastPlayedDate"))
 		{
-			PlayerPrefs.SetString("LastPlayedDate", now.ToString());
+			PlayerPrefs.SetString("LastPlayedDate", now.ToString(CultureInfo.InvariantCulture));
 			PlayerPrefs.SetInt("DailyBonusCount", 1);
 			GiveDailyBonusForCount(1);
 			return;
 		}
 		string @string = PlayerPrefs.GetString("LastPlayedDate");
-		// The date is written with DateTime.ToString() and read back with DateTime.Parse, both
-		// using the current culture, so the two must agree.
-		DateTime dateTime = DateTime.Parse(@string);
+		// The date is written and read back in the invariant culture, so a change of the device's
+		// language or region between sessions reads the same date.
+		DateTime dateTime = DateTime.Parse(@string, CultureInfo.InvariantCulture);
 		DateTime now2 = DateTime.Now;
 		TimeSpan timeSpan = now2 - dateTime;
 		if (timeSpan.TotalHours >= 24.0 && timeSpan.TotalHours < 48.0)
@@ -146,7 +147,7 @@ public class HKDailyBonusManager : MonoBehaviour
 			int @int = PlayerPrefs.GetInt("DailyBonusCount");
 			@int++;
 			PlayerPrefs.SetInt("DailyBonusCount", @int);
-			PlayerPrefs.SetString("LastPlayedDate", now.ToString());
+			PlayerPrefs.SetString("LastPlayedDate", now.ToString(CultureInfo.InvariantCulture));
 			GiveDailyBonusForCount(@int);
 			// After day 10 the count is stored as 0, so the next consecutive day increments it to
 			// 1 and the cycle restarts.
@@ -159,7 +160,7 @@ public class HKDailyBonusManager : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("DailyBonusCount", 1);
 			GiveDailyBonusForCount(1);
-			PlayerPrefs.SetString("LastPlayedDate", now.ToString());
+			PlayerPrefs.SetString("LastPlayedDate", now.ToString(CultureInfo.InvariantCulture));
 		}
 	}
 

@@ -33,7 +33,7 @@ public class MergeTexures : MonoBehaviour
 			for (var x=0; x<Overlay.width; x++)
 			{
 				var overlayPixel = Overlay.GetPixel(x,y) * Overlay.GetPixel(x,y).a;
-				var newPixel = newTexture.GetPixel(x,y) * (1 - overlayPixel.a);
+				var newPixel = newTexture.GetPixel(x,y) * (1 - Overlay.GetPixel(x,y).a);
 				newTexture.SetPixel(x, y, newPixel + overlayPixel);
 			}
 		}

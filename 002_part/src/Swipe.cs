@@ -117,13 +117,14 @@ public class Swipe : MonoBehaviour {
 		}
 
 		float angle = gesture.GetSwipeOrDragAngle ();
-		// A left swipe shifts both strips by -350 in x, and a right swipe shifts them by +350.
-		if (gesture.swipe == EasyTouch.SwipeType.Left && gameManager.isscrollactive) {
+		// A left swipe shifts both strips by -350 in x, and a right swipe shifts them by +350; a
+		// swipe while a strip is still moving is ignored, as its end stops are not rechecked then.
+		if (gesture.swipe == EasyTouch.SwipeType.Left && gameManager.isscrollactive && isscrollactive) {
 			Debug.Log ("swiped left");
 			OnMoveRight1();
 			OnMoveRight2();
 		}
-		if (gesture.swipe == EasyTouch.SwipeType.Right && gameManager.isscrollactive) {
+		if (gesture.swipe == EasyTouch.SwipeType.Right && gameManager.isscrollactive && isscrollactive) {
 			Debug.Log ("swiped Right");
 			OnmoveLeft1();
 			OnmoveLeft2();
@@ -182,15 +183,17 @@ public class Swipe : MonoBehaviour {
 	void OnmoveLeft2 () {
 		if (leftenable2) {
 			rightenable2 = false;
-			// This strip does not clear isscrollactive, but its tween still calls activeswipe on
-			// completion.
+			// Like the first strip, this one clears isscrollactive until its tween calls
+			// activeswipe on completion.
 			iTween.MoveBy (content2, iTween.Hash ("x", 350, "easeType", "easeOutBack", "time", 0.15f, "oncomplete", "activeswipe", "oncompletetarget", this.gameObject));
+			isscrollactive = false;
 		}
 	}
 	void OnMoveRight2 () {
 		if (rightenable2) {
 			leftenable2 = false;
 			iTween.MoveBy(content2, iTween.Hash("x", -350, "easeType", "easeOutBack", "time", 0.15f,"oncomplete","activeswipe","oncompletetarget",this.gameObject));
+			isscrollactive = false;
 		}
 	}
 	void activeswipe ()

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using System.Text;
+using System.Globalization;
 
 
 using MiniJSONEgoCrush;
@@ -96,7 +97,7 @@ public class TimerScript : MonoBehaviour {
 	
 	int get_compareSeconds (string currentTime_Str, string old_Timer_Str)
 	{
-		DateTime oldDate = DateTime.Parse (old_Timer_Str);
+		DateTime oldDate = DateTime.Parse (old_Timer_Str, CultureInfo.InvariantCulture);
 		DateTime newDate = DateTime.Parse (currentTime_Str);
 		
 		TimeSpan t = newDate - oldDate;
@@ -111,7 +112,7 @@ public class TimerScript : MonoBehaviour {
 	
 	int get_compareMinutes (string currentTime_Str, string old_Timer_Str)
 	{
-		DateTime oldDate = DateTime.Parse (old_Timer_Str);
+		DateTime oldDate = DateTime.Parse (old_Timer_Str, CultureInfo.InvariantCulture);
 		DateTime newDate = DateTime.Parse (currentTime_Str);
 		
 		TimeSpan t = newDate - oldDate;
@@ -129,7 +130,7 @@ public class TimerScript : MonoBehaviour {
 
 	void compareTime (string currentTime_Str, string old_Timer_Str)
 	{
-		DateTime oldDate = DateTime.Parse (old_Timer_Str);
+		DateTime oldDate = DateTime.Parse (old_Timer_Str, CultureInfo.InvariantCulture);
 		DateTime newDate = DateTime.Parse (currentTime_Str);
 		
 		TimeSpan t = newDate - oldDate;
@@ -231,9 +232,9 @@ public class TimerScript : MonoBehaviour {
 								print ("PlayerPrefs Not  NULLLLL--update null 222-->");
 				
 								PlayerPrefs.SetInt ("TimerStart", (int)1);
-								// Written with DateTime.ToString and read back with
-								// DateTime.Parse, both using the current culture.
-								PlayerPrefs.SetString ("OldTimeDate", DateTime.Now.ToString ());
+								// Written and read back in the invariant culture, so a
+								// change of the device's language or region reads the same time.
+								PlayerPrefs.SetString ("OldTimeDate", DateTime.Now.ToString (CultureInfo.InvariantCulture));
 						}
 				} else {
 						string old_Timer_Str = PlayerPrefs.GetString ("OldTimeDate");

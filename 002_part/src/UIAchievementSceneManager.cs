@@ -211,8 +211,8 @@ public class UIAchievementSceneManager : MonoBehaviour {
 		
 		HomeScreen.SetActive(true);
 		
-		// Despite its name this coroutine raises alpha from 0 toward 1 over 2.5 seconds, then sets
-		// it to 0. The background is deactivated at 0.25 seconds anyway.
+		// The coroutine lowers alpha from 1 toward 0 over 2.5 seconds, then sets it to 0. The
+		// background is deactivated at 0.25 seconds anyway.
 		StartCoroutine(transparentspritefadout(2.5f,achievmentbackground));
 		
 		iTween.MoveTo(gameObject,iTween.Hash("x",-1050,"time",0.25f,"easeType","linear","oncomplete","deactiveAchievement","oncompletetarget",gameObject));
@@ -238,7 +238,7 @@ public class UIAchievementSceneManager : MonoBehaviour {
 		{
 			Debug.Log("the sprite is:" + bgSprite);
 			float nt=Mathf.Clamp01( t / time);
-			float colorVal = Mathf.Lerp(0.0f,1.0f,nt);
+			float colorVal = Mathf.Lerp(1.0f,0.0f,nt);
 			bgSprite = aSprGameObject.GetComponent<SpriteRenderer>();
 			bgSprite.color = new Color (bgSprite.color.r, bgSprite.color.g, bgSprite.color.b, colorVal);
 			

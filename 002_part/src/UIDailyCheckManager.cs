@@ -188,13 +188,14 @@ public class UIDailyCheckManager : MonoBehaviour
 
 			Debug.Log ("we inside Lac function");
 			amtinwords=amtinwords+ones[Lacs-1]+" Lac ";
-			amt%=10000;
+			amt%=100000;
 		}
-		if(amt>999 && amt<10000)
+		// From 20 thousand on, the thousands are written as tens and ones, e.g. "Fourty Five".
+		if(amt>999 && amt<100000)
 		{
 			int thousands=amt/1000;
 			Debug.Log ("we inside Thousand function");
-			amtinwords=amtinwords+ones[thousands-1]+" Thousand \n";
+			amtinwords=amtinwords+(thousands<20 ? ones[thousands-1] : tens[thousands/10-1]+(thousands%10>0 ? " "+ones[thousands%10-1] : ""))+" Thousand \n";
 			amt%=1000;
 		}
 		if(amt>99 && amt<1000)
@@ -227,9 +228,9 @@ public class UIDailyCheckManager : MonoBehaviour
 		t = 0.0f;
 		while (t < time) {
 			
-			// The alpha rises from 0 to 1 during the loop and only the final line sets it to 0.
+			// The alpha falls from 1 to 0 during the loop and the final line sets it to exactly 0.
 			float nt = Mathf.Clamp01 (t / time);
-			float colorVal = Mathf.Lerp (0, 1, nt);
+			float colorVal = Mathf.Lerp (1, 0, nt);
 			bgSprite = (SpriteRenderer)aSprGameObject.GetComponent<SpriteRenderer> ();
 			bgSprite.color = new Color (bgSprite.color.r, bgSprite.color.g, bgSprite.color.b, colorVal);
 			yield return null;

@@ -324,7 +324,7 @@ public class UIFightAreaLevelManager : MonoBehaviour
 				
 				round1.SetActive(false);
 				round2.SetActive(false);
-				round3.SetActive(true);
+				round3.SetActive(false);
 				
 				break;
 			case 0:
@@ -361,7 +361,7 @@ public class UIFightAreaLevelManager : MonoBehaviour
 			Debug.Log("the sprite is:" +bgSprite);
 			
 			float nt = Mathf.Clamp01 (t / time);
-			float colorVal = Mathf.Lerp (0, 1, nt);
+			float colorVal = Mathf.Lerp (1, 0, nt);
 			bgSprite = (SpriteRenderer)aSprGameObject.GetComponent<SpriteRenderer> ();
 			bgSprite.color = new Color (bgSprite.color.r, bgSprite.color.g, bgSprite.color.b, colorVal);
 			yield return null;

@@ -344,7 +344,7 @@ public class UIGameOverManager : MonoBehaviour
 				while (t < time) 
 					{
 					float nt = Mathf.Clamp01(t/time);
-					float colorVal=Mathf.Lerp(0f,1f,nt);
+					float colorVal=Mathf.Lerp(1f,0f,nt);
 					bgSprite=aSprGameObject.GetComponent<SpriteRenderer>();
 					bgSprite.color=new Color(bgSprite.color.r,bgSprite.color.g,bgSprite.color.b,colorVal);
 					yield return null;

@@ -244,8 +244,8 @@ public class UILoginManager : MonoBehaviour
 	{
 	}
 	/// <summary>
-	/// The fields are URL-escaped in place on the shared manager, so the stored PlayerName keeps
-	/// the escaped form after this call.
+	/// The fields are URL-escaped into the request only, so the shared manager keeps them as typed
+	/// and a second save escapes them once again, not twice.
 	/// </summary>
 	private void saveUserDetails()
 	{
@@ -254,16 +254,16 @@ public class UILoginManager : MonoBehaviour
 		Debug.Log("PlayerMobileNum " + gameManager.PlayerMobileNum);
 		
 		// convert special characters to escaped values
-		gameManager.PlayerName = WWW.EscapeURL(gameManager.PlayerName);
-		gameManager.PlayerEmailID = WWW.EscapeURL(gameManager.PlayerEmailID);
-		gameManager.PlayerMobileNum = WWW.EscapeURL(gameManager.PlayerMobileNum);
+		string PlayerName = WWW.EscapeURL(gameManager.PlayerName);
+		string PlayerEmailID = WWW.EscapeURL(gameManager.PlayerEmailID);
+		string PlayerMobileNum = WWW.EscapeURL(gameManager.PlayerMobileNum);
 		
 		// Sends the details at most once: it is skipped after a successful save, and also when the
 		// name is empty.
 		if (!gameManager.PlayerName.Equals (string.Empty) && !gameManager.isSavedUserDetails)
 		{
-			string url = gameManager.BaseURL + gameManager.SaveUserDataURL + "&name=" + gameManager.PlayerName 
-				+ "&email=" + gameManager.PlayerEmailID + "&phoneNumber=" + gameManager.PlayerMobileNum + "&methodName=user.add"  ;
+			string url = gameManager.BaseURL + gameManager.SaveUserDataURL + "&name=" + PlayerName 
+				+ "&email=" + PlayerEmailID + "&phoneNumber=" + PlayerMobileNum + "&methodName=user.add"  ;
 			
 			Debug.Log("url " + url);    		
 			WWW www = new WWW(url);

@@ -123,8 +123,8 @@ public class UIPopupSceneManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The ClosepopScene slide below always runs as well, so in the life or wardrobe case a second
-    /// tween targets the same object after the first.
+    /// The ClosepopScene slide below runs only when neither the life nor the wardrobe flag is set,
+    /// so it does not replace their slide of the same object.
     /// </summary>
     void OnRevert_buttonClick()
     {
@@ -142,9 +142,11 @@ public class UIPopupSceneManager : MonoBehaviour
 
             
         }
-        
-        StartCoroutine(transparentspritefadout(2.5f, transback));
-        iTween.MoveTo(this.gameObject, iTween.Hash("y", 1100, "time", 0.25, "easeType", "linear", "oncomplete", "ClosepopScene", "oncompletetarget", this.gameObject));
+        else
+        {
+            StartCoroutine(transparentspritefadout(2.5f, transback));
+            iTween.MoveTo(this.gameObject, iTween.Hash("y", 1100, "time", 0.25, "easeType", "linear", "oncomplete", "ClosepopScene", "oncompletetarget", this.gameObject));
+        }
     }
 
     void Shopwindow()
@@ -165,7 +167,7 @@ public class UIPopupSceneManager : MonoBehaviour
         {
             Debug.Log("the sprite is:" + bgSprite);
             float nt = Mathf.Clamp01(t / time);
-            float colorVal = Mathf.Lerp(0f, 1f, nt);
+            float colorVal = Mathf.Lerp(1f, 0f, nt);
             bgSprite = aSprGameObject.GetComponent<SpriteRenderer>();
             bgSprite.color = new Color(bgSprite.color.r, bgSprite.color.g, bgSprite.color.b, colorVal);
             yield return null;

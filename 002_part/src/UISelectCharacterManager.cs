@@ -155,8 +155,9 @@ public class UISelectCharacterManager : MonoBehaviour
         iTween.MoveTo(this.gameObject, iTween.Hash("x", -1200, "time", 0.25f, "easetype", "linear", "oncomplete", "ActiveLevel", "oncompletetarget", this.gameObject));
         LevelSelect.SetActive(true);
   
-        // Exact float matches: the offset must sit on a multiple of 350, e.g. -1050 is the fourth
-        // card; any other offset leaves typeofcharacter unchanged.
+        // The offset is taken to the nearest card, a multiple of 350, e.g. -1050 is the fourth
+        // card, so a tap while the strip is still moving selects the card it is nearest.
+        contenlength.x = Mathf.Round(contenlength.x / 350) * 350;
         if (contenlength.x == 0)
         {
             gameManager.typeofcharacter = (int)character.HeroineAfrican;
@@ -215,7 +216,7 @@ public class UISelectCharacterManager : MonoBehaviour
         {
 
             float nt = Mathf.Clamp01(t / time);
-            float colorVal = Mathf.Lerp(0f, 1f, nt);
+            float colorVal = Mathf.Lerp(1f, 0f, nt);
             bgSprite = aSprGameObject.GetComponent<SpriteRenderer>();
             bgSprite.color = new Color(bgSprite.color.r, bgSprite.color.g, bgSprite.color.b, colorVal);
             yield return null;

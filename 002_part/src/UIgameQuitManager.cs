@@ -68,7 +68,7 @@ public class UIgameQuitManager : MonoBehaviour {
 		for (float t=0.0f;t<time;) {
 			Debug.Log ("the sprite is:"+bgSprite);
 			float nt=Mathf.Clamp01(t/time);
-			float colorVal=Mathf.Lerp(0.0f,1.0f,nt);
+			float colorVal=Mathf.Lerp(1.0f,0.0f,nt);
 			bgSprite = aSprGameObject.GetComponent<SpriteRenderer>();
 			bgSprite.color = new Color (bgSprite.color.r,bgSprite.color.g,bgSprite.color.b,colorVal);
 			

@@ -13,7 +13,7 @@ public class listscript : MonoBehaviour {
 	}
 	void Start () {
 		PlayerPrefs.SetInt ("PlayerScore", 10);
-		print (PlayerPrefs.GetFloat ("Player Score"));
+		print (PlayerPrefs.GetInt ("PlayerScore"));
 		mydictionary.Add (0, "Sword");
 		mydictionary.Add (1, "Hammer");
 		mydictionary.Add (2, "Gold");
