@@ -1,6 +1,7 @@
 // Issue: the fight — the fight scene, a bout and everything it leads to.
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -73,6 +74,21 @@ namespace Tests
 			Assert.False(bool.Parse(Session.Saved("level1/round2")));
 			Assert.Equal(1, Game.roundNumber);
 			s.NoErrors();
+		}
+
+		[Fact]
+		public void ComputerKeepsItsPaceUnderALanguageWithADecimalComma()
+		{
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			try
+			{
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+				var s = Session.Fight();
+				s.Do("wait 70");
+				Assert.True(Human.currentLifePoints <= 0);
+				s.NoErrors();
+			}
+			finally { CultureInfo.CurrentCulture = culture; }
 		}
 
 		[Theory]

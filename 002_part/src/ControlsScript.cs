@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using GoogleMobileAds.Api;
 using System;
+using System.Globalization;
 
 public class ControlsScript : MonoBehaviour
 {
@@ -4333,7 +4334,7 @@ public class ControlsScript : MonoBehaviour
 
         blockingPercentage = int.Parse((string)roundIDictionary["BlockingPercentage"]);
 		if(roundIDictionary["PushPercentage"]!=null){
-			pushPercentage = float.Parse((string)roundIDictionary["PushPercentage"]);
+			pushPercentage = float.Parse((string)roundIDictionary["PushPercentage"], CultureInfo.InvariantCulture);
 		}
 		
 		System.Collections.IDictionary FarIdleIDictionary = (System.Collections.IDictionary)FarIDictionary["Idle"];
@@ -4361,20 +4362,20 @@ public class ControlsScript : MonoBehaviour
 		aiMove.nearMinAttackRange = int.Parse((string)NearAttackIDictionary["Min"]);
 		
 		System.Collections.IDictionary attackIDictionary = (System.Collections.IDictionary)NextStateTimings["Attack"];
-		aiMove.maxNextAttackRange = float.Parse((string)attackIDictionary["Max"]);
-		aiMove.minNextAttackRange = float.Parse((string)attackIDictionary["Min"]);
+		aiMove.maxNextAttackRange = float.Parse((string)attackIDictionary["Max"], CultureInfo.InvariantCulture);
+		aiMove.minNextAttackRange = float.Parse((string)attackIDictionary["Min"], CultureInfo.InvariantCulture);
 		
 		System.Collections.IDictionary idleIDictionary = (System.Collections.IDictionary)NextStateTimings["Idle"];
-		aiMove.maxNextIdleRange= float.Parse((string)idleIDictionary["Max"]);
-		aiMove.minNextIdleRange = float.Parse((string)idleIDictionary["Min"]);
+		aiMove.maxNextIdleRange= float.Parse((string)idleIDictionary["Max"], CultureInfo.InvariantCulture);
+		aiMove.minNextIdleRange = float.Parse((string)idleIDictionary["Min"], CultureInfo.InvariantCulture);
 		
 		System.Collections.IDictionary moveAwayIDictionary = (System.Collections.IDictionary)NextStateTimings["MoveAway"];
-		aiMove.maxNextMoveAwayRange = float.Parse((string)moveAwayIDictionary["Max"]);
-		aiMove.minNextMoveAwayRange = float.Parse((string)moveAwayIDictionary["Min"]);
+		aiMove.maxNextMoveAwayRange = float.Parse((string)moveAwayIDictionary["Max"], CultureInfo.InvariantCulture);
+		aiMove.minNextMoveAwayRange = float.Parse((string)moveAwayIDictionary["Min"], CultureInfo.InvariantCulture);
 		
 		System.Collections.IDictionary moveNearIDictionary = (System.Collections.IDictionary)NextStateTimings["MoveNear"];
-		aiMove.maxNextMoveNearRange = float.Parse((string)moveNearIDictionary["Max"]);
-		aiMove.minNextMoveNearRange= float.Parse((string)moveNearIDictionary["Min"]);
+		aiMove.maxNextMoveNearRange = float.Parse((string)moveNearIDictionary["Max"], CultureInfo.InvariantCulture);
+		aiMove.minNextMoveNearRange= float.Parse((string)moveNearIDictionary["Min"], CultureInfo.InvariantCulture);
 	}
 	
 	private void jumpAndWalk(float distance){

@@ -89,7 +89,7 @@ public class HKDailyBonusManager : MonoBehaviour
 		}
 		if (EgoCrushDic["SoundVolume"] != null)
 		{
-			Soundval = float.Parse((string)EgoCrushDic["SoundVolume"]);
+			Soundval = float.Parse((string)EgoCrushDic["SoundVolume"], CultureInfo.InvariantCulture);
 		}
 		if (EgoCrushDic["Coins"] != null)
 		{
