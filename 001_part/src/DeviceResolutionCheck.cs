@@ -11,12 +11,11 @@ public partial class DeviceResolutionCheck : MonoBehaviour {
 	public virtual void Awake () {
 		// Saved before the layout check, so it happens on every platform.
 		PlayerPrefs.SetString ("PreviousScene", Application.loadedLevelName);
-		// Pixel counts use literals, so editing resolution4x or resolution1x changes nothing here.
 		// Only sizes at or above the first value match by range; others need exact counts.
-		if ((Screen.width * Screen.height) >= 3145728) {
+		if ((Screen.width * Screen.height) >= resolution4x) {
 			stage = "StageIpadRetina";
 		}
-		else if ((Screen.width * Screen.height) == 614400) {
+		else if ((Screen.width * Screen.height) == resolution1x) {
 			stage = "StageIphone";
 		}
 		else if ((Screen.width * Screen.height) == 727040) {
