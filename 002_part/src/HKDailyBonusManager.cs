@@ -101,8 +101,8 @@ public class HKDailyBonusManager : MonoBehaviour
 	{
 		GetDictionaryDetails();
 		// The bars fill linearly up to one million, so 250000 coins gives 0.25.
-		float value = (float)Totalcoins / divideval;
-		float value2 = (float)Totalgems / divideval;
+		float value = Totalcoins / divideval;
+		float value2 = Totalgems / divideval;
 		coinsfont.Text = string.Empty + Totalcoins + string.Empty;
 		Gemsfont.Text = string.Empty + Totalgems + string.Empty;
 		Coinsbar.Value = value;

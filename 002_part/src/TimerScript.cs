@@ -231,7 +231,7 @@ public class TimerScript : MonoBehaviour {
 						if (gameManager.TimerStart == true && gameManager.TimerStart_Temp != true) {
 								print ("PlayerPrefs Not  NULLLLL--update null 222-->");
 				
-								PlayerPrefs.SetInt ("TimerStart", (int)1);
+								PlayerPrefs.SetInt ("TimerStart", 1);
 								// Written and read back in the invariant culture, so a
 								// change of the device's language or region reads the same time.
 								PlayerPrefs.SetString ("OldTimeDate", DateTime.Now.ToString (CultureInfo.InvariantCulture));

@@ -231,7 +231,7 @@ public class UIDailyCheckManager : MonoBehaviour
 			// The alpha falls from 1 to 0 during the loop and the final line sets it to exactly 0.
 			float nt = Mathf.Clamp01 (t / time);
 			float colorVal = Mathf.Lerp (1, 0, nt);
-			bgSprite = (SpriteRenderer)aSprGameObject.GetComponent<SpriteRenderer> ();
+			bgSprite = aSprGameObject.GetComponent<SpriteRenderer> ();
 			bgSprite.color = new Color (bgSprite.color.r, bgSprite.color.g, bgSprite.color.b, colorVal);
 			yield return null;
 			// tk2dUITime is used so the fade keeps advancing when the game time scale is changed.
@@ -250,7 +250,7 @@ public class UIDailyCheckManager : MonoBehaviour
 			
 			float nt = Mathf.Clamp01 (t / time);
 			float colorVal = Mathf.Lerp (0, 1, nt);
-			bgSprite = (SpriteRenderer)aSprGameObject.GetComponent<SpriteRenderer> ();
+			bgSprite = aSprGameObject.GetComponent<SpriteRenderer> ();
 			bgSprite.color = new Color (bgSprite.color.r, bgSprite.color.g, bgSprite.color.b, colorVal);
 			yield return null;
 			t += tk2dUITime.deltaTime;

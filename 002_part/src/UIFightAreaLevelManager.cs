@@ -362,7 +362,7 @@ public class UIFightAreaLevelManager : MonoBehaviour
 			
 			float nt = Mathf.Clamp01 (t / time);
 			float colorVal = Mathf.Lerp (1, 0, nt);
-			bgSprite = (SpriteRenderer)aSprGameObject.GetComponent<SpriteRenderer> ();
+			bgSprite = aSprGameObject.GetComponent<SpriteRenderer> ();
 			bgSprite.color = new Color (bgSprite.color.r, bgSprite.color.g, bgSprite.color.b, colorVal);
 			yield return null;
 			t += tk2dUITime.deltaTime;

@@ -269,7 +269,7 @@ public class UIPlaySceneManager : MonoBehaviour
 
 		// A negative timer, or either bar at zero, hides the life button so no life can be spent
 		// once the bout is decided.
-		if ((float)timetaken < 0) {			
+		if (timetaken < 0) {			
 			iTween.Stop(lifebutton);
 			gameManager.islifeactive = false;
 			lifebutton.SetActive(false);
