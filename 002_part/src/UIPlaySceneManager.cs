@@ -83,12 +83,11 @@ public class UIPlaySceneManager : MonoBehaviour
         OpponentName.Text = string.Empty + UFE.config.player1Character.characterName;
         lifebutton.SetActive(true);
 		
-		// The remainder is 0 on the last round of a level, so 0 is shown as the final round
-		// number; the literal 3 assumes LEVELROUNDS is 3.
+		// The remainder is 0 on the last round of a level, which is shown as round LEVELROUNDS.
 		_currentround = gameManager.roundNumber % gameManager.LEVELROUNDS;
 
 		if(_currentround == 0) {
-			currentroundno.Text = "Round " + 3;
+			currentroundno.Text = "Round " + gameManager.LEVELROUNDS;
 		} else {
 			currentroundno.Text = "Round " + _currentround;
 		}

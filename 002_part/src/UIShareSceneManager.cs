@@ -47,7 +47,7 @@ public class UIShareSceneManager : MonoBehaviour
             // Gives the round within the level. With LEVELROUNDS = 3, round 6 gives 0, which is
             // shown as round 3.
             int currenround = gameManager.roundNumber%gameManager.LEVELROUNDS;
-            if (currenround == 0) { currenround = 3; }
+            if (currenround == 0) { currenround = gameManager.LEVELROUNDS; }
             fbcontent = "YOU ARE FIRED, U Lost With " + UFE.config.player1Character.characterName + " In Round "+currenround;
 		}
 		
