@@ -3182,8 +3182,7 @@ public class ControlsScript : MonoBehaviour
         // before combo scaling.
         if (transform.name == "Player1")
         {
-            int damageval = (int)damageOnHit;
-            OnHitcoins(damageval, killFxTime, location);
+            OnHitcoins((int)damageOnHit, killFxTime, location);
 
         }
 		
@@ -4399,8 +4398,7 @@ public class ControlsScript : MonoBehaviour
 			
 			myPhysicsScript.Jump();
 			myPhysicsScript.isTakingOff = true;
-			float waittime = (float)myInfo.physics.jumpDelay/(float)UFE.config.fps;
-			myPhysicsScript.Invoke("Jump", waittime);
+			myPhysicsScript.Invoke("Jump", (float)myInfo.physics.jumpDelay/(float)UFE.config.fps);
         }
 		
 	}
@@ -4412,8 +4410,7 @@ public class ControlsScript : MonoBehaviour
 
 		myPhysicsScript.Jump();
 		myPhysicsScript.isTakingOff = true;
-		float waittime = (float)myInfo.physics.jumpDelay/(float)UFE.config.fps;
-		myPhysicsScript.Invoke("Jump", waittime);
+		myPhysicsScript.Invoke("Jump", (float)myInfo.physics.jumpDelay/(float)UFE.config.fps);
         StartCoroutine("animatePlayer1");
 
     }
@@ -4457,8 +4454,7 @@ public class ControlsScript : MonoBehaviour
 	/// Scales a push by pushPercentage. Example: 50 with 40% gives 20.
 	/// </summary>
 	private float returnForceToAdd(float actualForce){
-		float forceToReturn = (actualForce / 100) * pushPercentage;
-		return forceToReturn;
+		return (actualForce / 100) * pushPercentage;
 	}
 
     /// <summary>

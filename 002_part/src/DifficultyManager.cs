@@ -36,8 +36,7 @@ public class DifficultyManager : MonoBehaviour
     void LoadSavedFileFromDefault()
     {
         TextAsset data = (TextAsset)Resources.Load("GameDetails/LevelDetails", typeof(TextAsset));
-        string allData = data.text;
-        _savedData = allData;
+        _savedData = data.text;
 
         WrittingToFile(fileName);// first we are going to write for the first time
     }
@@ -71,8 +70,7 @@ public class DifficultyManager : MonoBehaviour
         if (File.Exists(fileStoratePath + "/" + fileName))
         {
             StreamReader reader = File.OpenText(fileStoratePath + "/" + fileName);
-            string savedData = reader.ReadToEnd();
-            allSavedData = savedData;
+            allSavedData = reader.ReadToEnd();
             reader.Close();
         }       
         // If the file is missing, an empty string is parsed; the "as" cast yields null unless the

@@ -136,12 +136,10 @@ public class HKDailyBonusManager : MonoBehaviour
 			GiveDailyBonusForCount(1);
 			return;
 		}
-		string @string = PlayerPrefs.GetString("LastPlayedDate");
 		// The date is written and read back in the invariant culture, so a change of the device's
 		// language or region between sessions reads the same date.
-		DateTime dateTime = DateTime.Parse(@string, CultureInfo.InvariantCulture);
-		DateTime now2 = DateTime.Now;
-		TimeSpan timeSpan = now2 - dateTime;
+		DateTime dateTime = DateTime.Parse(PlayerPrefs.GetString("LastPlayedDate"), CultureInfo.InvariantCulture);
+		TimeSpan timeSpan = DateTime.Now - dateTime;
 		if (timeSpan.TotalHours >= 24.0 && timeSpan.TotalHours < 48.0)
 		{
 			int @int = PlayerPrefs.GetInt("DailyBonusCount");
