@@ -148,7 +148,7 @@ public class ControlsScript : MonoBehaviour
 	private int blockingPercentage;
 	private float pushPercentage;
 	
-	private int randomProp;
+	private int thrownPropIndex;
     public string adFullId = "YOUR_AD_UNIT_ID";
     private InterstitialAd fullScreenAdd;
     IList propertiesList;
@@ -380,11 +380,11 @@ public class ControlsScript : MonoBehaviour
 		}
 		
 		if(gameObject.name == "Player2"){
-			Vector3 newPosition3 = new Vector3(0, 750, -250);
+			Vector3 AchieveOBJPos = new Vector3(0, 750, -250);
 		    AchievemetGameOBJ = GameObject.Find("AchievementObj");
 			gameManager.Achievement_Min_Y = 300;
 			gameManager.Achievement_Max_Y = 500;
-			AchievemetGameOBJ.transform.localPosition = newPosition3;
+			AchievemetGameOBJ.transform.localPosition = AchieveOBJPos;
 
 			testCharacterRotation(100, true);
 			UFE.FireGameBegins();
@@ -475,9 +475,9 @@ public class ControlsScript : MonoBehaviour
                 {
 
                     Transform[] allTransforms = GetComponentsInChildren<Transform>();
-                    foreach (Transform transform in allTransforms)
+                    foreach (Transform child in allTransforms)
                     {
-                        if (transform.transform.gameObject.tag == "Char_Body")
+                        if (child.gameObject.tag == "Char_Body")
                         {
 
                             print("Char_Body");
@@ -487,57 +487,57 @@ public class ControlsScript : MonoBehaviour
                                 // goes on top of the suit blend and not on the plain body.
                                 maintexture = CombineTextures(maintexture, suitTexture);
                             }
-                            transform.renderer.material.mainTexture = maintexture;
+                            child.renderer.material.mainTexture = maintexture;
                         }
 
-                        if (transform.gameObject.tag == "Char_Hair")
+                        if (child.gameObject.tag == "Char_Hair")
                         {
-                            transform.gameObject.renderer.enabled = false;
-                            if (transform.gameObject.name == "Heroine_INDIAN_HAIR")
+                            child.gameObject.renderer.enabled = false;
+                            if (child.gameObject.name == "Heroine_INDIAN_HAIR")
                             {
-                                transform.gameObject.GetComponent<SkinnedMeshRenderer>().enabled = false;
+                                child.gameObject.GetComponent<SkinnedMeshRenderer>().enabled = false;
                             }
 
                             if (SingletonClass.GetInstance().typeofcharacter == 4 || SingletonClass.GetInstance().typeofcharacter == 2)
                             {
-                                if (transform.gameObject.name == "Heroine_American_Japnese")
+                                if (child.gameObject.name == "Heroine_American_Japnese")
                                 {
-                                    transform.gameObject.renderer.enabled = true;
+                                    child.gameObject.renderer.enabled = true;
 
-                                    print("Char_Hair " + SingletonClass.GetInstance().typeofcharacter + " Name: " + transform.gameObject.name);
+                                    print("Char_Hair " + SingletonClass.GetInstance().typeofcharacter + " Name: " + child.gameObject.name);
                                     if (maskTexture != null)
                                     {
                                         maintexture = CombineTextures(maintexture, maskTexture);
                                     }
-                                    transform.renderer.material.mainTexture = maintexture;
+                                    child.renderer.material.mainTexture = maintexture;
                                 }
                             }
                             else if (SingletonClass.GetInstance().typeofcharacter == 1)
                             {
-                                if (transform.gameObject.name == "Heroine_african")
+                                if (child.gameObject.name == "Heroine_african")
                                 {
-                                    transform.gameObject.renderer.enabled = true;
+                                    child.gameObject.renderer.enabled = true;
 
-                                    print("Char_Hair " + SingletonClass.GetInstance().typeofcharacter + " Name: " + transform.gameObject.name);
+                                    print("Char_Hair " + SingletonClass.GetInstance().typeofcharacter + " Name: " + child.gameObject.name);
                                     if (maskTexture != null)
                                     {
                                         maintexture = CombineTextures(maintexture, maskTexture);
                                     }
-                                    transform.renderer.material.mainTexture = maintexture;
+                                    child.renderer.material.mainTexture = maintexture;
                                 }
                             }
                             else if (SingletonClass.GetInstance().typeofcharacter == 3)
                             {
-                                if (transform.gameObject.name == "Heroine_INDIAN_HAIR")
+                                if (child.gameObject.name == "Heroine_INDIAN_HAIR")
                                 {
-                                    transform.gameObject.GetComponent<SkinnedMeshRenderer>().enabled = true;
+                                    child.gameObject.GetComponent<SkinnedMeshRenderer>().enabled = true;
 
-                                    print("Char_Hair " + SingletonClass.GetInstance().typeofcharacter + " Name: " + transform.gameObject.name);
+                                    print("Char_Hair " + SingletonClass.GetInstance().typeofcharacter + " Name: " + child.gameObject.name);
                                     if (maskTexture != null)
                                     {
                                         maintexture = CombineTextures(maintexture, maskTexture);
                                     }
-                                    transform.renderer.material.mainTexture = maintexture;
+                                    child.renderer.material.mainTexture = maintexture;
                                 }
 
                             }
@@ -578,9 +578,9 @@ public class ControlsScript : MonoBehaviour
                 {
 
                     Transform[] allTransforms = GetComponentsInChildren<Transform>();
-                    foreach (Transform transform in allTransforms)
+                    foreach (Transform child in allTransforms)
                     {
-                        if (transform.transform.gameObject.tag == "Char_Body")
+                        if (child.gameObject.tag == "Char_Body")
                         {
 
                             print("Char_Body");
@@ -588,53 +588,53 @@ public class ControlsScript : MonoBehaviour
                             {
                                 maintexture = CombineTextures(maintexture, suitTexture);
                             }
-                            transform.renderer.material.mainTexture = maintexture;
+                            child.renderer.material.mainTexture = maintexture;
                         }
 
-                        if (transform.gameObject.tag == "Char_Hair")
+                        if (child.gameObject.tag == "Char_Hair")
                         {
-                            transform.gameObject.renderer.enabled = false;
+                            child.gameObject.renderer.enabled = false;
 
 
                             if (SingletonClass.GetInstance().typeofcharacter == 8)
                             {
-                                if (transform.gameObject.name == "Hero_Japnese_hair")
+                                if (child.gameObject.name == "Hero_Japnese_hair")
                                 {
-                                    transform.gameObject.renderer.enabled = true;
-                                    print("Char_Hair " + SingletonClass.GetInstance().typeofcharacter + " Name: " + transform.gameObject.name);
+                                    child.gameObject.renderer.enabled = true;
+                                    print("Char_Hair " + SingletonClass.GetInstance().typeofcharacter + " Name: " + child.gameObject.name);
                                     if (maskTexture != null)
                                     {
                                         maintexture = CombineTextures(maintexture, maskTexture);
                                     }
-                                    transform.renderer.material.mainTexture = maintexture;
+                                    child.renderer.material.mainTexture = maintexture;
                                 }
                             }
                             else if (SingletonClass.GetInstance().typeofcharacter == 5)
                             {
-                                if (transform.gameObject.name == "Hero_african_hair")
+                                if (child.gameObject.name == "Hero_african_hair")
                                 {
-                                    transform.gameObject.renderer.enabled = true;
+                                    child.gameObject.renderer.enabled = true;
 
-                                    print("Char_Hair " + SingletonClass.GetInstance().typeofcharacter + " Name: " + transform.gameObject.name);
+                                    print("Char_Hair " + SingletonClass.GetInstance().typeofcharacter + " Name: " + child.gameObject.name);
                                     if (maskTexture != null)
                                     {
                                         maintexture = CombineTextures(maintexture, maskTexture);
                                     }
-                                    transform.renderer.material.mainTexture = maintexture;
+                                    child.renderer.material.mainTexture = maintexture;
                                 }
                             }
                             else if (SingletonClass.GetInstance().typeofcharacter == 6 || SingletonClass.GetInstance().typeofcharacter == 7)
                             {
-                                if (transform.gameObject.name == "Hero_Model_American_hair")
+                                if (child.gameObject.name == "Hero_Model_American_hair")
                                 {
-                                    transform.gameObject.renderer.enabled = true;
+                                    child.gameObject.renderer.enabled = true;
 
-                                    print("Char_Hair " + SingletonClass.GetInstance().typeofcharacter + " Name: " + transform.gameObject.name);
+                                    print("Char_Hair " + SingletonClass.GetInstance().typeofcharacter + " Name: " + child.gameObject.name);
                                     if (maskTexture != null)
                                     {
                                         maintexture = CombineTextures(maintexture, maskTexture);
                                     }
-                                    transform.renderer.material.mainTexture = maintexture;
+                                    child.renderer.material.mainTexture = maintexture;
                                 }
                             }
                         }
@@ -1101,8 +1101,8 @@ public class ControlsScript : MonoBehaviour
 		// Time over: the fighter with more life wins after 3 s. A tie starts a new round with no
 		// winner. Only Player1's script runs this, so it happens once.
 		if(UFE.GetTimer() <= 0 && !UFE.config.lockMovements && gameObject.name == "Player1"){
-			float p1PercentLife = opInfo.currentLifePoints / opInfo.lifePoints;
-			float p2PercentLife = myInfo.currentLifePoints  / myInfo.lifePoints;
+			float opPercentLife = opInfo.currentLifePoints / opInfo.lifePoints;
+			float myPercentLife = myInfo.currentLifePoints  / myInfo.lifePoints;
 			
 			UFE.PauseTimer();
 			UFE.config.lockMovements = true;
@@ -1117,13 +1117,13 @@ public class ControlsScript : MonoBehaviour
                 pausebutton.SetActive(false);
             }
 
-            if (p1PercentLife > p2PercentLife) {
+            if (opPercentLife > myPercentLife) {
 				StopCoroutine("getNextAIMove");
                 isRoundEnd = true;
                 print("111<<<------ End Round ------>>> ");
                 Invoke("EndRound", 3);
 
-			} else if (p1PercentLife == p2PercentLife) {
+			} else if (opPercentLife == myPercentLife) {
                 print("111<<<------ New Round ------>>> ");
 				Invoke("NewRound", 3);
 			}else{
@@ -1797,7 +1797,7 @@ public class ControlsScript : MonoBehaviour
                                 if (gameManager.propObjsList[i].gameObject.tag.Equals(tappedPropTag))
                                 {
                                     tempProp = gameManager.propObjsList[i].gameObject;
-                                    randomProp = i;
+                                    thrownPropIndex = i;
 									prop_2d_image.SetActive(false);
                                     break;
                                 }
@@ -1827,7 +1827,7 @@ public class ControlsScript : MonoBehaviour
                                 if (gameManager.propObjsList[i].gameObject.tag.Equals(gameManager.enabledPropTag))
                                 {
                                     projectile.projectilePrefab = gameManager.propObjsList[i].gameObject;
-                                    randomProp = i;
+                                    thrownPropIndex = i;
                                     break;
                                 }
                             }
@@ -1898,9 +1898,9 @@ public class ControlsScript : MonoBehaviour
 						projectileMoveScript.mirror = mirror;
 						
 						if(isProjectilePropRemove){
-                            if (gameManager.propObjsList.Count > randomProp)
+                            if (gameManager.propObjsList.Count > thrownPropIndex)
                             {
-                                gameManager.propObjsList.RemoveAt(randomProp);
+                                gameManager.propObjsList.RemoveAt(thrownPropIndex);
                             }
                         }
 						
@@ -3447,12 +3447,12 @@ public class ControlsScript : MonoBehaviour
 	/// </summary>
 	private void OnHitcoins(int damageval,float effectKillTime,Vector3 location){
 
-        MessageTxt startMessage = Camera.main.GetComponent("MessageTxt") as MessageTxt;
-        GameObject startGo = (GameObject)Instantiate(startMessage.MessageText, startMessage.MessageText.transform.position, Quaternion.identity);
-        EasyFontTextMesh startGoText = startGo.GetComponent("EasyFontTextMesh") as EasyFontTextMesh;
+        MessageTxt messageTxt = Camera.main.GetComponent("MessageTxt") as MessageTxt;
+        GameObject message = (GameObject)Instantiate(messageTxt.MessageText, messageTxt.MessageText.transform.position, Quaternion.identity);
+        EasyFontTextMesh messageText = message.GetComponent("EasyFontTextMesh") as EasyFontTextMesh;
         Vector3 cashPos = new Vector3(location.x + 1, location.y, location.z);
-        GameObject startGo1 = (GameObject)Instantiate(startMessage.CashText, cashPos, startMessage.CashText.transform.rotation);
-        EasyFontTextMesh startGoText1 = startGo1.GetComponent("EasyFontTextMesh") as EasyFontTextMesh;
+        GameObject cashMessage = (GameObject)Instantiate(messageTxt.CashText, cashPos, messageTxt.CashText.transform.rotation);
+        EasyFontTextMesh cashText = cashMessage.GetComponent("EasyFontTextMesh") as EasyFontTextMesh;
 
 
 
@@ -3464,19 +3464,19 @@ public class ControlsScript : MonoBehaviour
         // 0 cash and 0 gems. The popups are still created and then destroyed.
         switch (damageval)
         {
-            case 40: cash = 50; gems = 1; startGoText.Text = "Good job!"; startGoText1.Text = "$" + cash; break;
-            case 45: cash = 150; gems = 1; startGoText.Text = "Excellent job!"; startGoText1.Text = "$" + cash; break;
-            case 50: cash = 200; gems = 1; startGoText.Text = "Great job!"; startGoText1.Text = "$" + cash; break;
-            case 55: cash = 250; gems = 1; startGoText.Text = "Awesome job!"; startGoText1.Text = "$" + cash; break;
-            case 60: cash = 300; gems = 1; startGoText.Text = "good job!"; startGoText1.Text = "$" + cash; break;
-            case 65: cash = 500; startGoText.Text = "Excellent job!"; startGoText1.Text = "$" + cash; break;
-            case 70: cash = 600; gems = 1; startGoText.Text = "Great job!"; startGoText1.Text = "$" + cash; break;
-            case 75: cash = 1000; gems = 1; startGoText.Text = "Awesome job!"; startGoText1.Text = "$" + cash; break;
-            case 80: cash = 500; gems = 1; startGoText.Text = "GoodJob job!"; startGoText1.Text = "$" + cash; break;
-            case 85: cash = 800; gems = 1; startGoText.Text = "Excellent job!"; startGoText1.Text = "$" + cash; break;
-            case 90: cash = 600; gems = 1; startGoText.Text = "Great job!"; startGoText1.Text = "$" + cash; break;
-            case 95: cash = 900; startGoText.Text = "Awesome job!"; startGoText1.Text = "$" + cash; break;
-            case 100: cash = 1000; gems = 1; startGoText.Text = "Awesome job!"; startGoText1.Text = "$" + cash; break;
+            case 40: cash = 50; gems = 1; messageText.Text = "Good job!"; cashText.Text = "$" + cash; break;
+            case 45: cash = 150; gems = 1; messageText.Text = "Excellent job!"; cashText.Text = "$" + cash; break;
+            case 50: cash = 200; gems = 1; messageText.Text = "Great job!"; cashText.Text = "$" + cash; break;
+            case 55: cash = 250; gems = 1; messageText.Text = "Awesome job!"; cashText.Text = "$" + cash; break;
+            case 60: cash = 300; gems = 1; messageText.Text = "good job!"; cashText.Text = "$" + cash; break;
+            case 65: cash = 500; messageText.Text = "Excellent job!"; cashText.Text = "$" + cash; break;
+            case 70: cash = 600; gems = 1; messageText.Text = "Great job!"; cashText.Text = "$" + cash; break;
+            case 75: cash = 1000; gems = 1; messageText.Text = "Awesome job!"; cashText.Text = "$" + cash; break;
+            case 80: cash = 500; gems = 1; messageText.Text = "GoodJob job!"; cashText.Text = "$" + cash; break;
+            case 85: cash = 800; gems = 1; messageText.Text = "Excellent job!"; cashText.Text = "$" + cash; break;
+            case 90: cash = 600; gems = 1; messageText.Text = "Great job!"; cashText.Text = "$" + cash; break;
+            case 95: cash = 900; messageText.Text = "Awesome job!"; cashText.Text = "$" + cash; break;
+            case 100: cash = 1000; gems = 1; messageText.Text = "Awesome job!"; cashText.Text = "$" + cash; break;
 
         }
         // Reloads the totals from PlayerPrefs before adding to them. The sum then builds on the
@@ -3494,8 +3494,8 @@ public class ControlsScript : MonoBehaviour
         EgoCrushDic["CollectedCoins"] = string.Empty + TotalCollectedCoins;
 
         SaveDataBase(EgoCrushIDictionaryRoot);
-        Destroy(startGo1, effectKillTime);
-        Destroy(startGo, effectKillTime);
+        Destroy(cashMessage, effectKillTime);
+        Destroy(message, effectKillTime);
 
     }
 
@@ -3596,8 +3596,8 @@ public class ControlsScript : MonoBehaviour
 		Time.timeScale = UFE.config.gameSpeed;
 		StopCoroutine("getNextAIMove");
         isRoundEnd = true;
-        GameObject gameOBJ = GameObject.FindWithTag("CF_Joystick");
-        gameOBJ.transform.GetComponent<TouchController>().enabled = false;
+        GameObject joystick = GameObject.FindWithTag("CF_Joystick");
+        joystick.transform.GetComponent<TouchController>().enabled = false;
 
         Invoke("EndRound", 1);
     }
@@ -3630,12 +3630,12 @@ public class ControlsScript : MonoBehaviour
             Debug.Log("The Ad Value is " + gameManager.IsAdfree);
             Debug.Log("Oponnent Wins the Game");
             StopCoroutine("getNextAIMove");
-            GameObject gameOBJ1 = GameObject.FindWithTag("CF_Joystick");
-            gameOBJ1.transform.GetComponent<TouchController>().enabled = false;
-            float p1PercentLife = opInfo.currentLifePoints / opInfo.lifePoints;
-            float p2PercentLife = myInfo.currentLifePoints / myInfo.lifePoints;
+            GameObject joystick = GameObject.FindWithTag("CF_Joystick");
+            joystick.transform.GetComponent<TouchController>().enabled = false;
+            float opPercentLife = opInfo.currentLifePoints / opInfo.lifePoints;
+            float myPercentLife = myInfo.currentLifePoints / myInfo.lifePoints;
 
-            if (p2PercentLife > p1PercentLife)
+            if (myPercentLife > opPercentLife)
             {
                 gameManager.isHeroWon = true;
 
@@ -3723,15 +3723,15 @@ public class ControlsScript : MonoBehaviour
         {
 
             StopCoroutine("getNextAIMove");
-            GameObject gameOBJ1 = GameObject.FindWithTag("CF_Joystick");
-            gameOBJ1.transform.GetComponent<TouchController>().enabled = false;
-            float p1PercentLife = opInfo.currentLifePoints / opInfo.lifePoints;
-            float p2PercentLife = myInfo.currentLifePoints / myInfo.lifePoints;
+            GameObject joystick = GameObject.FindWithTag("CF_Joystick");
+            joystick.transform.GetComponent<TouchController>().enabled = false;
+            float opPercentLife = opInfo.currentLifePoints / opInfo.lifePoints;
+            float myPercentLife = myInfo.currentLifePoints / myInfo.lifePoints;
 
             // Player1 is the computer, so this branch is reached when its opponent won on this
             // side's run. Unlocks here are limited by unLockLevels and purchases, and by a cap of
             // level 10.
-            if (p1PercentLife > p2PercentLife)
+            if (opPercentLife > myPercentLife)
             {
                 gameManager.isHeroWon = true;
                 gameManager.roundNumber++;
@@ -3845,11 +3845,11 @@ public class ControlsScript : MonoBehaviour
                 }
                 if (gameManager.isHeroWon)
                 {
-                    Vector3 newPosition3 = new Vector3(0, 750, -250);
+                    Vector3 AchieveOBJPos = new Vector3(0, 750, -250);
                     AchievemetGameOBJ = GameObject.Find("AchievementObj");
                     gameManager.Achievement_Min_Y = 300;
                     gameManager.Achievement_Max_Y = 500;
-                    AchievemetGameOBJ.transform.localPosition = newPosition3;
+                    AchievemetGameOBJ.transform.localPosition = AchieveOBJPos;
                     CheckAchievement();
                 }
 
@@ -4319,9 +4319,9 @@ public class ControlsScript : MonoBehaviour
             {
                 for (int i = 0; i < propertiesList.Count; i++)
                 {
-                    int propertyCount = int.Parse((string)propertiesList[i]);
+                    int propertyIndex = int.Parse((string)propertiesList[i]);
 
-                    GameObject Prop = UFE.config.properties[propertyCount].gameObject;
+                    GameObject Prop = UFE.config.properties[propertyIndex].gameObject;
 
                     gameManager.propObjsList.Add(Prop);
 
