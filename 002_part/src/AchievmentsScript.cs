@@ -147,20 +147,20 @@ public class AchievmentsScript : MonoBehaviour
 
 
         System.Collections.IDictionary EgoCrushAchievementObjects = EgoCrushIDictionaryRoot["Achievements"] as System.Collections.IDictionary;
-        System.Collections.IDictionary Achievements = EgoCrushAchievementObjects[AchievementName] as System.Collections.IDictionary;
+        System.Collections.IDictionary achievement = EgoCrushAchievementObjects[AchievementName] as System.Collections.IDictionary;
 
 
-        if (Achievements.Contains("isachieved"))
+        if (achievement.Contains("isachieved"))
         {
 
 
             // The flag is compared and stored as the text "true", so once it is written this
             // branch is skipped and each achievement is saved and shown only once.
-            if (!Achievements["isachieved"].ToString().Equals("true"))
+            if (!achievement["isachieved"].ToString().Equals("true"))
             {
                 /* change Achievement */
 
-                Achievements["isachieved"] = "true";
+                achievement["isachieved"] = "true";
 
                 // The whole root is serialized because the edited entry is a nested dictionary
                 // inside it, so the change is carried into the saved text.
@@ -170,7 +170,7 @@ public class AchievmentsScript : MonoBehaviour
                 if(AchiveDiscripObj != null)
                 {
                     achiveDiscrip = AchiveDiscripObj.GetComponent<EasyFontTextMesh>();
-                    achiveDiscrip.Text = (string)Achievements["Discription"];
+                    achiveDiscrip.Text = (string)achievement["Discription"];
                 }
                 
                 PlayerPrefs.Save();

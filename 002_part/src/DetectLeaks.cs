@@ -6,18 +6,18 @@ public class DetectLeaks : MonoBehaviour
     void OnGUI()
     {
         // OnGUI can run several times per frame, and every call re-scans all loaded objects.
-        var fullCount = FindObjectsOfType(typeof(Object));
+        var allObjects = FindObjectsOfType(typeof(Object));
         Dictionary<string, int> dictionary = new Dictionary<string, int>();
-        foreach (var obj in fullCount)
+        foreach (var obj in allObjects)
         {
-            var objName = obj.GetType().ToString();
-            if (dictionary.ContainsKey(objName))
+            var typeName = obj.GetType().ToString();
+            if (dictionary.ContainsKey(typeName))
             {
-                dictionary[objName] = dictionary[objName] + 1;
+                dictionary[typeName] = dictionary[typeName] + 1;
             }
             else
             {
-                dictionary[objName] = 1;
+                dictionary[typeName] = 1;
             }
         }
 

@@ -101,12 +101,12 @@ public class HKDailyBonusManager : MonoBehaviour
 	{
 		GetDictionaryDetails();
 		// The bars fill linearly up to one million, so 250000 coins gives 0.25.
-		float value = Totalcoins / divideval;
-		float value2 = Totalgems / divideval;
+		float Coinsvalue = Totalcoins / divideval;
+		float Gemsvalue = Totalgems / divideval;
 		coinsfont.Text = string.Empty + Totalcoins + string.Empty;
 		Gemsfont.Text = string.Empty + Totalgems + string.Empty;
-		Coinsbar.Value = value;
-		Gemsbar.Value = value2;
+		Coinsbar.Value = Coinsvalue;
+		Gemsbar.Value = Gemsvalue;
 	}
 
 	/// <summary>
@@ -138,18 +138,18 @@ public class HKDailyBonusManager : MonoBehaviour
 		}
 		// The date is written and read back in the invariant culture, so a change of the device's
 		// language or region between sessions reads the same date.
-		DateTime dateTime = DateTime.Parse(PlayerPrefs.GetString("LastPlayedDate"), CultureInfo.InvariantCulture);
-		TimeSpan timeSpan = DateTime.Now - dateTime;
+		DateTime lastPlayedDate = DateTime.Parse(PlayerPrefs.GetString("LastPlayedDate"), CultureInfo.InvariantCulture);
+		TimeSpan timeSpan = DateTime.Now - lastPlayedDate;
 		if (timeSpan.TotalHours >= 24.0 && timeSpan.TotalHours < 48.0)
 		{
-			int @int = PlayerPrefs.GetInt("DailyBonusCount");
-			@int++;
-			PlayerPrefs.SetInt("DailyBonusCount", @int);
+			int dailyBonusCount = PlayerPrefs.GetInt("DailyBonusCount");
+			dailyBonusCount++;
+			PlayerPrefs.SetInt("DailyBonusCount", dailyBonusCount);
 			PlayerPrefs.SetString("LastPlayedDate", now.ToString(CultureInfo.InvariantCulture));
-			GiveDailyBonusForCount(@int);
+			GiveDailyBonusForCount(dailyBonusCount);
 			// After day 10 the count is stored as 0, so the next consecutive day increments it to
 			// 1 and the cycle restarts.
-			if (@int == 10)
+			if (dailyBonusCount == 10)
 			{
 				PlayerPrefs.SetInt("DailyBonusCount", 0);
 			}

@@ -57,10 +57,10 @@ public class TimerScript : MonoBehaviour {
 													
 			string old_Timer_Str = PlayerPrefs.GetString ("OldTimeDate");
 			int _totalSeconds = get_compareSeconds (DateTime.Now.ToString (), old_Timer_Str);
-			int totalseconds = (59 - (_totalSeconds - (_totalSeconds / 60) * 60));
+			int secondsLeft = (59 - (_totalSeconds - (_totalSeconds / 60) * 60));
 			gameManager.TimerMinutes = 19 - get_compareMinutes (DateTime.Now.ToString (), old_Timer_Str);
 			
-			gameManager.TimerSeconds = totalseconds;
+			gameManager.TimerSeconds = secondsLeft;
 		}
 
 		minutes = gameManager.TimerMinutes;
@@ -72,10 +72,10 @@ public class TimerScript : MonoBehaviour {
 	{
 	}
 	
-	void OnApplicationPause (bool _bool)
+	void OnApplicationPause (bool pauseStatus)
 	{
 	
-		if (_bool) {
+		if (pauseStatus) {
 						print ("paused");
 			
 				} else {
@@ -85,10 +85,10 @@ public class TimerScript : MonoBehaviour {
 						if (!PlayerPrefs.GetString ("OldTimeDate").Equals (string.Empty)) {
 								string old_Timer_Str = PlayerPrefs.GetString ("OldTimeDate");
 								int _totalSeconds = get_compareSeconds (DateTime.Now.ToString (), old_Timer_Str);
-								int totalseconds = (59 - (_totalSeconds - (_totalSeconds / 60) * 60));
+								int secondsLeft = (59 - (_totalSeconds - (_totalSeconds / 60) * 60));
 								gameManager.TimerMinutes = 19 - get_compareMinutes (DateTime.Now.ToString (), old_Timer_Str);
 				
-								gameManager.TimerSeconds = totalseconds;
+								gameManager.TimerSeconds = secondsLeft;
 						}
 				}
 	

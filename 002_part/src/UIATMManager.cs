@@ -76,13 +76,13 @@ public class UIATMManager : MonoBehaviour {
 	void OnEnable()
 	{
 		Debug.Log("We are inside the atm scene---->1");
-		Vector3 obj=new Vector3(-520, 750, 250);
+		Vector3 AchieveOBJPos=new Vector3(-520, 750, 250);
 		// Find returns null when no active object is named "AchievementObj", and the next lines
 		// would then throw.
 		AchievemetGameOBJ=GameObject.Find("AchievementObj");
 		gameManager.Achievement_Min_Y=570;
 		gameManager.Achievement_Max_Y=770;
-		AchievemetGameOBJ.transform.localPosition=obj;
+		AchievemetGameOBJ.transform.localPosition=AchieveOBJPos;
 		
 		// Get the lifepoints in the Dictionary
 		GetDictionaryDetails ();
@@ -342,8 +342,8 @@ public class UIATMManager : MonoBehaviour {
 	void ATMDeactivePlayscene()
 	{
 		// Throws when no object with the "CF_Joystick" tag is active.
-		GameObject j = GameObject.FindWithTag("CF_Joystick");
-		j.GetComponent<TouchController>().enabled = true;
+		GameObject joystick = GameObject.FindWithTag("CF_Joystick");
+		joystick.GetComponent<TouchController>().enabled = true;
 		gameObject.SetActive(false);
 		gameManager.gamePause = false;
 	}

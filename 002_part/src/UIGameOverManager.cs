@@ -175,8 +175,8 @@ public class UIGameOverManager : MonoBehaviour
 				}
 				else
 				{
-				TextAsset eGcrShDictionary=Resources.Load("GameDetails/EgoCrushDatabase") as TextAsset;
-				EgoCrushname=eGcrShDictionary.text;
+				TextAsset ECdata=Resources.Load("GameDetails/EgoCrushDatabase") as TextAsset;
+				EgoCrushname=ECdata.text;
 				PlayerPrefs.SetString("ECDatabase",EgoCrushname);
 				}			
 				EgoCrushIDictionaryRoot = MiniJSONEgoCrush.Json.Deserialize(EgoCrushname) as IDictionary;

@@ -41,10 +41,10 @@ public class UIGuestLoginManager : MonoBehaviour
 				bool spacecharIsPresent=false;
 				if(username.Text!=string.Empty)
 						{
-						string storegame=username.Text;
+						string strtoValidate=username.Text;
 						// 32 is the space character; only the first character is checked, so inner
 						// or trailing spaces pass.
-						if(storegame[0]==32)
+						if(strtoValidate[0]==32)
 						{spacecharIsPresent=true;}									
 						}
 				if(username.Text==string.Empty)

@@ -84,8 +84,8 @@ public void GetDictionaryDetails()		//for getting dictionary details
 				}
 				else
 				{
-				TextAsset eGcrShDictionary=Resources.Load("GameDetails/EgoCrushDatabase") as TextAsset;
-				EgoCrushname=eGcrShDictionary.text;
+				TextAsset ECdata=Resources.Load("GameDetails/EgoCrushDatabase") as TextAsset;
+				EgoCrushname=ECdata.text;
 				PlayerPrefs.SetString("ECDatabase",EgoCrushname);
 				}			
 				EgoCrushIDictionaryRoot = MiniJSON.Json.Deserialize(EgoCrushname) as IDictionary;

@@ -308,23 +308,23 @@ public class UILoginManager : MonoBehaviour
 	
 	
 	/// <summary>
-	/// valid is true when the name is rejected. The first char is compared by its code, so 32 is a
+	/// invalid is true when the name is rejected. The first char is compared by its code, so 32 is a
 	/// space and 48 to 57 are the digits 0 to 9; names starting with either are refused.
 	/// </summary>
 	private void OnClickGuestLogin()
-	{	bool valid = false;
+	{	bool invalid = false;
 		if(username.Text!=string.Empty)
 		{
 			string strtoValidate  = username.Text;
 			if(strtoValidate[0] == 32)
 			{
-				valid = true;
+				invalid = true;
 			}
 			if(strtoValidate[0] <= 57)
 			{
 				if(strtoValidate[0]>=48)
 				{
-					valid=true;
+					invalid=true;
 				}                                                                                                                            
 				
 			}
@@ -339,7 +339,7 @@ public class UILoginManager : MonoBehaviour
 			
 		}
 		
-		else if(valid)
+		else if(invalid)
 		{
 			printmsg("Enter The Valid User Name");
 		}	

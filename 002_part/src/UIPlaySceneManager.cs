@@ -124,9 +124,9 @@ public class UIPlaySceneManager : MonoBehaviour
         // itself is also matched and turned off, hence the SetActive(true) after the loops.
         foreach (var a in Charactersprite)
         {
-            string spritecount = "PlayerCharacter" + count.ToString();
+            string spritename = "PlayerCharacter" + count.ToString();
 
-            if (a.transform.name == spritecount)
+            if (a.transform.name == spritename)
             {
                 a.gameObject.SetActive(true);
             }
@@ -138,8 +138,8 @@ public class UIPlaySceneManager : MonoBehaviour
 
         foreach (var a in Opponenetsprite)
         {
-            string spritecount = "OpponentCharacter" + opcount.ToString();
-            if (a.transform.name == spritecount)
+            string spritename = "OpponentCharacter" + opcount.ToString();
+            if (a.transform.name == spritename)
             {
                 a.gameObject.SetActive(true);
             }

@@ -43,8 +43,8 @@ public class UISelectCharacterManager : MonoBehaviour
     Vector3 pos;
     Vector3 contentpos;
     int characterselected;
-    bool isClicktedLeftArrow=true;
-    bool isClicktedRightArrow=true;
+    bool canClickLeftArrow=true;
+    bool canClickRightArrow=true;
 
     void OnEnable()
     {
@@ -89,12 +89,12 @@ public class UISelectCharacterManager : MonoBehaviour
     /// </summary>
     void OnLeft_ArrowButtonClick()
     {
-        if (!isClicktedLeftArrow)
+        if (!canClickLeftArrow)
         {
             return;
         }
-        isClicktedRightArrow = false;
-        isClicktedLeftArrow = false;
+        canClickRightArrow = false;
+        canClickLeftArrow = false;
 
         // One tap moves the content one card, 350 units.
         iTween.MoveBy(content, iTween.Hash("x", 350, "easeType", "easeOutBack", "time", 0.15, "oncomplete", "isactivescroll", "oncompletetarget", this.gameObject));
@@ -102,12 +102,12 @@ public class UISelectCharacterManager : MonoBehaviour
 
     void OnRight_ArrowButtonClick()
     {
-        if (!isClicktedRightArrow)
+        if (!canClickRightArrow)
         {
             return;
         }
-        isClicktedRightArrow = false;
-        isClicktedLeftArrow = false;
+        canClickRightArrow = false;
+        canClickLeftArrow = false;
 
         iTween.MoveBy(content, iTween.Hash("x", -350, "easeType", "easeOutBack", "time", 0.15, "oncomplete", "isactivescroll", "oncompletetarget", this.gameObject));
     }
@@ -115,8 +115,8 @@ public class UISelectCharacterManager : MonoBehaviour
     void isactivescroll()
     {
         Debug.Log("is scroll is active:----->>>>");
-        isClicktedLeftArrow = true;
-        isClicktedRightArrow = true;
+        canClickLeftArrow = true;
+        canClickRightArrow = true;
     }
 
     void OnBackButtonClick()

@@ -546,16 +546,16 @@ public class UISelectLevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Marks every round as won for levels from levelnumber up to RoundCount - 1, plus rounds up to
+    /// Marks every round as won for levels from levelnumber up to levelCount - 1, plus rounds up to
     /// currentround1 of the current level, then saves.
     /// </summary>
-    private void DisableRound(int RoundCount)
+    private void DisableRound(int levelCount)
     {
         Debug.Log("LEVE NUMBER IN DISABLE ROUND IS" + levelnumber);
-        if (RoundCount > levelnumber)
+        if (levelCount > levelnumber)
         {
-            Debug.Log("the current level is bigger " + RoundCount);
-            for (int i = levelnumber; i < RoundCount; i++)
+            Debug.Log("the current level is bigger " + levelCount);
+            for (int i = levelnumber; i < levelCount; i++)
             {
                 string leveludpatend = "level" + (i).ToString();
 				levelnodic = EgoCrushDic [leveludpatend] as IDictionary;
@@ -565,8 +565,8 @@ public class UISelectLevelManager : MonoBehaviour
 					levelnodic [roundupdateend] = "true";
                 }
             }
-			int level2 = gameManager.levelNumber;
-			string leveludpatend1 = "level" + (level2).ToString();
+			int selectedlevel = gameManager.levelNumber;
+			string leveludpatend1 = "level" + (selectedlevel).ToString();
 			levelnodic = EgoCrushDic [leveludpatend1] as IDictionary;
             for (int j = 1; j <= currentround1; j++)
             {
@@ -574,7 +574,7 @@ public class UISelectLevelManager : MonoBehaviour
 				levelnodic [roundupdateend] = "true";
             }
 			// levelnumber is saved as a string, to match how GetDictionaryDetails parses it.
-			EgoCrushDic ["levelnumber"] =string.Empty+level2;
+			EgoCrushDic ["levelnumber"] =string.Empty+selectedlevel;
         }
 
         SaveDataBase(EgoCrushIDictionaryRoot);

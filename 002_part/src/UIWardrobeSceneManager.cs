@@ -253,15 +253,13 @@ public class UIWardrobeSceneManager : MonoBehaviour
 			if (ismask) {
 				
 				Debug.Log ("Inside the Mask loop >>>>> button name is" + buttonname);
-				// Shadows the buttoncontent field. Inside this block the name refers to the scene
-				// button object.
-				GameObject buttoncontent = GameObject.Find (buttonname);
+				GameObject button = GameObject.Find (buttonname);
 				
 				
-				if (buttoncontent != null) {
-					Debug.Log (buttoncontent.name);
-					EasyFontTextMesh font = buttoncontent.GetComponentInChildren<EasyFontTextMesh> ();
-					Transform[] items = buttoncontent.GetComponentsInChildren<Transform> ();
+				if (button != null) {
+					Debug.Log (button.name);
+					EasyFontTextMesh font = button.GetComponentInChildren<EasyFontTextMesh> ();
+					Transform[] items = button.GetComponentsInChildren<Transform> ();
 					foreach (Transform item in items) {
 						
 						if (item.transform.name == "DimondSprite") {
@@ -297,12 +295,12 @@ public class UIWardrobeSceneManager : MonoBehaviour
 
 				Debug.Log ("Inside the suit loop @@@@@");
 				
-				GameObject buttoncontent = GameObject.Find (buttonname);
+				GameObject button = GameObject.Find (buttonname);
 				
-				if (buttoncontent != null) {
+				if (button != null) {
 					
-					EasyFontTextMesh font = buttoncontent.GetComponentInChildren<EasyFontTextMesh> ();
-					Transform[] items = buttoncontent.GetComponentsInChildren<Transform> ();
+					EasyFontTextMesh font = button.GetComponentInChildren<EasyFontTextMesh> ();
+					Transform[] items = button.GetComponentsInChildren<Transform> ();
 					foreach (Transform item in items) {
 						
 						if (item.transform.name == "DimondSprite") {
