@@ -3653,10 +3653,6 @@ public class ControlsScript : MonoBehaviour
                 {
                     roundcount = gameManager.LEVELROUNDS;
                 }
-                else
-                {
-                    roundcount = roundcount;
-                }
                 
                 if (gameManager.levelNumber > levelnumber)
                 {
@@ -3763,10 +3759,6 @@ public class ControlsScript : MonoBehaviour
                 if (roundcount == 0)
                 {
                     roundcount = gameManager.LEVELROUNDS;
-                }
-                else
-                {
-                    roundcount = roundcount;
                 }
 
                 print("UNlocke levels is " + gameManager.unLockLevels);

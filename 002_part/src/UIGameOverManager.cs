@@ -230,8 +230,6 @@ public class UIGameOverManager : MonoBehaviour
 					int roundnumval=gameManager.roundNumber%gameManager.LEVELROUNDS;
 					if(roundnumval==0)
 							{roundnumval=gameManager.LEVELROUNDS;}
-					else
-							{roundnumval=roundnumval;}
 					levelname_gameOver ="level" + gameManager.levelNumber.ToString();
 					levelnodic = EgoCrushDic[levelname_gameOver] as IDictionary;
 					Roundname_gameOver="round"+roundnumval.ToString();
