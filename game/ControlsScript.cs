@@ -3596,8 +3596,8 @@ public class ControlsScript : MonoBehaviour
 		Time.timeScale = UFE.config.gameSpeed;
 		StopCoroutine("getNextAIMove");
         isRoundEnd = true;
-        GameObject joystick = GameObject.FindWithTag("CF_Joystick");
-        joystick.transform.GetComponent<TouchController>().enabled = false;
+        GameObject JoystickOBJ = GameObject.FindWithTag("CF_Joystick");
+        JoystickOBJ.transform.GetComponent<TouchController>().enabled = false;
 
         Invoke("EndRound", 1);
     }
@@ -3630,8 +3630,8 @@ public class ControlsScript : MonoBehaviour
             Debug.Log("The Ad Value is " + gameManager.IsAdfree);
             Debug.Log("Oponnent Wins the Game");
             StopCoroutine("getNextAIMove");
-            GameObject joystick = GameObject.FindWithTag("CF_Joystick");
-            joystick.transform.GetComponent<TouchController>().enabled = false;
+            GameObject JoystickOBJ = GameObject.FindWithTag("CF_Joystick");
+            JoystickOBJ.transform.GetComponent<TouchController>().enabled = false;
             float opPercentLife = opInfo.currentLifePoints / opInfo.lifePoints;
             float myPercentLife = myInfo.currentLifePoints / myInfo.lifePoints;
 
@@ -3719,8 +3719,8 @@ public class ControlsScript : MonoBehaviour
         {
 
             StopCoroutine("getNextAIMove");
-            GameObject joystick = GameObject.FindWithTag("CF_Joystick");
-            joystick.transform.GetComponent<TouchController>().enabled = false;
+            GameObject JoystickOBJ = GameObject.FindWithTag("CF_Joystick");
+            JoystickOBJ.transform.GetComponent<TouchController>().enabled = false;
             float opPercentLife = opInfo.currentLifePoints / opInfo.lifePoints;
             float myPercentLife = myInfo.currentLifePoints / myInfo.lifePoints;
 

@@ -342,8 +342,8 @@ public class UIATMManager : MonoBehaviour {
 	void ATMDeactivePlayscene()
 	{
 		// Throws when no object with the "CF_Joystick" tag is active.
-		GameObject joystick = GameObject.FindWithTag("CF_Joystick");
-		joystick.GetComponent<TouchController>().enabled = true;
+		GameObject JoystickOBJ = GameObject.FindWithTag("CF_Joystick");
+		JoystickOBJ.GetComponent<TouchController>().enabled = true;
 		gameObject.SetActive(false);
 		gameManager.gamePause = false;
 	}

@@ -50,8 +50,8 @@ public class UIPausedSceneManager : MonoBehaviour
 		
 		// Re-enables the joystick's TouchController; this throws if no object is tagged
 		// CF_Joystick.
-		GameObject joystick = GameObject.FindWithTag("CF_Joystick");
-		joystick.transform.GetComponent<TouchController>().enabled = true;
+		GameObject JoystickOBJ = GameObject.FindWithTag("CF_Joystick");
+		JoystickOBJ.transform.GetComponent<TouchController>().enabled = true;
 		Debug.Log("we are inside the play button " + SingletonClass.Instance.gamePause);
 		
 	}

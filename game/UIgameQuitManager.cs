@@ -33,8 +33,8 @@ public class UIgameQuitManager : MonoBehaviour {
     {
 
         // FindWithTag returns null when no active object carries the CF_Joystick tag.
-        GameObject mainJoystick1 = GameObject.FindWithTag("CF_Joystick");
-        mainJoystick1.transform.GetComponent<TouchController>().enabled = true;
+        GameObject JoystickOBJ = GameObject.FindWithTag("CF_Joystick");
+        JoystickOBJ.transform.GetComponent<TouchController>().enabled = true;
         gameObject.SetActive(false);
 		Atmscreenplay.SetActive (false);
 		gameManager.gamePause = false;

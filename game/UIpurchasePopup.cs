@@ -34,8 +34,8 @@ public class UIpurchasePopup : MonoBehaviour {
 		gameManager.gamePause = false;
 		// FindWithTag returns null unless an active object has the CF_Joystick tag, and that
 		// object must carry a TouchController.
-		GameObject mainJoystick1 = GameObject.FindWithTag("CF_Joystick");
-		mainJoystick1.transform.GetComponent<TouchController>().enabled = true;
+		GameObject JoystickOBJ = GameObject.FindWithTag("CF_Joystick");
+		JoystickOBJ.transform.GetComponent<TouchController>().enabled = true;
 	}
 	
 	
